@@ -1,0 +1,217 @@
+using System;
+using System.Net.Sockets;
+using System.Text;
+
+namespace FtpLib
+{
+    public enum FTPMode
+    {
+        Passive,
+        Active
+    }
+    /// <summary>
+    /// Holds one FTP control connection. Each SendCommand writes one command and then reads one
+    /// reply, so commands and replies stay in lockstep on the same socket.
+    /// </summary>
+    public class FtpConnection
+    {
+        private TcpClient controlSocket;
+        private int bufferSize = 512;
+        private string host = "";
+        private FtpResponse lastResponse = new FtpResponse(FtpResponseCode.CouldNotReadResponse, "");
+        private int port = 21;
+        const string CLASS = "zenrizo.Business.Upload.FtpConnection";
+
+        public FtpConnection(string host, int port)
+        {
+            this.host = host;
+            this.port = port;
+        }
+
+        private void checkConnected()
+        {
+            if (!controlSocket.Client.Connected)
+            {
+                throw new FtpException("");
+            }
+        }
+
+        /// <summary>
+        /// Opens the socket and reads the server greeting. Only a UsernameRequired greeting is
+        /// accepted. On any other code the socket is closed and dropped before the exception is
+        /// thrown.
+        /// </summary>
+        public FtpResponse connect()
+        {
+            string METHOD_NAME = CLASS + ".connect";
+            Logger.Write(Logger.LogLevel.Info, "START", METHOD_NAME);
+            FtpResponse response = null;
+
+            try
+            {
+                controlSocket = new TcpClient(host, port);
+                response = readResponse();
+                if (response.ResponseCode != FtpResponseCode.UsernameRequired)
+                {
+                    controlSocket.Close();
+                    controlSocket = null;
+                    throw new FtpException("Server refused session with code " + response.ResponseCode);
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(Logger.LogLevel.Info, ex.Message, ex, METHOD_NAME);
+                throw ex;
+            }
+            Logger.Write(Logger.LogLevel.Info, "END", METHOD_NAME);
+            return response;
+        }
+
+        public NetworkStream getDataStream(FTPMode mode)
+        {
+            NetworkStream dataStream = null;
+            if (mode == FTPMode.Passive)
+            {
+                FtpResponse enterPasvResp = SendCommand(new FtpCommand(FtpCommandType.EnterPassiveMode, null));
+                if (enterPasvResp.ResponseCode != FtpResponseCode.EnteredPassiveMode)
+                {
+                    // failed
+                    return null;
+                }
+
+                // The passive reply carries six comma-separated numbers in parentheses. The first
+                // four form the host address; the last two are the port's high and low byte.
+                int start = enterPasvResp.Message.IndexOf('(');
+                int end = enterPasvResp.Message.IndexOf(')');
+                string[] ret = enterPasvResp.Message.Substring(start + 1, end - start - 1).Split(",".ToCharArray());
+
+                string remoteHost;
+                int remotePort;
+
+                remoteHost = ret[0] + "." + ret[1] + "." + ret[2] + "." + ret[3];
+                // For example, "(10,0,0,5,19,137)" gives port 19*256+137 = 5001.
+                remotePort = int.Parse(ret[4]) * 256 + int.Parse(ret[5]);
+
+                // Connect to remote host
+                try
+                {
+                    // The data connection goes to the host given to the constructor, on the port
+                    // the server announced.
+                    dataStream = new TcpClient(host, remotePort).GetStream();
+                }
+                catch (Exception ex)
+                {
+                    throw new FtpException("Can't connect to remote server");
+                }
+            }
+            else
+            {
+                //active isn't supported cant connect to the phone behind the router
+            }
+            return dataStream;
+        }
+
+        // Read response from server
+        public FtpResponse readResponse()
+        {
+            // A single Read takes at most bufferSize bytes, and only the first non-empty line
+            // becomes the response. The code is its first three characters, or 0 if they are not
+            // numeric. The message starts after the fourth character.
+            FtpResponse response = new FtpResponse();
+            lock (controlSocket)
+            {
+                string buffer = "";
+                int curRead = 0;
+                byte[] temp = new byte[bufferSize];
+                curRead = controlSocket.GetStream().Read(temp, 0, temp.Length);
+                buffer += System.Text.Encoding.ASCII.GetString(temp, 0, curRead);
+                if (buffer.Length == 0)
+                {
+                    response = new FtpResponse(FtpResponseCode.CouldNotReadResponse, "");
+                }
+                string[] lines = buffer.Replace("\r", "").Split('\n');
+                int code = -1;
+                string message = "";
+                for (int i = 0; i < lines.Length; i++)
+                {
+                    try
+                    {
+                        if (lines[i].Length == 0) continue;
+                        try
+                        {
+                            code = int.Parse(lines[i].Substring(0, 3));
+                        }
+                        catch (Exception ex)
+                        {
+                            code = 0;
+                        }
+                        message = lines[i].Substring(4);
+                        // A line shorter than four characters throws in Substring. That exception
+                        // is swallowed, and the default response is kept.
+                        response = new FtpResponse((FtpResponseCode)code, message);
+                    }
+                    catch (Exception ex)
+                    { }
+                    break;
+                }
+            }
+            // LastResponse is updated on every read, including an empty read.
+            lastResponse = response;
+            return response;
+        }
+
+        public FtpResponse SendCommand(FtpCommand command)
+        {
+            FtpResponse response = new FtpResponse();
+
+            checkConnected();
+
+            string cmd = command.ToString() + "\r\n";
+
+            byte[] dataCmd = System.Text.Encoding.ASCII.GetBytes(cmd);
+            controlSocket.GetStream().Write(dataCmd, 0, dataCmd.Length);
+
+            return readResponse();
+        }
+
+        public int BufferSize
+        {
+            get
+            {
+                return bufferSize;
+            }
+            set
+            {
+                // Zero or negative sizes are rejected because readResponse allocates its read
+                // buffer with this size.
+                if (value <= 0)
+                {
+                    throw new OverflowException("Invalid buffer size " + this.bufferSize);
+                }
+                this.bufferSize = value;
+            }
+        }
+        public string Host
+        {
+            get
+            {
+                return this.host;
+            }
+        }
+        public FtpResponse LastResponse
+        {
+            get
+            {
+                return this.lastResponse;
+            }
+        }
+
+        public int Port
+        {
+            get
+            {
+                return this.port;
+            }
+        }
+    }
+}

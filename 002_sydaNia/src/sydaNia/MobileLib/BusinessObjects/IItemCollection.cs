@@ -1,0 +1,11 @@
+namespace sydaNia.MobileLib.BusinessObjects
+{
+	/// <summary>
+	/// Internal, so only types in this assembly can implement it.
+	/// </summary>
+	internal interface IItemCollection
+	{
+		void AcceptChanges();
+		bool HasChanges();
+	}
+}

@@ -1,0 +1,90 @@
+using System;
+using sydaNia.MobileLib.Data;
+
+namespace sydaNia.MobileLib.BusinessObjects
+{
+    /// <summary>
+    /// Projektsystem BusinessObject
+    /// </summary>
+    public class ProjectPlaceItem : BaseItem
+    {
+        #region private properties
+
+        #region data 
+
+            string m_Name;
+
+            string m_RowPos;
+            PlaceTypes m_PlaceType;
+
+
+
+
+        #endregion data
+
+         
+
+
+        #endregion private properties
+
+
+        #region public properties
+
+        #region data
+
+        /// <summary>
+        /// Die Kurzbezeichnung ist here useless
+        /// </summary>
+        public string Name
+        {
+            get { return m_Name; }
+            set { m_Name = value; }
+        }
+
+
+        public string RowPos
+        {
+            get { return m_RowPos; }
+            set { m_RowPos = value; }
+        }
+
+
+        public PlaceTypes PlaceType
+        {
+            get { return m_PlaceType; }
+            set
+            {
+                m_PlaceType = value;
+            }
+        }
+
+        #endregion data 
+
+
+        #endregion properties
+
+
+        #region init /forced overrides
+
+               
+
+            public ProjectPlaceItem(string id)
+                : base(id)
+            {
+                // Default description used until a file field or a caller sets one; the
+                // constructor that takes a tag does not set these defaults.
+                m_Description = "*anonym*";
+                m_RowPos = "";
+                m_PlaceType = PlaceTypes.Undefined;
+            }
+
+            public ProjectPlaceItem(string id, System.Object tag)
+                : base(id, tag)
+            {
+            }
+
+        #endregion init /forced overrides
+
+    }
+
+}

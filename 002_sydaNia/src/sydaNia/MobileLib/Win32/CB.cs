@@ -1,0 +1,48 @@
+namespace sydaNia.MobileLib.Win32
+{
+	/// <summary>
+	/// Window Messages & Styles
+	/// </summary>
+	public enum CB
+	{
+		/// <summary>
+		/// Combo box messages starting at 0x0140; 0x0145 has no member.
+		/// </summary>
+		GETEDITSEL = 0x0140,
+		LIMITTEXT = 0x0141,
+		SETEDITSEL = 0x0142,
+		ADDSTRING = 0x0143,
+		DELETESTRING = 0x0144,
+		/// <summary>
+		/// GETCOUNT is 0x0146, skipping 0x0145, so values cannot be derived by offset.
+		/// </summary>
+		GETCOUNT = 0x0146,
+		GETCURSEL = 0x0147,
+		GETLBTEXT = 0x0148,
+		GETLBTEXTLEN = 0x0149,
+		INSERTSTRING = 0x014A,
+		RESETCONTENT = 0x014B,
+		FINDSTRING = 0x014C,
+		SELECTSTRING = 0x014D,
+		SETCURSEL = 0x014E,
+		SHOWDROPDOWN = 0x014F,
+		GETITEMDATA = 0x0150,
+		SETITEMDATA = 0x0151,
+		GETDROPPEDCONTROLRECT = 0x0152,
+		SETITEMHEIGHT = 0x0153,
+		GETITEMHEIGHT = 0x0154,
+		SETEXTENDEDUI = 0x0155,
+		GETEXTENDEDUI = 0x0156,
+		GETDROPPEDSTATE = 0x0157,
+		FINDSTRINGEXACT = 0x0158,
+		SETLOCALE = 0x0159,
+		GETLOCALE = 0x015A,
+		GETTOPINDEX = 0x015b,
+		SETTOPINDEX = 0x015c,
+		GETHORIZONTALEXTENT = 0x015d,
+		SETHORIZONTALEXTENT = 0x015e,
+		GETDROPPEDWIDTH = 0x015f,
+		SETDROPPEDWIDTH = 0x0160,
+		INITSTORAGE = 0x0161
+	}
+}

@@ -1,0 +1,41 @@
+using System;
+
+namespace sydaNia.MobileLib.Win32
+{
+	[Flags]
+	public enum WS
+	{
+		OVERLAPPED = 0x00C00000,
+		/// <summary>
+		/// unchecked is needed: 0x80000000 exceeds int.MaxValue, so POPUP is negative.
+		/// </summary>
+		POPUP = unchecked((int)0x80000000),
+		CHILD =	0x40000000,
+		MINIMIZE = 0x00020001,
+		VISIBLE	= 0x10000000,
+		DISABLED = 0x08000000,
+		CLIPSIBLINGS = 0x04000000,
+		MAXIMIZE = 0x00100002,
+		ICONIC = 0x00100001,
+		BORDER = 0x00800000,
+		DLGFRAME = 0x00400000,
+		VSCROLL = 0x00200000,
+		HSCROLL = 0x00100000,
+		SYSMENU = 0x00080000,
+		THICKFRAME = 0x00040000,
+		SIZEBOX = THICKFRAME,
+		TABSTOP = 0x00010000,
+		/// <summary>
+		/// Shares 0x00010000 with TABSTOP, just as GROUP shares with MAXIMIZEBOX.
+		/// </summary>
+		MINIMIZEBOX = 0x00010000,
+		MAXIMIZEBOX = 0x00020000,
+		GROUP = 0x00020000,
+		CAPTION	= (BORDER | DLGFRAME),
+		OVERLAPPEDWINDOW = (OVERLAPPED | CAPTION),
+		TILED = OVERLAPPED,
+		TILEDWINDOW = 0x00C80000,
+		POPUPWINDOW	= (POPUP | BORDER | SYSMENU),
+		CHILDWINDOW	= CHILD
+	}
+}
