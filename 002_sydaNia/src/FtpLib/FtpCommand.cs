@@ -35,7 +35,7 @@ namespace FtpLib
 			this.command = FtpCommandType.DoNothing;
 			this.command = command;
 		}
-		public FtpCommand(FtpCommandType command, string[] parameters)
+		public FtpCommand(FtpCommandType command, params string[] parameters)
 		{
 			this.command = FtpCommandType.DoNothing;
 			this.command = command;

@@ -15,54 +15,6 @@ namespace sydaNia.Mobile.Data
   public class DataManager
   {
     /// <summary>
-    /// Holds the sections of one parsed tag file in file order, each with its header check result
-    /// and raw split rows.
-    /// </summary>
-    private class TagCSVParseData
-    {
-      public List<TagCSVParseDataTable> Tables;
-      public bool HasLoadedTables
-      {
-        get { return Tables != null && Tables.Count > 0; }
-      }
-      
-      /// <summary>
-      /// Returns the first section of the given type, or null if there is none. Tables must not be
-      /// null; test HasLoadedTables first.
-      /// </summary>
-      public TagCSVParseDataTable GetTableData( BusinessItemTypes aBusinessItemType )
-      {
-        return Tables.Find( delegate( TagCSVParseDataTable pdt )
-        {
-          return pdt.TableCheck.BusinessItemType == aBusinessItemType;
-        } );
-      }
-    }
-    
-    /// <summary>
-    /// One parsed section: the header check plus its data rows, split on SepChar but not converted.
-    /// </summary>
-    private class TagCSVParseDataTable
-    {
-      public TagFileCheckResult TableCheck;
-      public List<string[]> TableData;
-    }
-
-    /// <summary>
-    /// Outcome of checking one start tag. OK means the rows may be parsed using FieldStructure.
-    /// RequestedItemFound tells a section the caller skipped apart from a section that is broken.
-    /// </summary>
-    private struct TagFileCheckResult
-    {
-      public BusinessItemTypes BusinessItemType;
-      public bool OK;
-      public string ErrorInfo;
-      public string[] FieldStructure;
-      public bool RequestedItemFound;
-      public string TableName;
-    }
-
-    /// <summary>
     /// Field and header separator in all tag files. Every reader splits on it and every writer
     /// joins with it, so changing it invalidates every file already on the device.
     /// </summary>

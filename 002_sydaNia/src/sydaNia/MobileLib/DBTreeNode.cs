@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using sydaNia.MobileLib.Win32;
-using sydaNia.MobileLib.Win32.STRUCTs;
+using static sydaNia.MobileLib.Win32.STRUCTs;
 
 namespace sydaNia.MobileLib
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Resco.Controls.AdvancedTree;
 
 using sydaNia.MobileLib.BusinessObjects;
 

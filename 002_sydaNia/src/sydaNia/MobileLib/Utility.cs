@@ -14,7 +14,7 @@ using sydaNia.MobileLib.Win32;
 
 namespace sydaNia.MobileLib
 {
-    public class Utility
+    public static class Utility
     {
         public static string FindStorageCard()
         {
@@ -809,7 +809,7 @@ namespace sydaNia.MobileLib
         /// <summary>
         /// Returns a string if a value is a valid input
         /// </summary>
-        public static string CheckNullString(string myString, string aReturnValueIfNull)
+        public static string CheckNullString(this string myString, string aReturnValueIfNull = null)
         {
             if (String.IsNullOrEmpty(myString))
             {

@@ -1,6 +1,6 @@
 using System;
 
-namespace sydaNia.Mobile.API
+namespace sydaNia.MobileLib
 {
 	/// <summary>
 	/// Class, that can be used to implement a Key - Value pair object, that can be added to controls like a combobox.

@@ -3,50 +3,6 @@ using System.Collections.Generic;
 
 namespace sydaNia.MobileLib.BusinessObjects
 {
-    public class ProjectItem : BaseItem
-    {
-        #region fields
-
-        public string ProjectNo = "";
-        public string ProjectShort = "";
-
-        public string ProjectState = "";
-
-        public string Street = "";
-        public string ZIP = "";
-        public string City = "";
-        public string Region = "";
-        public string Country = "";
-        public string CountryArea = "";
-
-        public string CurrencyShort = "";
-        public string Costs = "";
-        public string CostInfo = "";
-        public string TechInfo = "";
-        public string ContractInfo = "";
-
-        public string ProjectLeader_ID = "";
-
-        public string ProjectStart = "";
-        public string ProjectEnd = "";
-        public string ProjectMonths = "";
-        public string ProjectYears = "";
-
-        public string ProjectCatalog_ID = "";
-        public string ProjectCatalog_DB_ID = "";
-
-        public string DescriptionLong = "";
-
-        public DateTime ModifyDate;
-
-
-
-
-        #endregion
-
-        public ProjectItem(string id) : base(id) { }
-    }
-
     public class ProjectItemCollection : BaseItemCollection
     {
         /// <summary>

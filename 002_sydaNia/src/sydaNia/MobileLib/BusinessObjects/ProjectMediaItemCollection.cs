@@ -4,7 +4,6 @@ using System.Text;
 using System.Collections.Generic;
 
 using sydaNia.MobileLib.Data;
-using sydaNia.MobileLib.Struct;
 
 namespace sydaNia.MobileLib.BusinessObjects
 {

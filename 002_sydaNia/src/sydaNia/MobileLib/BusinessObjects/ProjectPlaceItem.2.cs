@@ -2,7 +2,7 @@ using System;
 
 namespace sydaNia.MobileLib.BusinessObjects
 {
-    public class ProjectPlaceItem : BaseItem
+    public partial class ProjectPlaceItem : BaseItem
     {
         private string _placeTypeFile;
         private PlaceTypes _placeType;
@@ -63,14 +63,6 @@ namespace sydaNia.MobileLib.BusinessObjects
         }
 
         //================================================================================================
-
-        public ProjectPlaceItem(string id): base(id)
-        {
-        }
-
-        public ProjectPlaceItem(string id, object tag): base(id, tag)
-        {
-        }
 
         // ====================================================
 

@@ -6,7 +6,7 @@ namespace sydaNia.MobileLib.BusinessObjects
     /// <summary>
     /// Projektsystem BusinessObject
     /// </summary>
-    public class ProjectPlaceItem : BaseItem
+    public partial class ProjectPlaceItem : BaseItem
     {
         #region private properties
 
@@ -14,8 +14,6 @@ namespace sydaNia.MobileLib.BusinessObjects
 
             string m_Name;
 
-            string m_RowPos;
-            PlaceTypes m_PlaceType;
 
 
 
@@ -42,21 +40,6 @@ namespace sydaNia.MobileLib.BusinessObjects
         }
 
 
-        public string RowPos
-        {
-            get { return m_RowPos; }
-            set { m_RowPos = value; }
-        }
-
-
-        public PlaceTypes PlaceType
-        {
-            get { return m_PlaceType; }
-            set
-            {
-                m_PlaceType = value;
-            }
-        }
 
         #endregion data 
 
@@ -73,9 +56,9 @@ namespace sydaNia.MobileLib.BusinessObjects
             {
                 // Default description used until a file field or a caller sets one; the
                 // constructor that takes a tag does not set these defaults.
-                m_Description = "*anonym*";
-                m_RowPos = "";
-                m_PlaceType = PlaceTypes.Undefined;
+                Description = "*anonym*";
+                RowPos = "";
+                PlaceType = PlaceTypes._Unknown;
             }
 
             public ProjectPlaceItem(string id, System.Object tag)

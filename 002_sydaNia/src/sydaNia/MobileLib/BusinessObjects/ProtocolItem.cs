@@ -1,5 +1,4 @@
 using System;
-using CF = sydaNia.MobileLib.Utils;
 
 
 namespace sydaNia.MobileLib.BusinessObjects

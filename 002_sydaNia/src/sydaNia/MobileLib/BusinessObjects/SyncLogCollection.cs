@@ -50,9 +50,9 @@ namespace sydaNia.MobileLib.BusinessObjects
         {
             get
             {
-                // Relies on the enum order: every state from SentWithMediaToDesktop upward counts
+                // Relies on the enum order: every state from Sent upward counts
                 // as sent, so reordering SyncLogStates changes this test.
-                return Items.Exists(delegate(SyncLogItem sLI) { return (sLI.SyncLogState != SyncLogStates.Completed && sLI.SyncLogState >= SyncLogStates.SentWithMediaToDesktop); });
+                return Items.Exists(delegate(SyncLogItem sLI) { return (sLI.SyncLogState != SyncLogStates.Completed && sLI.SyncLogState >= SyncLogStates.Sent); });
             }
         }
         
@@ -157,11 +157,11 @@ namespace sydaNia.MobileLib.BusinessObjects
         {
             if (aWithMedia)
             {
-                return Items.FindLast(delegate(SyncLogItem sLI) { return ( !sLI.DesktopInitiated && sLI.MediaIncluded && sLI.SyncLogState >= SyncLogStates.SentWithMediaToDesktop); });
+                return Items.FindLast(delegate(SyncLogItem sLI) { return ( !sLI.DesktopInitiated && sLI.MediaIncluded && sLI.SyncLogState >= SyncLogStates.Sent); });
             }
             else
             {
-                return Items.FindLast(delegate(SyncLogItem sLI) { return (!sLI.DesktopInitiated && sLI.SyncLogState >= SyncLogStates.SentWithMediaToDesktop); }); 
+                return Items.FindLast(delegate(SyncLogItem sLI) { return (!sLI.DesktopInitiated && sLI.SyncLogState >= SyncLogStates.Sent); }); 
             }
         }
 
@@ -172,7 +172,7 @@ namespace sydaNia.MobileLib.BusinessObjects
 
         public List<SyncLogItem> GetWaitingForResponseItems()
         {
-            return Items.FindAll(delegate(SyncLogItem sLI) { return (sLI.SyncLogState != SyncLogStates.Completed && sLI.SyncLogState >= SyncLogStates.SentWithMediaToDesktop); });
+            return Items.FindAll(delegate(SyncLogItem sLI) { return (sLI.SyncLogState != SyncLogStates.Completed && sLI.SyncLogState >= SyncLogStates.Sent); });
         }
 
         /// <summary>

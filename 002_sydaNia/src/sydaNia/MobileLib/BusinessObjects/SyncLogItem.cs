@@ -1,5 +1,4 @@
 using System;
-using sydaNia.MobileLib.Struct;
 
 namespace sydaNia.MobileLib.BusinessObjects
 {

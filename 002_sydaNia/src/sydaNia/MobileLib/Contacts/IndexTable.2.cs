@@ -67,6 +67,11 @@ namespace sydaNia.MobileLib.Contacts
 
 		public int GetIndexOfItem(char myItem)
 		{
+			if (myItem == '#')
+			{
+				// '#' always maps to the first list position, whether or not any contacts exist.
+				return 0;
+			}
 			if (positions.Count <= 0)
 				return -1;
 			IndexID indexID = new IndexID(myItem);

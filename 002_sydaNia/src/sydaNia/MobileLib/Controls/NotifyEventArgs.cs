@@ -1,5 +1,5 @@
 using System;
-using sydaNia.MobileLib.Win32.STRUCTs;
+using static sydaNia.MobileLib.Win32.STRUCTs;
 
 namespace sydaNia.MobileLib.Controls
 {

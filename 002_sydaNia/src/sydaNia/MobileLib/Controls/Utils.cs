@@ -16,7 +16,7 @@ namespace sydaNia.MobileLib.Controls
       {
         string str = t.Namespace + ".Controls";
 
-        if (Resco.Controls.AdvancedList.Static.IsHighDpi || (loadHVGA && Resco.Controls.AdvancedList.Static.DpiX == 128))
+        if (Static.IsHighDpi || (loadHVGA && Static.DpiX == 128))
         {
           str = str + "VGA";
         }

@@ -3,7 +3,6 @@ using System.Text;
 using System.IO;
 using System.Collections.Generic;
 
-using sydaNia.MobileLib.Struct;
 
 namespace sydaNia.MobileLib.Data
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace sydaNia.Mobile.BusinessLayer.BusinessObjects
+namespace sydaNia.MobileLib.BusinessObjects
 {
     #region Project variable definitions
 	/// <summary>
@@ -24,6 +24,7 @@ namespace sydaNia.Mobile.BusinessLayer.BusinessObjects
 		private string m_State = null;
 		private string m_ReportPriority = null;
 		private string m_CreateDate = null;
+		private string m_System_ID = null;
 	#endregion
 		// Standard Constructor with the ID Property which is derived from the BaseItem parent class.
 		public ProtocolReportItem(string id) : base(id) { }
@@ -52,6 +53,34 @@ namespace sydaNia.Mobile.BusinessLayer.BusinessObjects
 			set { m_Place_ID = value; }
 			get { return m_Place_ID; }
 		}
+
+		public string System_ID
+		{
+			set { m_System_ID = value; }
+			get { return m_System_ID; }
+		}
+
+		public string ReportInfo { get; set; }
+
+		/// <summary>
+		/// Device-only: catalog text and parent of Catalog_ID, filled on first use; not stored.
+		/// </summary>
+		public ExtraCatalogInfo CatalogInfo { get; set; }
+
+		/// <summary>
+		/// Device-only: the place path shown for Place_ID, filled on first use; not stored.
+		/// </summary>
+		public string PlacePath { get; set; }
+
+		/// <summary>
+		/// Device-only flag, like ProtocolProcessItem.AlreadyChecked; not stored.
+		/// </summary>
+		public bool AlreadyChecked { get; set; }
+
+		/// <summary>
+		/// Set for a report added on the device in the current protocol.
+		/// </summary>
+		public bool IsNew { get; set; }
 
 		public string Catalog_ID
 		{
@@ -151,6 +180,11 @@ namespace sydaNia.Mobile.BusinessLayer.BusinessObjects
 			get { return m_ReportPriority; }
 		}
 
+		public string Date_ToDoFromString { get { return m_Date_ToDoFrom; } }
+		public string Date_ToDoString { get { return m_Date_ToDo; } }
+		public string Date_DoneString { get { return m_Date_Done; } }
+		public string CreateDateString { get { return m_CreateDate; } }
+
 		public DateTime CreateDate
 		{
 			get 
@@ -178,13 +212,48 @@ namespace sydaNia.Mobile.BusinessLayer.BusinessObjects
 		/// "s" is the sortable pattern, e.g. 2020-03-05T14:07:00, which DateTime.Parse reads back;
 		/// fractional seconds and time zone are dropped.
 		/// </summary>
-		public void SetDate_ToDoFrom(DateTime aDate)		     { m_Date_ToDoFrom = aDate.ToString("s"); }
+		public void SetDate_ToDoFrom(DateTime aDate)		{ SetDateFromDateTime(aDate, ref m_Date_ToDoFrom); }
 		public void SetDate_ToDo(string aDate)		            { m_Date_ToDo = aDate; }
-		public void SetDate_ToDo(DateTime aDate)		        { m_Date_ToDo = aDate.ToString("s"); }
+		public void SetDate_ToDo(DateTime aDate)		{ SetDateFromDateTime(aDate, ref m_Date_ToDo); }
 		public void SetDate_Done(string aDate)		            { m_Date_Done = aDate; }
-		public void SetDate_Done(DateTime aDate)    		    { m_Date_Done = aDate.ToString("s"); }
+		public void SetDate_Done(DateTime aDate)		{ SetDateFromDateTime(aDate, ref m_Date_Done); }
 		public void SetCreateDate(string aCreateDate)		    { m_CreateDate = aCreateDate; }
-		public void SetCreateDate(DateTime aCreateDate)		    { m_CreateDate = aCreateDate.ToString("s"); }
+		public void SetCreateDate(DateTime aCreateDate)		{ SetDateFromDateTime(aCreateDate, ref m_CreateDate); }
 	#endregion
+
+		/// <summary>
+		/// Search in the report number, its info text and the catalog text; aSearchText must not be
+		/// null.
+		/// </summary>
+		public bool ContainsTextWithoutNullCheck(string aSearchText)
+		{
+			return ContainsText(Report_ID, aSearchText) ||
+				ContainsText(ReportInfo, aSearchText) ||
+				(CatalogInfo != null && ContainsText(CatalogInfo.Description, aSearchText));
+		}
+
+		/// <summary>
+		/// Newest creation date first; reports of the same date by descending report number.
+		/// </summary>
+		public static Comparison<ProtocolReportItem> DateAndReportIDComparison_DESC = delegate(ProtocolReportItem x, ProtocolReportItem y)
+		{
+			int result = DateTime.Compare(y.CreateDate, x.CreateDate);
+			return (result != 0) ? result : string.Compare(y.Report_ID, x.Report_ID);
+		};
+
+		/// <summary>
+		/// Text and parent of the catalog entry (or project process) a report refers to.
+		/// </summary>
+		public class ExtraCatalogInfo
+		{
+			public readonly string Description;
+			public readonly string Catalog_ID_Parent;
+
+			public ExtraCatalogInfo(string aDescription, string aCatalog_ID_Parent)
+			{
+				Description = aDescription;
+				Catalog_ID_Parent = aCatalog_ID_Parent;
+			}
+		}
 	}
 }
