@@ -14,8 +14,6 @@ using sydaNia.MobileLib;
 using sydaNia.MobileLib.BusinessObjects;
 using sydaNia.MobileLib.Controls;
 using sydaNia.MobileLib.RescoEx;
-using sydaNia.MobileLib.FileDataTransport;
-using sydaNia.MobileLib.SydaNiaIntegration;
 using sydaNia.MobileLib.Contacts;
 
 namespace sydaNia.Mobile

@@ -6,7 +6,6 @@ namespace sydaNia.Mobile
   using MobileLib.BusinessObjects;
   using MobileLib.Controls;
   using MobileLib.Contacts;
-  using MobileLib.Reports;
   using TButtons = MobileLib.Controls.BaseForm.FooterButton;
 
   public class frmContactInfo : BaseForm

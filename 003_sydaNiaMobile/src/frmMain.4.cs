@@ -9,7 +9,6 @@ using Resco.Controls.AdvancedList;
 using Resco.Controls.CommonControls;
 using Resco.Controls.DetailView;
 using Microsoft.WindowsCE.Forms;
-using sydaNia.Mobile.BackOffice;
 using sydaNia.MobileLib;
 using sydaNia.MobileLib.BusinessObjects;
 using sydaNia.MobileLib.Controls;

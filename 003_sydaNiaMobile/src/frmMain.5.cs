@@ -10,7 +10,6 @@ using OpenNETCF.IO;
 using Resco.Controls.CommonControls;
 using sydaNia.MobileLib;
 using sydaNia.MobileLib.BusinessObjects;
-using sydaNia.MobileLib.BusinessRules;
 using sydaNia.MobileLib.Contacts;
 using sydaNia.MobileLib.Controls;
 using sydaNia.MobileLib.Win32;
