@@ -618,6 +618,59 @@ namespace sydaNia.MobileLib
         }
 
         /// <summary>
+        /// Breaks text into lines no wider than width: at line breaks, else at the last space that
+        /// fits (aBreakWords: at the last character that fits). A word wider than width is cut.
+        /// Lines are slices of text without the spaces at the break.
+        /// </summary>
+        public static WrapTextData WrapText(Graphics g, string text, Font font, int width, bool aBreakWords)
+        {
+            text = text ?? string.Empty;
+            var lines = new System.Collections.Generic.List<DrawLineData>();
+            float maxWidth = 0;
+            int pos = 0;
+            while (pos < text.Length)
+            {
+                int end = text.IndexOf('\n', pos);
+                if (end < 0)
+                    end = text.Length;
+                int paraEnd = (end > pos && text[end - 1] == '\r') ? end - 1 : end;
+                int start = pos;
+                do
+                {
+                    // Longest prefix that fits (at least one character).
+                    int lo = 1, hi = paraEnd - start, fit = Math.Min(1, hi);
+                    while (lo <= hi)
+                    {
+                        int mid = (lo + hi) / 2;
+                        if (g.MeasureString(text.Substring(start, mid), font).Width <= width)
+                        {
+                            fit = mid;
+                            lo = mid + 1;
+                        }
+                        else
+                            hi = mid - 1;
+                    }
+                    int len = fit;
+                    if (!aBreakWords && start + fit < paraEnd)
+                    {
+                        int space = text.LastIndexOf(' ', start + fit, fit + 1);
+                        if (space > start)
+                            len = space - start;
+                    }
+                    string line = text.Substring(start, len).TrimEnd(' ');
+                    lines.Add(new DrawLineData(start, line.Length));
+                    maxWidth = Math.Max(maxWidth, g.MeasureString(line, font).Width);
+                    start += len;
+                    while (start < paraEnd && text[start] == ' ')
+                        start++;
+                } while (start < paraEnd);
+                pos = end + 1;
+            }
+            int lineHeight = (int)Math.Ceiling(g.MeasureString("Ag", font).Height);
+            return new WrapTextData(lines.ToArray(), font, lineHeight, (int)Math.Ceiling(maxWidth));
+        }
+
+        /// <summary>
         /// Check a input for int16 value
         /// </summary>
         public static bool IsValidNumberInput(string input)
@@ -639,7 +692,7 @@ namespace sydaNia.MobileLib
             return true;
         }
 
-        public static decimal GetDECPartFromString(string aString, decimal aReturnValueIfNull)
+        public static decimal GetDECPartFromString(this string aString, decimal aReturnValueIfNull)
         {
             if (!String.IsNullOrEmpty(aString))
             {
@@ -660,7 +713,7 @@ namespace sydaNia.MobileLib
         /// <summary>
         /// Get a INT32 part of a string
         /// </summary>
-        public static int GetINTPartFromString(string aString, int aReturnValueIfNull)
+        public static int GetINTPartFromString(this string aString, int aReturnValueIfNull = 0)
         {
             if (!String.IsNullOrEmpty(aString))
             {
@@ -850,7 +903,7 @@ namespace sydaNia.MobileLib
         /// <summary>
         /// Get the string for day and date
         /// </summary>
-        public static string GetShortDateStringWithDay(DateTime dt)
+        public static string GetShortDateStringWithDay(this DateTime dt)
         {
             try
             {
@@ -935,7 +988,7 @@ namespace sydaNia.MobileLib
             DebugLog.Instance.DEBUG3(resList);
         }
 
-        public static T StringToEnum<T>(string name, bool ignoreCase)
+        public static T StringToEnum<T>(this string name, bool ignoreCase)
         {
             return (T)Enum.Parse(typeof(T), name, ignoreCase);
         }
@@ -1408,12 +1461,5 @@ namespace sydaNia.MobileLib
             }
         }
         #endregion
-
-        public class DirInfoSimple
-        {
-            public int DirCount = 0;
-            public long DirSize = 0;
-            public int FileCount = 0;
-        }
     }
 }

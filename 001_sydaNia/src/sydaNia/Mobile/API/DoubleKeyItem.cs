@@ -1,6 +1,6 @@
 using System;
 
-namespace sydaNia.Mobile.API
+namespace sydaNia.MobileLib
 {
     public class DoubleKeyItem : IEquatable<DoubleKeyItem>
     {

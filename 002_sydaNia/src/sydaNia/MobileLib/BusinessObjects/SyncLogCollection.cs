@@ -176,6 +176,48 @@ namespace sydaNia.MobileLib.BusinessObjects
         }
 
         /// <summary>
+        /// The fields of one item in the order of aFileStruct (else SingleItemFileStruct), in the
+        /// form AddSyncLogByFields reads back; null with result false without item or structure.
+        /// </summary>
+        public string[] GetSyncLogFields(SyncLogItem aSLI, TagFileStructInfo aFileStruct, out bool result)
+        {
+            result = false;
+            if ((aFileStruct == null && (aFileStruct = SingleItemFileStruct) == null) || aSLI == null)
+                return null;
+            string[] fields = aFileStruct.FileStructure;
+            string[] values = new string[fields.Length];
+            for (int i = 0; i < fields.Length; i++)
+            {
+                switch (fields[i])
+                {
+                    case "SyncCounter":
+                        values[i] = aSLI.DesktopInitiated ? aSLI.SyncCounter + "D" + aSLI.DesktopCounter : aSLI.SyncCounter.ToString();
+                        break;
+                    case "SyncLogState":
+                        values[i] = ((int)aSLI.SyncLogState).ToString();
+                        break;
+                    case "ChangeState":
+                        values[i] = aSLI.ChangeState.Mask.ToString();
+                        break;
+                    case "MediaIncluded":
+                        values[i] = aSLI.MediaIncluded ? "1" : "0";
+                        break;
+                    case "PackageDate":
+                        values[i] = aSLI.PackageDateString;
+                        break;
+                    case "SendDate":
+                        values[i] = aSLI.SendDateString;
+                        break;
+                    case "ReceiveDate":
+                        values[i] = aSLI.ReceiveDateString;
+                        break;
+                }
+            }
+            result = true;
+            return values;
+        }
+
+        /// <summary>
         /// Parses one stored record. Field names pick the columns, so their order may vary; unknown
         /// names are ignored. The field array must be non-null when the structure is non-null,
         /// otherwise reading its Length throws.

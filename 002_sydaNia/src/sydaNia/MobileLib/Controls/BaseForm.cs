@@ -8,9 +8,7 @@ using Microsoft.WindowsCE.Forms;
 using Resco.Controls.CommonControls;
 using Resco.Controls.DetailView;
 
-using sydaNia.MobileLib.Desktop;
 using sydaNia.MobileLib.Win32;
-using sydaNia.MobileLib.Wince;
 
 // ReSharper disable once CheckNamespace
 namespace sydaNia.MobileLib.Controls {
@@ -389,7 +387,7 @@ namespace sydaNia.MobileLib.Controls {
             toolbItem_TitleMiddle.ForeColor = Color.White;
             toolbItem_TitleMiddle.ItemSizeType = ToolbarItemSizeType.Custom;
             toolbItem_TitleMiddle.Name = "toolbItem_TitleMiddle";
-            toolbItem_TitleMiddle.TextAlignment = Alignment.MiddleCenter;
+            toolbItem_TitleMiddle.TextAlignment = Resco.Controls.CommonControls.Alignment.MiddleCenter;
             toolbItem_TitleMiddle.ToolbarItemBehavior = ToolbarItemBehaviorType.Normal;
 
             toolbItem_TitleRight.BackColor = Color.Transparent;

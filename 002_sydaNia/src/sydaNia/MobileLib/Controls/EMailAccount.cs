@@ -2,9 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using sydaNia.MobileLib.APImConnect;
-using sydaNia.MobileLib.Helper;
-using sydaNia.MobileLib.POOM;
 using sydaNia.MobileLib.RescoEx;
 
 using Resco.Controls.AdvancedList;

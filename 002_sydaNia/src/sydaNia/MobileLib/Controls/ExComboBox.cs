@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;

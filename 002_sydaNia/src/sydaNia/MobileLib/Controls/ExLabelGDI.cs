@@ -511,6 +511,12 @@ namespace sydaNia.MobileLib.Controls
 			// Every drawing helper and the pens, fonts and colours in the context depend on this;
 			// the setters check it to delay their work until the handle exists.
 			m_MEMDC = GraphicsEx.FromHwnd(Handle);
+			// Colours and border set before the handle existed (as the Designer does) take effect now.
+			m_WinBackColor = OpenNETCF.Drawing.ColorTranslator.ToWin32(BackColor);
+			m_WinForeColor = OpenNETCF.Drawing.ColorTranslator.ToWin32(m_Enabled ? ForeColor : SystemColors.GrayText);
+			OpenNETCF.Drawing.GDIPlus.SetBkMode(m_MEMDC.GetHdc(), 1);
+			OpenNETCF.Drawing.GDIPlus.SetTextColor(m_MEMDC.GetHdc(), m_WinForeColor);
+			CreateBorderPen();
 		}
 
 		/// <summary>

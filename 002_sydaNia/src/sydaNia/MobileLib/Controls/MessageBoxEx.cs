@@ -81,17 +81,16 @@ namespace sydaNia.MobileLib.Controls {
 			}
 			int width = this.m_title.Width;
 			int height = this.m_title.Height + this.m_menu.Height;
-			// The screen area is copied into a bitmap, title and menu are drawn over it, and the
-			// result is copied back. This keeps the dimmed background behind the rounded corners.
+			// Title and menu are drawn into a transparent bitmap, which is then drawn over the
+			// screen. This keeps the dimmed background behind the rounded corners.
 			using (Bitmap bitmap = new Bitmap(width, height)) {
 				using (Graphics dst = Graphics.FromImage((Image)bitmap)) {
 					int left = this.m_title.Left;
 					int top = this.m_title.Top;
-					ExtendDraw.BitBlt(dst, new Rectangle(0, 0, width, height), g, left, top);
 					Point offset = new Point(-left, -top);
 					this.m_title.Render(dst, offset);
 					this.m_menu.Render(dst, offset);
-					ExtendDraw.BitBlt(g, new Rectangle(left, top, width, height), dst, 0, 0);
+					g.DrawImage(bitmap, left, top);
 				}
 			}
 			// The sound plays once per Show, after the first paint, and is then cleared.

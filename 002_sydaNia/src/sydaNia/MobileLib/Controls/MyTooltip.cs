@@ -9,7 +9,7 @@ namespace sydaNia.MobileLib.Controls
     /// Resco ToolTip that sizes itself to the parent's client width and moves itself back inside
     /// the parent.
     /// </summary>
-    public class MyTooltip : ToolTip
+    public class MyTooltip : Resco.Controls.OutlookControls.ToolTip
     {
         public void Show(System.Drawing.Point pt, string text)
         {

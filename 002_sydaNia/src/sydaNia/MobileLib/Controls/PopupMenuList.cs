@@ -65,7 +65,7 @@ namespace sydaNia.MobileLib.Controls
             if (iconsExist)
             {
                 ImageCell ic = new ImageCell();
-                ic.Alignment = Alignment.BottomLeft;
+                ic.Alignment = Resco.Controls.AdvancedList.Alignment.BottomLeft;
                 ic.Location = new Point(ITEM_PADDING_LEFT, 0);
                 ic.Size = new Size(ITEM_IMAGE_SIZE, h_temp);
                 ic.ImageList = imgList;
@@ -80,7 +80,7 @@ namespace sydaNia.MobileLib.Controls
             }
 
             TextCell textLabel = new TextCell();
-            textLabel.Alignment = Alignment.BottomLeft;
+            textLabel.Alignment = Resco.Controls.AdvancedList.Alignment.BottomLeft;
             textLabel.Location = new Point((ITEM_IMAGE_SIZE + ITEM_PADDING_LEFT), 0);
             textLabel.Size = new Size(-1, h_temp);
             textLabel.TextFont = new Font("Tahoma", 8, FontStyle.Bold);
