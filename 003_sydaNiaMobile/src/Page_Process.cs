@@ -1,9 +1,7 @@
 namespace sydaNia.Mobile {
 	using sydaNia.MobileLib;
 	using sydaNia.MobileLib.BusinessObjects;
-	using sydaNia.MobileLib.PhotoTools;
 	using sydaNia.MobileLib.RescoEx;
-	using sydaNia.MobileLib.Resources;
 	using Resco.Controls.AdvancedList;
 	using System;
 	using System.Collections.Generic;

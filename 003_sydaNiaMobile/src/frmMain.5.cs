@@ -20,7 +20,7 @@ namespace sydaNia.Mobile
 	public partial class frmMain : BaseForm, IPageControl
 	{
 		#region Members
-		private void fswMedia_Created(object sender, FileSystemEventArgs e)
+		private void fswMedia_Created(object sender, OpenNETCF.IO.FileSystemEventArgs e)
 		{
 			try
 			{

@@ -10,6 +10,7 @@ using Resco.Controls.OutlookControls;
 
 using sydaNia.MobileLib;
 using sydaNia.MobileLib.Controls;
+using RescoEx = sydaNia.MobileLib.RescoEx;
 
 namespace sydaNia.Mobile {
   /// <summary>
