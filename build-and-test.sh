@@ -3,6 +3,9 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build sydaNia.sln -c Release -nologo -v q
-export MONO_IOMAP=all
-RUNNER="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# Each run is a fresh device: its own registry (HKLM in MONO_REGISTRY_PATH, HKCU below HOME).
+DEVICE=$(mktemp -d)
+trap 'rm -rf "$DEVICE"' EXIT
+export HOME="$DEVICE" MONO_REGISTRY_PATH="$DEVICE/registry" SYDANIA_DEVICE_ROOT="$DEVICE/device" LANG=C.UTF-8 MONO_IOMAP=all
 xvfb-run -a -s "-screen 0 1024x768x24" mono "$RUNNER" tests/sydaNia.Tests/bin/Release/net48/sydaNia.Tests.dll -parallel none -noshadow "$@"

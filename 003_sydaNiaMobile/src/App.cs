@@ -42,7 +42,7 @@ namespace sydaNia.Mobile {
     private string m_lastError = null;
     private string m_myappdatapath = null;
     private static string m_pdaid = null;
-    private static PRPEditionTypes m_PRP_Edition = PRPEditionTypes.None;
+    private static PRPEditionTypes m_PRP_Edition = PRPEditionTypes._Unknown;
     private static int m_PRP_EditionIndex = -1;
 
     /// <summary>
@@ -125,7 +125,7 @@ namespace sydaNia.Mobile {
         string exepath = Instance.EXEPath = InTheHand.Windows.Forms.ApplicationHelper.ExecutablePath;
         CurScreenOrientation = SystemSettings.ScreenOrientation;
 
-        m_preload = Global.GetPRPRegistrySetting(RegPathTypes.PocketPad, "PreloadPages").CompareTo("1") == 0;
+        m_preload = Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "PreloadPages").CompareTo("1") == 0;
 
         // 
         // Abfrage, ob SI-Sync noch nicht abgeschlossen ist!
@@ -442,11 +442,11 @@ namespace sydaNia.Mobile {
     {
       get
       {
-        return Global.GetPRPRegistrySetting(RegPathTypes.PocketPad, "ExePath");
+        return Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "ExePath");
       }
       set
       {
-        Global.SetPRPRegistrySetting(RegPathTypes.PocketPad, "ExePath", value);
+        Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, "ExePath", value);
         Global.SetPRPMLBRegistrySetting(value);
       }
     }
@@ -458,11 +458,11 @@ namespace sydaNia.Mobile {
     {
       get
       {
-        return Global.GetPRPRegistrySetting(RegPathTypes.PocketPad, "DataPath");
+        return Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "DataPath");
       }
       set
       {
-        Global.SetPRPRegistrySetting(RegPathTypes.PocketPad, "DataPath", value);
+        Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, "DataPath", value);
         m_myappdatapath = value;
       }
     }
@@ -474,11 +474,11 @@ namespace sydaNia.Mobile {
     {
       set
       {
-        Global.SetPRPRegistrySetting(RegPathTypes.PocketPad, "CamAppPath", value);
+        Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, "CamAppPath", value);
       }
       get
       {
-        return Global.GetPRPRegistrySetting(RegPathTypes.PocketPad, "CamAppPath");
+        return Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "CamAppPath");
       }
     }
 
@@ -495,7 +495,7 @@ namespace sydaNia.Mobile {
       {
         if (m_pdaid == null)
         {
-          string strPPCID = Global.GetPRPRegistrySetting(RegPathTypes.PocketPad, "CEDevice_ID");
+          string strPPCID = Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "CEDevice_ID");
 
           if (strPPCID.Length == 0)
             m_pdaid = "P00";
@@ -515,7 +515,7 @@ namespace sydaNia.Mobile {
       {
         if (m_PRP_EditionIndex == -1)
         {
-          string indexstr = Global.GetPRPRegistrySetting(RegPathTypes.Common, "PPC_Edition");
+          string indexstr = Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "PPC_Edition");
           m_PRP_EditionIndex = Utility.GetINTFromString(indexstr, 0);
         }
 
@@ -533,18 +533,18 @@ namespace sydaNia.Mobile {
         /* the retrieved values do not map to the old style numbering,
          * so they have to be checked, interpreted and remapped
          * */
-        if (m_PRP_Edition == PRPEditionTypes.None)
+        if (m_PRP_Edition == PRPEditionTypes._Unknown)
         {
           // 
           // assume ppc-lite as default
           // 
           if (m_PRP_EditionIndex == 0)
           {
-            m_PRP_Edition = PRPEditionTypes.ppcLite;
+            m_PRP_Edition = PRPEditionTypes.Standard;
           }
-          else if (m_PRP_EditionIndex >= (int)PRPEditionTypes.PdaTyrol)
+          else if (m_PRP_EditionIndex >= (int)PRPEditionTypes.Enterprise)
           {
-            m_PRP_Edition = PRPEditionTypes.PdaTyrol;
+            m_PRP_Edition = PRPEditionTypes.Enterprise;
           }
           else
           {
@@ -568,7 +568,7 @@ namespace sydaNia.Mobile {
         // 
         try
         {
-          string dat = Global.GetPRPRegistrySetting(RegPathTypes.Common, "PPC_System");
+          string dat = Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "PPC_System");
           return (dat.Length == 0) ? DateTime.MinValue : DateTime.FromOADate(double.Parse(dat));
         }
         catch
@@ -576,7 +576,7 @@ namespace sydaNia.Mobile {
           return DateTime.MinValue;	
         }
       }
-      set { Global.SetPRPRegistrySetting(RegPathTypes.Common, "PPC_System", value.ToOADate().ToString()); }
+      set { Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, "PPC_System", value.ToOADate().ToString()); }
     }
 
     /// <summary>
@@ -584,8 +584,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public static string PRP_Version25
     {
-      get { return Global.GetPRPRegistrySetting(RegPathTypes.Common, "PPC_Version25"); }
-      set { Global.SetPRPRegistrySetting(RegPathTypes.Common, "PPC_Version25", value); }
+      get { return Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "PPC_Version25"); }
+      set { Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, "PPC_Version25", value); }
     }
 
     #endregion
@@ -598,8 +598,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool FirstStartAfterInstall
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_Neuanzeige); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_Neuanzeige, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.FirstStart); }
+      set { SetBoolOption(OptionBitField.BitOption.FirstStart, value); }
     }
 
     /// <summary>
@@ -607,8 +607,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool ShowHints
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_HintButton); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_HintButton, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.ShowHints); }
+      set { SetBoolOption(OptionBitField.BitOption.ShowHints, value); }
     }
 
     /// <summary>
@@ -616,8 +616,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool CloseCamOnExit
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_CLoseCamera); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_CLoseCamera, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.CloseCamOnExit); }
+      set { SetBoolOption(OptionBitField.BitOption.CloseCamOnExit, value); }
     }
 
     #endregion
@@ -629,8 +629,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool AutoShowSIP
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_Ausrichtung); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_Ausrichtung, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.AutoShowSIP); }
+      set { SetBoolOption(OptionBitField.BitOption.AutoShowSIP, value); }
     }
 
     /// <summary>
@@ -638,8 +638,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool ForcePortraitMode
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_APortrait); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_APortrait, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.ForcePortraitMode); }
+      set { SetBoolOption(OptionBitField.BitOption.ForcePortraitMode, value); }
     }
 
     /// <summary>
@@ -647,8 +647,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool ShowMediaTrackDialog
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_MediaTrackDlg); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_MediaTrackDlg, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.ShowMediaTrackDialog); }
+      set { SetBoolOption(OptionBitField.BitOption.ShowMediaTrackDialog, value); }
     }
 
     #region Multimedia
@@ -658,8 +658,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool ClickTone
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_MultimediaClickTone); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_MultimediaClickTone, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.ClickTone); }
+      set { SetBoolOption(OptionBitField.BitOption.ClickTone, value); }
     }
 
     /// <summary>
@@ -667,16 +667,16 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool MultiMediaCapture
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_MultimediaPhotoCapture); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_MultimediaPhotoCapture, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.MultiMediaCapture); }
+      set { SetBoolOption(OptionBitField.BitOption.MultiMediaCapture, value); }
     }
     /// <summary>
     /// Standortauswahl im MediaManager anzeigen? Standardmäßig anzeigen =TRUE
     /// </summary>
     public bool AlwaysPlaceSelect
     {
-      get { return GetBoolOption(OptionBitField.BitOption.MediaManager_ShowStartStopandPlaceSelection); }
-      set { SetBoolOption(OptionBitField.BitOption.MediaManager_ShowStartStopandPlaceSelection, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.AlwaysPlaceSelect); }
+      set { SetBoolOption(OptionBitField.BitOption.AlwaysPlaceSelect, value); }
     }
     #endregion
 
@@ -686,8 +686,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool ShowWeather
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_Wetteranzeige); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_Wetteranzeige, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.ShowWeather); }
+      set { SetBoolOption(OptionBitField.BitOption.ShowWeather, value); }
     }
 
     /// <summary>
@@ -695,8 +695,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool ShowMembers
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_Bestzeranzeige); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_Bestzeranzeige, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.ShowMember); }
+      set { SetBoolOption(OptionBitField.BitOption.ShowMember, value); }
     }
 
 
@@ -705,8 +705,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool ShowProcesses
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_Geschaeftsprozessbutton); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_Geschaeftsprozessbutton, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.ShowProcess); }
+      set { SetBoolOption(OptionBitField.BitOption.ShowProcess, value); }
     }
 
 
@@ -715,8 +715,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool ShowCompanies
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_Geschaeftsbeziehungsbutton); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_Geschaeftsbeziehungsbutton, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.ShowCompany); }
+      set { SetBoolOption(OptionBitField.BitOption.ShowCompany, value); }
     }
 
     /// <summary>
@@ -724,8 +724,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public bool ShowReports
     {
-      get { return GetBoolOption(OptionBitField.BitOption.PPC_Berichtanzeige); }
-      set { SetBoolOption(OptionBitField.BitOption.PPC_Berichtanzeige, value); }
+      get { return GetBoolOption(OptionBitField.BitOption.ShowReport); }
+      set { SetBoolOption(OptionBitField.BitOption.ShowReport, value); }
     }
 
 
@@ -744,7 +744,7 @@ namespace sydaNia.Mobile {
       {
         if (m_debugLevel == -1)
         {
-          string dlevel = Global.GetPRPRegistrySetting(RegPathTypes.PocketPad, "DebugLevel");
+          string dlevel = Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "DebugLevel");
 
           if (dlevel.Length == 0)
             return DebugLevel = 0;
@@ -758,7 +758,7 @@ namespace sydaNia.Mobile {
         if (m_debugLevel != value)
         {
           m_debugLevel = value;
-          Global.SetPRPRegistrySetting(RegPathTypes.PocketPad, "DebugLevel", value);
+          Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, "DebugLevel", value);
         }
         m_debugOn = (m_debugLevel > 0);
       }
@@ -773,7 +773,7 @@ namespace sydaNia.Mobile {
       {
         if (m_cl_rowview == -1)
         {
-          string viewpos = Global.GetPRPRegistrySetting(RegPathTypes.PocketPad, "CL_View");
+          string viewpos = Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "CL_View");
 
           if (viewpos.Length == 0)
             return CL_RowView = 1;
@@ -787,7 +787,7 @@ namespace sydaNia.Mobile {
         if (m_cl_rowview != value)
         {
           m_cl_rowview = value;
-          Global.SetPRPRegistrySetting(RegPathTypes.PocketPad, "CL_View", value);
+          Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, "CL_View", value);
         }
       }
     }
@@ -801,7 +801,7 @@ namespace sydaNia.Mobile {
       {
         if (m_cl_rowtemplate == -1)
         {
-          string rowtemplatepos = Global.GetPRPRegistrySetting(RegPathTypes.PocketPad, "CL_Template");
+          string rowtemplatepos = Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "CL_Template");
 
           if (rowtemplatepos.Length == 0)
             return CL_RowTemplate = 2;
@@ -815,7 +815,7 @@ namespace sydaNia.Mobile {
         if (m_cl_rowtemplate != value)
         {
           m_cl_rowtemplate = value;
-          Global.SetPRPRegistrySetting(RegPathTypes.PocketPad, "CL_Template", value);
+          Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, "CL_Template", value);
         }
       }
     }
@@ -894,8 +894,8 @@ namespace sydaNia.Mobile {
     /// </summary>
     public static bool SyncInProgress
     {
-      get { return Global.GetPRPRegistrySetting(RegPathTypes.PocketPad, "SyncState").CompareTo("1") == 0; }
-      set { Global.SetPRPRegistrySetting(RegPathTypes.PocketPad, "SyncState", (value ? 1 : 0)); }
+      get { return Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, "SyncState").CompareTo("1") == 0; }
+      set { Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, "SyncState", (value ? 1 : 0)); }
     }
 
     /// <summary>
@@ -957,7 +957,7 @@ namespace sydaNia.Mobile {
 
       try
       {
-        return (Global.GetPRPRegistrySetting(RegPathTypes.PocketPad, aRegKeyValue).CompareTo("1") == 0);
+        return (Global.GetPRPRegistrySetting(RegPathTypes.LocalMachine, aRegKeyValue).CompareTo("1") == 0);
       }
       catch (Exception ex)
       {
@@ -977,7 +977,7 @@ namespace sydaNia.Mobile {
     {
       try
       {
-        return Global.SetPRPRegistrySetting(RegPathTypes.PocketPad, aRegKeyValue, (setOn ? 1 : 0));
+        return Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, aRegKeyValue, (setOn ? 1 : 0));
       }
       catch (Exception ex)
       {
@@ -1052,7 +1052,7 @@ namespace sydaNia.Mobile {
     {
       if (val != m_handle)
       {
-        Global.SetPRPRegistrySetting(RegPathTypes.PocketPad, "Handle", val);
+        Global.SetPRPRegistrySetting(RegPathTypes.LocalMachine, "Handle", val);
         m_handle = val;
       }
     }

@@ -73,10 +73,10 @@ namespace sydaNia.Mobile
         {
             switch (aTitleItem)
             {
-                case TitleItem.Home:
+                case TitleItem.Left:
                     this.ShowTitleHome = aShow;
                     break;
-                case TitleItem.Close:
+                case TitleItem.Right:
                     this.ShowTitleClose = aShow;
                     break;
             }
@@ -285,7 +285,7 @@ namespace sydaNia.Mobile
         #region Request Page Handling
         /// <summary>
         /// Stores the state and enables tabs to match it. The Project tab is never changed here.
-        /// OnlyProject enables just the Protocol tab. The view menu is refreshed at the end so it
+        /// ProjectAndProtocol enables just the Protocol tab. The view menu is refreshed at the end so it
         /// mirrors the toolbar.
         /// </summary>
         public void UpdateToolbarState (TabActivationStates aActivationState)
@@ -293,7 +293,7 @@ namespace sydaNia.Mobile
             this.m_curTabActivationState = aActivationState;
             switch (aActivationState)
             {
-                case TabActivationStates.No:
+                case TabActivationStates.ProjectOnly:
                     toolbItem_Protocol.Enabled =
                         toolbItem_Schedule.Enabled =
                         toolbItem_Member.Enabled =
@@ -308,7 +308,7 @@ namespace sydaNia.Mobile
                         toolbItem_Process.ForeColor =
                         toolbItem_Report.ForeColor = Color.Gray;
                     break;
-                case TabActivationStates.OnlyProject:
+                case TabActivationStates.ProjectAndProtocol:
                     toolbItem_Protocol.Enabled = true;
                     toolbItem_Protocol.ForeColor = Color.White;
 
@@ -324,7 +324,7 @@ namespace sydaNia.Mobile
                         toolbItem_Process.ForeColor =
                         toolbItem_Report.ForeColor = Color.Gray;
                     break;
-                case TabActivationStates.ProjectAndProtocol:
+                case TabActivationStates.All:
                     toolbItem_Protocol.Enabled =
                         toolbItem_Schedule.Enabled =
                         toolbItem_Member.Enabled =
@@ -466,7 +466,7 @@ namespace sydaNia.Mobile
                 this.pProjectDetails.BringToFront ();
                 //Key Handling
                 this.I_SetCaption ("Projekt");
-                this.UpdateToolbarState (TabActivationStates.OnlyProject);
+                this.UpdateToolbarState (TabActivationStates.ProjectAndProtocol);
             }
             else
             {
@@ -474,7 +474,7 @@ namespace sydaNia.Mobile
                 //Key Handling
                 this.advListEx_Projects.BringToFront ();
                 this.I_SetCaption ("Projekte");
-                this.UpdateToolbarState (TabActivationStates.No);
+                this.UpdateToolbarState (TabActivationStates.ProjectOnly);
             }
         }
 
@@ -811,14 +811,14 @@ namespace sydaNia.Mobile
             {
                 //Perform save and accept error
                 SaveResultInfo tmpResult = App.Instance.DataMan.SaveData ();
-                // Any AcceptedError entry suppresses the success message. Other result kinds
+                // Any Error entry suppresses the success message. Other result kinds
                 // don't.
-                if (tmpResult.Items.ContainsKey (SaveResults.AcceptedError))
+                if (tmpResult.Items.ContainsKey (SaveResults.Error))
                 {
                     //Sortiere nach Fehlerart
                     foreach (KeyValuePair<SaveResults, string> tmpKVP in tmpResult.Items)
                     {
-                        if (tmpKVP.Key == SaveResults.AcceptedError)
+                        if (tmpKVP.Key == SaveResults.Error)
                         {
                             MsgBox.ShowWarning (string.Format ("Fehler beim Speichern:\n{0}", tmpKVP.Value));
                         }

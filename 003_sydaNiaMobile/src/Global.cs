@@ -35,8 +35,8 @@ public static class Global
         {
             ArrowImgList = new ImageList();
             ArrowImgList.ImageSize = (App.HiResMode ? new Size(12, 20) : new Size(6, 10));
-            ArrowImgList.Images.Add(ImageFactory.GetImage(fileName: "arrow.png", omitExtractFromResources: false));
-            ArrowImgList.Images.Add(ImageFactory.GetImage(fileName: "arrow_sel.png", omitExtractFromResources: false));
+            ArrowImgList.Images.Add(ImageFactory.GetImage("arrow.png", true));
+            ArrowImgList.Images.Add(ImageFactory.GetImage("arrow_sel.png", true));
         }
         return ArrowImgList;
     }
@@ -151,7 +151,7 @@ public static class Global
         // ID.
         switch (aMediaOwnerType)
         {
-            case MediaOwnerTypes.Project:
+            case MediaOwnerTypes.mpj_:
                 return null;
             default:
                 return App.Instance.DataMan.CurrentProtocolID;
@@ -174,11 +174,11 @@ public static class Global
         {
             switch (aDateTimeLabelFormat)
             {
-                case DateTimeLabelFormats.DateOnly:
-                    return aDT.GetShortDateStringWithDay();
-                case DateTimeLabelFormats.DateAndTime:
-                    return string.Format("{0} {1:t}", aDT.GetShortDateStringWithDay(), aDT);
-                case DateTimeLabelFormats.TimeOnly:
+                case DateTimeLabelFormats.ShortWithDay:
+                    return Utility.GetShortDateStringWithDay(aDT);
+                case DateTimeLabelFormats.ShortWithDayAndTime:
+                    return string.Format("{0} {1:t}", Utility.GetShortDateStringWithDay(aDT), aDT);
+                case DateTimeLabelFormats.Time:
                     return string.Format("{0:t}", aDT); ;
             }
         }
@@ -220,7 +220,7 @@ public static class Global
         int[] verPartsInt = new int[4];
         for (int i = 0; i < 4; i++)
         {
-            verPartsInt[i] = verParts[i].GetINTPartFromString();
+            verPartsInt[i] = Utility.GetINTPartFromString(verParts[i], 0);
         }
         return string.Format("{0:00}{1:00}{2:00}{3:00}", verPartsInt[0], verPartsInt[1], verPartsInt[2], verPartsInt[3]);
     }
@@ -259,7 +259,7 @@ public static class Global
         }
         // User settings are read from CurrentUser and all other settings from LocalMachine, always
         // under the same subkey.
-        string value = Utility.GetRegistryValueAsString(aRegPathType == RegPathTypes.User ? Registry.CurrentUser : Registry.LocalMachine, @"Software\rentanor\pro-Report 2.0", aKeyName);
+        string value = Utility.GetRegistryValueAsString(aRegPathType == RegPathTypes.CurrentUser ? Registry.CurrentUser : Registry.LocalMachine, @"Software\rentanor\pro-Report 2.0", aKeyName);
         if (App.DebugModeOn)
         {
             DebugLog.Instance.DEBUG3("Value= " + (string.IsNullOrEmpty(value) ? "[empty]" : value));
@@ -273,7 +273,7 @@ public static class Global
             DebugLog.Instance.DEBUG3("SetRegValue: " + aKeyName + " [" + optionValue + "]");
         }
         // A failed write is logged only in debug mode, but false is always returned.
-        if (!Utility.SetRegistryValue(aRegPathType == RegPathTypes.User ? Registry.CurrentUser : Registry.LocalMachine, @"Software\rentanor\pro-Report 2.0", aKeyName, optionValue))
+        if (!Utility.SetRegistryValue(aRegPathType == RegPathTypes.CurrentUser ? Registry.CurrentUser : Registry.LocalMachine, @"Software\rentanor\pro-Report 2.0", aKeyName, optionValue))
         {
             if (App.DebugModeOn) DebugLog.Instance.REPORT("Der Wert konnte nicht gesetzt werden!");
             return false;
@@ -363,15 +363,15 @@ public static class Global
         {
             return false;
         }
-        if (aContactItem.ContactType == ContactItem.ContactTypes.PIM)
+        if (aContactItem.ContactType == ContactItem.ContactTypes.PIMContact)
         {
             // The PIM contact is matched by its SourceID. An existing pool entry lends its ID to
             // the item, so the same PIM contact is not added twice.
-            var c = App.Instance.DataMan.GetContactItem(aContactItem.SourceID, ContactItem.ContactTypes.PIM);
+            var c = App.Instance.DataMan.GetContactItem(aContactItem.SourceID, ContactItem.ContactTypes.PIMContact);
             if (c == null)
             {
                 if (MsgBox.AskYesNo("Sie haben einen PIM-Kontakt ausgewählt, der noch nicht in den sydaNia-Adresspool aufgenommen wurde.\r\nMöchten Sie den neuen Kontakt nun hinzufügen?",
-                                    defaultYes:true))
+                                    true, "Ja", "Nein"))
                 {
                     // A new compact GUID is assigned only when the user agrees to add the contact.
                     // Declining returns false so the selection is dropped.
@@ -437,11 +437,11 @@ public static class Global
             dlg.IParent = aParent;
             if (aOnlyShow)
             {
-                App.Instance.CurrentMediaOwnerInfo = new MediaOwnerInfo { MediaOwnerType = MediaOwnerTypes.ContactItem };
+                App.Instance.CurrentMediaOwnerInfo = new MediaOwnerInfo { MediaOwnerType = MediaOwnerTypes.mad_ };
             }
             else
             {
-                App.Instance.CurrentMediaOwnerInfo = new MediaOwnerInfo { MediaOwnerType = MediaOwnerTypes.ContactItem, MediaOwnerID = aContactItem.ID };
+                App.Instance.CurrentMediaOwnerInfo = new MediaOwnerInfo { MediaOwnerType = MediaOwnerTypes.mad_, MediaOwnerID = aContactItem.ID };
             }
             dlg.ShowContactInfoDialog(aContactItem);
         }
@@ -466,7 +466,7 @@ public static class Global
             dialog.ShowContactListDialog(aPreselectID);
             if (dialog.DialogResult == DialogResult.OK)
             {
-                if (aChoiceType != ContactChoiceTypes.IGNORE)
+                if (aChoiceType != ContactChoiceTypes.OnlyShow)
                 {
                     return dialog.SelectedContact;
                 }
@@ -609,19 +609,19 @@ public static class Global
             string caption = null;
             switch (aDateTimePickerInfo.Source)
             {
-                case DateTimePickerSource.ProtWorkReport_WorkStart:
+                case DateTimePickerSource.ProcessRealStart:
                     caption = "IST-Start zu Vorgang";
                     break;
-                case DateTimePickerSource.ProtWorkReport_WorkFinish:
+                case DateTimePickerSource.Report_ToDoFrom:
                     caption = "Früheste Beseitigung";
                     break;
-                case DateTimePickerSource.ProtWorkReport_WorkFinish2:
+                case DateTimePickerSource.Report_ToDo:
                     caption = "Späteste Beseitigung";
                     break;
-                case DateTimePickerSource.ProtocolExecution_ProtocolDate:
+                case DateTimePickerSource.Report_Done:
                     caption = "Prüfdatum zu Report";
                     break;
-                case DateTimePickerSource.ProtocolExecution_ReviewDate:
+                case DateTimePickerSource.Note:
                     caption = "Datum der Wiedervorlage";
                     break;
             }
@@ -805,7 +805,7 @@ public static class Global
             if (phWnd != System.IntPtr.Zero)
             {
                 if (App.DebugModeOn) DebugLog.Instance.DEBUG3("Try Closing Camera...");
-                PInvoke.SendMessage(phWnd, (int)WM.WM_CLOSE, 0, 0);
+                PInvoke.SendMessage(phWnd, (int)Msgs.WM_CLOSE, 0, 0);
             }
         }
         catch (Exception ex)
@@ -830,7 +830,7 @@ public static class Global
             }
             else if (!string.IsNullOrEmpty(App.Instance.ManualCamAppPath))
             {
-                if (App.DebugModeOn) DebugLog.Instance.DEBUG3("Start Camera per manual '{0}'".FormatString(App.Instance.ManualCamAppPath)); 
+                if (App.DebugModeOn) DebugLog.Instance.DEBUG3(string.Format("Start Camera per manual '{0}'", App.Instance.ManualCamAppPath)); 
                 Process.Start(App.Instance.ManualCamAppPath, "");
                 processOK = true;
             }
@@ -838,7 +838,7 @@ public static class Global
             {
                 try
                 {
-                    if (App.DebugModeOn) DebugLog.Instance.DEBUG3("Start Camera per '{0}'".FormatString(@"\windows\camera.exe"));
+                    if (App.DebugModeOn) DebugLog.Instance.DEBUG3(string.Format("Start Camera per '{0}'", @"\windows\camera.exe"));
                     Process.Start(@"\windows\camera.exe", "");
                     processOK = true;
                 }
@@ -846,7 +846,7 @@ public static class Global
                 {
                     try
                     {
-                        if (App.DebugModeOn) DebugLog.Instance.DEBUG3("Start Camera per '{0}'".FormatString(@"\windows\camera.lnk"));
+                        if (App.DebugModeOn) DebugLog.Instance.DEBUG3(string.Format("Start Camera per '{0}'", @"\windows\camera.lnk"));
                         Process.Start(@"\windows\camera.lnk", "");
                         processOK = true;
                     }
@@ -854,7 +854,7 @@ public static class Global
                     {
                         try
                         {
-                            if (App.DebugModeOn) DebugLog.Instance.DEBUG3("Start Camera per '{0}'".FormatString("hpcamapp.exe"));
+                            if (App.DebugModeOn) DebugLog.Instance.DEBUG3(string.Format("Start Camera per '{0}'", "hpcamapp.exe"));
                             Process.Start("hpcamapp.exe", "");
                             processOK = true;
                         }
@@ -956,11 +956,11 @@ public static class Global
             case CheckStateChangeTypes.Toggle:
                 result = !(bool)aRow[aColumnIndex];
                 break;
-            case CheckStateChangeTypes.OnlyCheck:
+            case CheckStateChangeTypes.On:
                 if ((bool)aRow[aColumnIndex]) return false;
                 result = true;
                 break;
-            case CheckStateChangeTypes.OnlyUnCheck:
+            case CheckStateChangeTypes.Off:
                 if (!(bool)aRow[aColumnIndex]) return false;
                 result = false;
                 break;
@@ -1012,15 +1012,15 @@ public static class Global
                 // longest text of 120: 120 > 87, so the new width is 120 + 3×VGAScaleFactor + 13,
                 // limited to the screen width.
                 newWidth = cboCtlWdth > cboCtl.Width - SystemInformation2.VerticalScrollBarWidth ? cboCtlWdth + (App.VGAScaleFactor * 3) + SystemInformation2.VerticalScrollBarWidth : -1;
-                newWidth = Math.Min(newWidth, Display.GetSystemMetrics(SM.SM_CXSCREEN));
+                newWidth = Math.Min(newWidth, Display.GetSystemMetrics(SM.CXSCREEN));
             }
             else
             {
                 newWidth = cboCtlWdth > cboCtl.Width ? cboCtlWdth + (App.VGAScaleFactor * 3) : -1;
-                newWidth = Math.Min(newWidth, Display.GetSystemMetrics(SM.SM_CXSCREEN));
+                newWidth = Math.Min(newWidth, Display.GetSystemMetrics(SM.CXSCREEN));
             }
             // Tell the control to set the width
-            PInvoke.SendMessage(cboCtl.Handle, (int)WM.CB_SETDROPPEDWIDTH, newWidth, 0);
+            PInvoke.SendMessage(cboCtl.Handle, (int)CB.SETDROPPEDWIDTH, newWidth, 0);
         }
         catch
         {

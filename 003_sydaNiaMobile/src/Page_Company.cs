@@ -629,7 +629,7 @@ namespace sydaNia.Mobile
                 // In a read-only protocol the dialog opens for viewing only. Without a protocol
                 // entry it then shows the state for a null ID instead of the project's state.
                 frm.Editable = App.Instance.DataMan.CurrentProtocolIsEditable;
-                frm.HeaderText = pjPitem.GetAddressText(AddressViewTypes.AddressName, "?", '|');
+                frm.HeaderText = pjPitem.GetAddressText(AddressViewTypes.AddressName_AddressPerson, "?", '|');
                 if (prPitem != null)
                 {
                     frm.InstructState = App.Instance.DataMan.MasterData.GetInstructStateByID(prPitem.InstructState);

@@ -68,7 +68,7 @@ namespace sydaNia.Mobile
             if (m_parent == null || !m_parent.I_CheckEditState())
                 return;
 
-            ContactItem contactItem = Global.ShowContactList(ContactSourceTypes.All, ContactChoiceTypes.One, null);
+            ContactItem contactItem = Global.ShowContactList(ContactSourceTypes.PRP_All, ContactChoiceTypes.Member, null);
             
             if (contactItem != null && Global.CheckAndAddPIMContact(contactItem))
                 Add_Member(contactItem);
@@ -107,7 +107,7 @@ namespace sydaNia.Mobile
                 if (cellEventArgs.CellIndex == 0)
                 {
                     advListEx_Member.ActiveRowIndex = cellEventArgs.RowIndex;
-                    this.SwitchCheck(cellEventArgs.DataRow, CheckStateChangeTypes.Force);
+                    this.SwitchCheck(cellEventArgs.DataRow, CheckStateChangeTypes.Toggle);
                 }
                 else
                     m_touchSelection = true;
@@ -205,7 +205,7 @@ namespace sydaNia.Mobile
                     }
 
                     bool newAssigned = true;
-                    ProtocolMemberItem tempProtMem = App.Instance.DataMan.Protocols.AddNewProtocolMember(aContactItem, true, ref newAssigned);
+                    ProtocolMemberItem tempProtMem = App.Instance.DataMan.Protocols.AddNewProtocolMember(aContactItem, true, out newAssigned);
                     advListEx_Member.BeginUpdate();
                     Row tempRow = null;
                     // ContactName decides the template pair: 0/1 without the Contact line, or 2/3
@@ -405,7 +405,7 @@ namespace sydaNia.Mobile
             // Runs only when a row is active. If SelectedRow is null, SwitchCheck falls back to
             // the active row.
             if (advListEx_Member.ActiveRowIndex != -1)
-                SwitchCheck(advListEx_Member.SelectedRow, CheckStateChangeTypes.Uncheck);
+                SwitchCheck(advListEx_Member.SelectedRow, CheckStateChangeTypes.Off);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ namespace sydaNia.Mobile {
 	using System.IO;
 	using System.Windows.Forms;
 	using sydaNia.MobileLib.Controls;
+	using Alignment = Resco.Controls.AdvancedList.Alignment;
 
 	/// <summary>
 	/// Hosts two docked panels, the process list and the process details; SetCurrentProcessState
@@ -192,7 +193,7 @@ namespace sydaNia.Mobile {
 			}
 
 			// Load current ProtocolProcess
-			if (!App.Instance.DataMan.LoadProtocolDetailDataByID(false, App.Instance.DataMan.CurrentProtocolID, BusinessItemTypes.ProtocolProcesses, true)) {
+			if (!App.Instance.DataMan.LoadProtocolDetailDataByID(false, App.Instance.DataMan.CurrentProtocolID, BusinessItemTypes.ProtocolProcess, true)) {
 				this.ResetIfError();
 				MsgBox.ShowWarning(App.Instance.LastError);
 				return;
@@ -335,8 +336,8 @@ namespace sydaNia.Mobile {
 				Global.SetRowData(pTmpRow, new RowDataAction((int)ProcessListDataCells.StartIsBad, false));
 				Global.SetRowData(pTmpRow, new RowDataAction((int)ProcessListDataCells.FinishIsBad, false));
 			} else {
-				Global.SetRowData(pTmpRow, new RowDataAction((int)ProcessListDataCells.StartIsBad, aPJPIState.AnyOn(ProcessBitField.ProcessState.Late)));
-				Global.SetRowData(pTmpRow, new RowDataAction((int)ProcessListDataCells.FinishIsBad, aPJPIState.AnyOn(ProcessBitField.ProcessState.AlmostLate)));
+				Global.SetRowData(pTmpRow, new RowDataAction((int)ProcessListDataCells.StartIsBad, aPJPIState.AnyOn(ProcessBitField.ProcessState.StartIsBad)));
+				Global.SetRowData(pTmpRow, new RowDataAction((int)ProcessListDataCells.FinishIsBad, aPJPIState.AnyOn(ProcessBitField.ProcessState.FinishIsBad)));
 			}
 			Global.SetRowData(pTmpRow, new RowDataAction((int)ProcessListDataCells.ProcessPath, App.Instance.DataMan.GetProcessPath(aPJPI)));
 
@@ -422,9 +423,9 @@ namespace sydaNia.Mobile {
 				pPTPIRealCheckDate = pPTPI.RealCheckDate;
 				pPTPIRealProgress = pPTPI.RealProgress;
 
-				// IsChecked is set only from a protocol entry, never from project data.
+				// AlreadyChecked is set only from a protocol entry, never from project data.
 				if (pPTPI.AlreadyChecked) {
-					pResult.SetOn(ProcessBitField.ProcessState.IsChecked);
+					pResult.SetOn(ProcessBitField.ProcessState.AlreadyChecked);
 				}
 			} else if (aIncludeActualPJProcessData) {               // Get Default Values from Project "Database"
 				pPJPIStart = aPJPI.StartDate.Date;
@@ -839,7 +840,7 @@ namespace sydaNia.Mobile {
 						return;
 				}
 				// Every edit stamps the check date with now on both items and marks the entry as
-				// checked, which GetProcessStateFromPJPI then reports as IsChecked.
+				// checked, which GetProcessStateFromPJPI then reports as AlreadyChecked.
 				pPTPI.ChangeState.SetOn(ProcessChangeBitField.ChangeState.Changed);
 				pPTPI.SetRealCheckDate(pCurrentModDate);
 				m_curProcess.SetRealCheckDate(pCurrentModDate);
@@ -882,24 +883,23 @@ namespace sydaNia.Mobile {
 				var pPJPIState = new ProcessBitField();
 				// Same mapping that Get_ListCellRow reads: completed, late start and almost-late
 				// finish.
-				pPJPIState.SetOn(ProcessBitField.ProcessState.IsChecked);
+				pPJPIState.SetOn(ProcessBitField.ProcessState.AlreadyChecked);
 				if (pPrognose.Completed) {
 					pPJPIState.SetOn(ProcessBitField.ProcessState.Completed);
 				}
 				if (pPrognose.StartIsBad) {
-					pPJPIState.SetOn(ProcessBitField.ProcessState.Late);
+					pPJPIState.SetOn(ProcessBitField.ProcessState.StartIsBad);
 				}
 				if (pPrognose.FinishIsBad) {
-					pPJPIState.SetOn(ProcessBitField.ProcessState.AlmostLate);
+					pPJPIState.SetOn(ProcessBitField.ProcessState.FinishIsBad);
 				}
 
 				Update_ProcessListData(aEditCell, m_curProcess, pPJPIState);
 
 				if (aCommitChanges) {
-					// pAddedItem tells the schedule whether the protocol entry was created by this
-					// edit.
+					// pAddedItem then tells whether the schedule entries were rebuilt.
 					App.Instance.DataMan.ProjectProcesses.ForceUpdate = true;
-					App.Instance.DataMan.ProjectSchedule.UpdateScheduleItemsByPJPI(m_curProcess, pPJPIState, ref pAddedItem);
+					App.Instance.DataMan.ProjectSchedule.UpdateScheduleItemsByPJPI(m_curProcess, pPJPIState, out pAddedItem);
 				}
 			}
 		}
@@ -927,7 +927,7 @@ namespace sydaNia.Mobile {
 			}
 
 			switch (aDTPickerInfo.Source) {
-				case DateTimePickerSource.ProcessIstStart:
+				case DateTimePickerSource.ProcessRealStart:
 					Set_ProcessData(ProcessEditDataCells.RealStart, aDTPickerInfo.DateTime, true);
 					break;
 			}
@@ -1080,14 +1080,14 @@ namespace sydaNia.Mobile {
 					if (p != null)
 						pDateTimePickerInfo = new DateTimePickerInfo
 						{
-							Source = DateTimePickerSource.ProcessIstStart,
+							Source = DateTimePickerSource.ProcessRealStart,
 							DateTime = p.RealStartDate,
 							MaxDate = DateTime.Today,
 							DateTimeDescription = "IST-Datum"
 						};
 					else pDateTimePickerInfo = new DateTimePickerInfo
 					{
-						Source = DateTimePickerSource.ProcessIstStart,
+						Source = DateTimePickerSource.ProcessRealStart,
 						DateTime = m_curProcess.RealStartDate,
 						MaxDate = DateTime.Today,
 						DateTimeDescription = "IST-Datum"

@@ -10,6 +10,7 @@ using Resco.Controls;
 
 using sydaNia.MobileLib;
 using sydaNia.MobileLib.BusinessObjects;
+using BusinessObjects = sydaNia.MobileLib.BusinessObjects;
 using sydaNia.MobileLib.Controls;
 using sydaNia.MobileLib.RescoEx;
 
@@ -155,7 +156,7 @@ namespace sydaNia.Mobile
           // therefore read fresh each time.
           if (e.Cell is ComboBoxTextCell)
           {
-            List<KeyValueItem> kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.Protocol);
+            List<KeyValueItem> kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataProtType);
             if (kvIList != null)
             {
               string curDesc = App.Instance.DataMan.CurrentProtocol.Description;
@@ -197,15 +198,15 @@ namespace sydaNia.Mobile
             switch ((ProtocolEditDataCells)e.DataRow[0])
             {
               case ProtocolEditDataCells.Phase:
-                kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.Phase);
+                kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataPhase);
                 obj = BusinessObjects.MasterDataItemCollection.GetItem(App.Instance.DataMan.MasterData.Phase, App.Instance.DataMan.CurrentProtocol.Phase_ID);
                 break;
               case ProtocolEditDataCells.Weather:
-                kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.Weather);
+                kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataWeather);
                 obj = BusinessObjects.MasterDataItemCollection.GetItem(App.Instance.DataMan.MasterData.Weather, App.Instance.DataMan.CurrentProtocol.Weather_ID);
                 break;
               case ProtocolEditDataCells.Wind:
-                kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.Wind);
+                kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataWind);
                 obj = BusinessObjects.MasterDataItemCollection.GetItem(App.Instance.DataMan.MasterData.Wind, App.Instance.DataMan.CurrentProtocol.Wind_ID);
                 break;
               case ProtocolEditDataCells.TempHumidy:
@@ -218,19 +219,19 @@ namespace sydaNia.Mobile
                     // protocol where none is set. The combo then opens on a sensible preselection.
                     PresetData_TempHumidy(App.Instance.DataMan.CurrentProtocol, e.DataRow);
                     format = "{0} °C";
-                    kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.Temperature);
+                    kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataTemperature);
                     obj = BusinessObjects.MasterDataItemCollection.GetItem(App.Instance.DataMan.MasterData.Temperature, App.Instance.DataMan.CurrentProtocol.TempMin_ID);
                     break;
                   case 2:
                     PresetData_TempHumidy(App.Instance.DataMan.CurrentProtocol, e.DataRow);
                     format = "{0} °C";
-                    kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.Temperature);
+                    kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataTemperature);
                     obj = BusinessObjects.MasterDataItemCollection.GetItem(App.Instance.DataMan.MasterData.Temperature, App.Instance.DataMan.CurrentProtocol.TempMax_ID);
                     break;
                   case 3:
                     PresetData_TempHumidy(App.Instance.DataMan.CurrentProtocol, e.DataRow);
                     format = "{0} %";
-                    kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.Humidy);
+                    kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataHumindy);
                     obj = BusinessObjects.MasterDataItemCollection.GetItem(App.Instance.DataMan.MasterData.Humidy, App.Instance.DataMan.CurrentProtocol.Humidy_ID);
                     break;
                 }
@@ -712,7 +713,7 @@ namespace sydaNia.Mobile
         else
         {
           //Build SpecialList
-          var allDescrItems = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.Protocol);
+          var allDescrItems = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataProtType);
           if (allDescrItems != null)
           {
             foreach(var kvItem in allDescrItems)
@@ -1205,7 +1206,7 @@ namespace sydaNia.Mobile
         if (m_parent != null)
         {
           m_parent.I_SetCaption("Protokoll"); //<== Titel-Text für Form festlegen
-          m_parent.I_UpdateToolbarState(TabActivationStates.None | TabActivationStates.Protocols);
+          m_parent.I_UpdateToolbarState(TabActivationStates.All);
         }
       }
       else
@@ -1215,7 +1216,7 @@ namespace sydaNia.Mobile
         {
           m_parent.I_SetCaption("Protokolle"); //<== Titel-Text für Form festlegen
 
-          m_parent.I_UpdateToolbarState(TabActivationStates.None | TabActivationStates.ProtocolList);
+          m_parent.I_UpdateToolbarState(TabActivationStates.ProjectAndProtocol);
         }
       }
     }
@@ -1374,10 +1375,10 @@ namespace sydaNia.Mobile
                   //remove all unwanted reports
                   switch (ProtocolReportItem.ReportItemTypeFromObjType(report.ObjType))
                   {
-                    case ReportItemTypes.RepMemo:
-                    case ReportItemTypes.RepMemowMedia:
-                    case ReportItemTypes.RepMedia:
-                    case ReportItemTypes.RepImage:
+                    case ReportItemTypes.Fault:
+                    case ReportItemTypes.Fault_PendingOK:
+                    case ReportItemTypes.Briefing:
+                    case ReportItemTypes.Briefing_PendingOK:
                       //Add the Report to the new Protocol
                       dragableReports.Add(report);
                       break;
@@ -1532,9 +1533,9 @@ namespace sydaNia.Mobile
       //Tooltips in ToolbarLeft
       if (m_parent != null)
       {
-        m_parent.I_ShowHideTitleItem(BaseForm.TitleItem.LabelItem2, m_inProtSelectionMode);
+        m_parent.I_ShowHideTitleItem(BaseForm.TitleItem.Middle, m_inProtSelectionMode);
         //Footer-Buttons aktiv, wenn ProtocolSelectionMode aktiv
-        m_parent.I_EnableDisableFooterButton(BaseForm.FooterButton.ImageButton1, m_inProtSelectionMode);
+        m_parent.I_EnableDisableFooterButton(BaseForm.FooterButton.Middle, m_inProtSelectionMode);
       }
     }
     #endregion
@@ -1978,7 +1979,7 @@ namespace sydaNia.Mobile
       this.exlGDIProtocolTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
       this.exlGDIProtocolTitle.BackColor = System.Drawing.Color.FromArgb(51, 51, 51);
       this.exlGDIProtocolTitle.BorderColor = System.Drawing.Color.Black;
-      this.exlGDIProtocolTitle.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Border;
+      this.exlGDIProtocolTitle.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Normal;
       this.exlGDIProtocolTitle.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
       this.exlGDIProtocolTitle.ForeColor = System.Drawing.Color.White;
       this.exlGDIProtocolTitle.Location = new System.Drawing.Point(72, 1);

@@ -212,7 +212,7 @@ namespace sydaNia.Mobile
 			this.exlGDIHeaderReport.BackColor = System.Drawing.Color.DarkGray;
 			this.exlGDIHeaderReport.BorderColor = System.Drawing.Color.Black;
 			this.exlGDIHeaderReport.Dock = System.Windows.Forms.DockStyle.Top;
-			this.exlGDIHeaderReport.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Border;
+			this.exlGDIHeaderReport.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Normal;
 			this.exlGDIHeaderReport.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.exlGDIHeaderReport.Location = new System.Drawing.Point(0, 30);
 			this.exlGDIHeaderReport.Name = "exlGDIHeaderReport";
@@ -248,7 +248,7 @@ namespace sydaNia.Mobile
 			this.exlGDIReportTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.exlGDIReportTitle.BackColor = System.Drawing.Color.FromArgb(51, 51, 51);
 			this.exlGDIReportTitle.BorderColor = System.Drawing.Color.Black;
-			this.exlGDIReportTitle.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Border;
+			this.exlGDIReportTitle.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Normal;
 			this.exlGDIReportTitle.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
 			this.exlGDIReportTitle.ForeColor = System.Drawing.Color.White;
 			this.exlGDIReportTitle.Location = new System.Drawing.Point(72, 1);

@@ -264,7 +264,7 @@ namespace sydaNia.Mobile
 			string loadID = m_curLoadID;
 			if(!forceRebuild)
 			{
-				if (!App.Instance.DataMan.LoadProtocolDetailDataByID(false, App.Instance.DataMan.CurrentProtocolID, BusinessItemTypes.ProtocolReports, true))
+				if (!App.Instance.DataMan.LoadProtocolDetailDataByID(false, App.Instance.DataMan.CurrentProtocolID, BusinessItemTypes.ProtocolReport, true))
 				{
 					ResetIfError();
 					MsgBox.ShowWarning(App.Instance.LastError);
@@ -608,19 +608,19 @@ namespace sydaNia.Mobile
 		{
 			switch (aType) 
 			{
-				case ReportItemTypes.FaultOK:
+				case ReportItemTypes.OK_Entry:
 					return 0;
-				case ReportItemTypes.FaultOpen:
+				case ReportItemTypes.Fault:
 					return 1;
-				case ReportItemTypes.FaultOKpending:
+				case ReportItemTypes.Fault_PendingOK:
 					return 2;
-				case ReportItemTypes.FaultChecked:
+				case ReportItemTypes.Fault_OK:
 					return 3;
-				case ReportItemTypes.BriefingOpen:
+				case ReportItemTypes.Briefing:
 					return 4;
-				case ReportItemTypes.BriefingOKpending:
+				case ReportItemTypes.Briefing_PendingOK:
 					return 5;
-				case ReportItemTypes.BriefingChecked:
+				case ReportItemTypes.Briefing_OK:
 					return 6;
 			}
 			return -1;
@@ -1148,7 +1148,7 @@ namespace sydaNia.Mobile
 		{
 			this.exibtnReportIsNotOK.BeginUpdate();
 
-			if(aReportStateInfo.ReportItemType == ReportItemTypes.None)
+			if(aReportStateInfo.ReportItemType == ReportItemTypes._Unknown)
 			{
 				this.exibtnReport_Duplicate.Enabled = false;
 				this.exibtnReportIsOK.Enabled = this.exibtnReportIsPendingOK.Enabled =  this.exibtnReportIsNotOK.Enabled =
@@ -1174,19 +1174,19 @@ namespace sydaNia.Mobile
 		{
 			switch (aReportItemType)
 			{
-				case ReportItemTypes.None:
-				case ReportItemTypes.FaultOK:
-				case ReportItemTypes.FaultOpen:
-				case ReportItemTypes.FaultOKpending:
-				case ReportItemTypes.FaultChecked:
+				case ReportItemTypes._Unknown:
+				case ReportItemTypes.OK_Entry:
+				case ReportItemTypes.Fault:
+				case ReportItemTypes.Fault_PendingOK:
+				case ReportItemTypes.Fault_OK:
 					this.exibtnReportIsNotOK.ImageButtonUp = ImageFactory.GetImage("tb_fault.png", true);
 					this.exibtnReportIsNotOK.ImageButtonDown = ImageFactory.GetImage("tb_fault_pressed.png", true);
 					this.exibtnReportIsNotOK.DisabledImage = ImageFactory.GetImage("tb_fault_disabled.png", true);
 					return;
 
-				case ReportItemTypes.BriefingOpen:
-				case ReportItemTypes.BriefingOKpending:
-				case ReportItemTypes.BriefingChecked:
+				case ReportItemTypes.Briefing:
+				case ReportItemTypes.Briefing_PendingOK:
+				case ReportItemTypes.Briefing_OK:
 					this.exibtnReportIsNotOK.ImageButtonUp = ImageFactory.GetImage("tb_briefing.png", true);
 					this.exibtnReportIsNotOK.ImageButtonDown = ImageFactory.GetImage("tb_briefing_pressed.png", true);
 					this.exibtnReportIsNotOK.DisabledImage = ImageFactory.GetImage("tb_briefing_disabled.png", true);
@@ -1243,15 +1243,15 @@ namespace sydaNia.Mobile
 
 			switch (aDTPickerInfo.Source)
 			{
-				case DateTimePickerSource.ToDoFrom:
+				case DateTimePickerSource.Report_ToDoFrom:
 					Set_ReportData(ReportEditDataCells.DateToDoFrom, aDTPickerInfo.DateTime, false, true);
 					return;
 
-				case DateTimePickerSource.ToDoDone:
+				case DateTimePickerSource.Report_ToDo:
 					Set_ReportData(ReportEditDataCells.DateToDo, aDTPickerInfo.DateTime, false, true);
 					return;
 
-				case DateTimePickerSource.Done:
+				case DateTimePickerSource.Report_Done:
 					Set_ReportData(ReportEditDataCells.DateDone, aDTPickerInfo.DateTime, false, true);
 					return;
 			}
@@ -1291,24 +1291,24 @@ namespace sydaNia.Mobile
 		/// </summary>
 		private bool ChangeReportItemState(ReportItemTypes aState)
 		{
-			if(m_curReport != null && aState != ReportItemTypes.None)
+			if(m_curReport != null && aState != ReportItemTypes._Unknown)
 			{
 				if(App.Instance.ShowHints)
 				{
 					string cText = "?";
 					switch (aState)
 					{
-						case ReportItemTypes.FaultOK:
-						case ReportItemTypes.FaultChecked:
-						case ReportItemTypes.BriefingChecked:
+						case ReportItemTypes.OK_Entry:
+						case ReportItemTypes.Fault_OK:
+						case ReportItemTypes.Briefing_OK:
 							cText = "OK";
 							break;
-						case ReportItemTypes.FaultOpen:
-						case ReportItemTypes.BriefingOpen:
+						case ReportItemTypes.Fault:
+						case ReportItemTypes.Briefing:
 							cText = "UNERLEDIGT";
 							break;
-						case ReportItemTypes.FaultOKpending:
-						case ReportItemTypes.BriefingOKpending:
+						case ReportItemTypes.Fault_PendingOK:
+						case ReportItemTypes.Briefing_PendingOK:
 							cText = "UNGEPRÜFT OK";
 							break;
 					}
@@ -1345,7 +1345,7 @@ namespace sydaNia.Mobile
 				// while the list is shown.
 				m_curReport = null;
 				this.pReportList.BringToFront();
-				UpdateReportToolbarButtons(new ReportStateInfo(ReportItemTypes.None, false));
+				UpdateReportToolbarButtons(new ReportStateInfo(ReportItemTypes._Unknown, false));
 				m_curStateDesc = "Reports";
 
 				UpdateCaption();
@@ -1757,7 +1757,7 @@ namespace sydaNia.Mobile
 			if(m_parent == null || !m_parent.I_CheckEditState())
 				return;
 
-			m_parent.I_ShowContactListForm(ContactSourceTypes.ProjectDefined, ContactChoiceTypes.Single, aCurExecuterID);
+			m_parent.I_ShowContactListForm(ContactSourceTypes.PRP_Project, ContactChoiceTypes.Executer, aCurExecuterID);
 		}
 
 		public void Remove_Executer()
@@ -1784,7 +1784,7 @@ namespace sydaNia.Mobile
 		}
 		
 		/// <summary>
-		/// OK maps faults to FaultChecked (FaultOK keeps FaultOK) and briefings to BriefingChecked.
+		/// OK maps faults to Fault_OK (OK_Entry keeps OK_Entry) and briefings to Briefing_OK.
 		/// With no report shown, the type is None and ChangeReportItemState does nothing.
 		/// </summary>
 		private void exibtnReportIsOK_Click(object sender, EventArgs e)
@@ -1796,20 +1796,20 @@ namespace sydaNia.Mobile
 
 			switch (aType)
 			{
-				case ReportItemTypes.FaultOK:
-					this.ChangeReportItemState(ReportItemTypes.FaultOK);
+				case ReportItemTypes.OK_Entry:
+					this.ChangeReportItemState(ReportItemTypes.OK_Entry);
 					break;
-				case ReportItemTypes.FaultOpen:
-				case ReportItemTypes.FaultOKpending:
-				case ReportItemTypes.FaultChecked:
-				case ReportItemTypes.None:
-					this.ChangeReportItemState(ReportItemTypes.FaultChecked);
+				case ReportItemTypes.Fault:
+				case ReportItemTypes.Fault_PendingOK:
+				case ReportItemTypes.Fault_OK:
+				case ReportItemTypes._Unknown:
+					this.ChangeReportItemState(ReportItemTypes.Fault_OK);
 					break;
 
-				case ReportItemTypes.BriefingOpen:
-				case ReportItemTypes.BriefingOKpending:
-				case ReportItemTypes.BriefingChecked:
-					this.ChangeReportItemState(ReportItemTypes.BriefingChecked);
+				case ReportItemTypes.Briefing:
+				case ReportItemTypes.Briefing_PendingOK:
+				case ReportItemTypes.Briefing_OK:
+					this.ChangeReportItemState(ReportItemTypes.Briefing_OK);
 					break;
 			}			
 		}
@@ -1826,17 +1826,17 @@ namespace sydaNia.Mobile
 
 			switch (aType)
 			{
-				case ReportItemTypes.FaultOpen:
-				case ReportItemTypes.FaultOK:
-				case ReportItemTypes.FaultOKpending:
-				case ReportItemTypes.FaultChecked:
-					this.ChangeReportItemState(ReportItemTypes.FaultOKpending);
+				case ReportItemTypes.Fault:
+				case ReportItemTypes.OK_Entry:
+				case ReportItemTypes.Fault_PendingOK:
+				case ReportItemTypes.Fault_OK:
+					this.ChangeReportItemState(ReportItemTypes.Fault_PendingOK);
 					break;
 
-				case ReportItemTypes.BriefingOpen:
-				case ReportItemTypes.BriefingOKpending:
-				case ReportItemTypes.BriefingChecked:
-					this.ChangeReportItemState(ReportItemTypes.BriefingOKpending);
+				case ReportItemTypes.Briefing:
+				case ReportItemTypes.Briefing_PendingOK:
+				case ReportItemTypes.Briefing_OK:
+					this.ChangeReportItemState(ReportItemTypes.Briefing_PendingOK);
 					break;
 			}			
 		}
@@ -1853,18 +1853,18 @@ namespace sydaNia.Mobile
 
 			switch (aType)
 			{
-				case ReportItemTypes.FaultOK:
-				case ReportItemTypes.FaultOpen:
-				case ReportItemTypes.FaultOKpending:
-				case ReportItemTypes.FaultChecked:
-				case ReportItemTypes.None:
-					this.ChangeReportItemState(ReportItemTypes.FaultOpen);
+				case ReportItemTypes.OK_Entry:
+				case ReportItemTypes.Fault:
+				case ReportItemTypes.Fault_PendingOK:
+				case ReportItemTypes.Fault_OK:
+				case ReportItemTypes._Unknown:
+					this.ChangeReportItemState(ReportItemTypes.Fault);
 					break;
 
-				case ReportItemTypes.BriefingOpen:
-				case ReportItemTypes.BriefingOKpending:
-				case ReportItemTypes.BriefingChecked:
-					this.ChangeReportItemState(ReportItemTypes.BriefingOpen);
+				case ReportItemTypes.Briefing:
+				case ReportItemTypes.Briefing_PendingOK:
+				case ReportItemTypes.Briefing_OK:
+					this.ChangeReportItemState(ReportItemTypes.Briefing);
 					break;
 			}
 		}
@@ -1891,7 +1891,7 @@ namespace sydaNia.Mobile
 				}
 				else if(m_curRequestPage == RequestPage.Schedule)
 				{
-					m_parent.I_SelectTabPage(TabControlPages.Schedules);
+					m_parent.I_SelectTabPage(TabControlPages.Schedule);
 				}
 			}
 		}
@@ -2011,7 +2011,7 @@ namespace sydaNia.Mobile
 						if (e.Cell is ComboBoxTextCell)
 						{
 							// fire SelectedValueChanged event handler
-							List<KeyValueItem> aList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDReportPriority);
+							List<KeyValueItem> aList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataReportPriority);
 							// Loaded before the null check so the combo opens on the report's
 							// current priority.
 							object aCurItem = MasterDataItemCollection.GetItem(App.Instance.DataMan.MasterData.ReportPriority, 
@@ -2095,7 +2095,7 @@ namespace sydaNia.Mobile
 						if(e.CellIndex == 3)
 						{
 							DateTimePickerInfo aDTPickerInfo = new DateTimePickerInfo();
-							aDTPickerInfo.Source = DateTimePickerSource.ToDoFrom;
+							aDTPickerInfo.Source = DateTimePickerSource.Report_ToDoFrom;
 							aDTPickerInfo.DateTime = m_curReport.Date_ToDoFrom;
 							aDTPickerInfo.DateTimeDescription = "Datum";
 							// The start date cannot be after a set due date, and the due date
@@ -2116,7 +2116,7 @@ namespace sydaNia.Mobile
 						if(e.CellIndex == 3)
 						{
 							DateTimePickerInfo aDTPickerInfo = new DateTimePickerInfo();
-							aDTPickerInfo.Source = DateTimePickerSource.ToDoDone;
+							aDTPickerInfo.Source = DateTimePickerSource.Report_ToDo;
 							aDTPickerInfo.DateTime = m_curReport.Date_ToDo;
 							aDTPickerInfo.MinDate = m_curReport.Date_ToDoFrom;
 							aDTPickerInfo.DateTimeDescription = "Datum";
@@ -2131,7 +2131,7 @@ namespace sydaNia.Mobile
 						if(e.CellIndex == 3)
 						{
 							DateTimePickerInfo aDTPickerInfo = new DateTimePickerInfo();
-							aDTPickerInfo.Source = DateTimePickerSource.Done;
+							aDTPickerInfo.Source = DateTimePickerSource.Report_Done;
 							aDTPickerInfo.DateTime = m_curReport.Date_Done;
 							aDTPickerInfo.MaxDate = DateTime.Today;
 							aDTPickerInfo.DateTimeDescription = "Prüfdatum";
@@ -2247,15 +2247,15 @@ namespace sydaNia.Mobile
 			ReportItemTypes reportType = ProtocolReportItem.ReportItemTypeFromObjType(m_curReport.ObjType);
 			switch (reportType)
 			{
-				case ReportItemTypes.BriefingOKpending:
-				case ReportItemTypes.BriefingOpen:
-				case ReportItemTypes.BriefingChecked:
+				case ReportItemTypes.Briefing_PendingOK:
+				case ReportItemTypes.Briefing:
+				case ReportItemTypes.Briefing_OK:
 					mailBody.Append("Anweisung");
 					break;
 
-				case ReportItemTypes.FaultOKpending:
-				case ReportItemTypes.FaultOpen:
-				case ReportItemTypes.FaultChecked:
+				case ReportItemTypes.Fault_PendingOK:
+				case ReportItemTypes.Fault:
+				case ReportItemTypes.Fault_OK:
 					mailBody.Append("Mangel");
 					break;
 
@@ -2267,13 +2267,13 @@ namespace sydaNia.Mobile
 			mailBody.Append("\nReport-Status \t: ");
 			switch (reportType)
 			{
-				case ReportItemTypes.BriefingOpen:
-				case ReportItemTypes.FaultOpen:
+				case ReportItemTypes.Briefing:
+				case ReportItemTypes.Fault:
 					mailBody.Append("Vorgang zu erledigen");
 					break;
 
-				case ReportItemTypes.BriefingOKpending:
-				case ReportItemTypes.FaultOKpending:
+				case ReportItemTypes.Briefing_PendingOK:
+				case ReportItemTypes.Fault_PendingOK:
 					mailBody.Append("Vorgang erledigt (ungeprüft)");
 					break;
 
@@ -2338,14 +2338,14 @@ namespace sydaNia.Mobile
 
 			// For Media file concerning time stamps
 			List<ProjectMediaItem> medItems = App.Instance.DataMan.ProjectMedias.GetAllProjectMedia(
-				m_curReport.ID, ((object)MediaOwnerTypes.Report).ToString(), null);
+				m_curReport.ID, ((object)MediaOwnerTypes.mrp_).ToString(), null);
 			if(medItems != null && medItems.Count > 0)
 			{
 				mailBody.Append("\n\nMedia-Anhänge:");
 				// Newest first, matching the order in which the media are listed in the body.
 				medItems.Sort(ProjectMediaItem.CreateDateComparison_DESC);
 
-				string mediaDir = Global.GetMediaDir(MediaOwnerTypes.Report, m_curReport.ID);
+				string mediaDir = Global.GetMediaDir(MediaOwnerTypes.mrp_, m_curReport.ID);
 				mailAttachments = new string[medItems.Count];
 				for(int i = 0; i < medItems.Count; i++)
 				{
@@ -2374,7 +2374,7 @@ namespace sydaNia.Mobile
 			}
 			mailBody.Append("\n\n\n[Erstellt mit pro-Report | PPC]");
 
-			Utils.CreateEMailMessage(aEmailAccount, mailTo, aSubject, mailBody.ToString(), mailAttachments);
+			MobileLib.Contacts.Utils.CreateEMailMessage(aEmailAccount, mailTo, aSubject, mailBody.ToString(), mailAttachments);
 		}
 
 		/// <summary>

@@ -380,7 +380,7 @@ namespace sydaNia.Mobile
             this.exlHeaderSchedule.BackColor = System.Drawing.Color.FromArgb(51, 51, 51);
             this.exlHeaderSchedule.BorderColor = System.Drawing.Color.Black;
             this.exlHeaderSchedule.Dock = System.Windows.Forms.DockStyle.Top;
-            this.exlHeaderSchedule.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Header;
+            this.exlHeaderSchedule.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Autoshort;
             this.exlHeaderSchedule.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.exlHeaderSchedule.ForeColor = System.Drawing.Color.White;
             this.exlHeaderSchedule.Location = new System.Drawing.Point(0, 0);

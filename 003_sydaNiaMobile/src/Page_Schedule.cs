@@ -49,7 +49,7 @@ namespace sydaNia.Mobile
         /// </summary>
         ScheduleFilter m_currentFilter;
         /// <summary>
-        /// Bit flags for the extra conditions. CheckedIn works the other way round from its check
+        /// Bit flags for the extra conditions. Checked works the other way round from its check
         /// box: the bit is set when checked entries are to be hidden.
         /// </summary>
         ScheduleCondition m_currentCondition;
@@ -80,7 +80,7 @@ namespace sydaNia.Mobile
             InitializeComponent();
 
             m_currentFilter = ScheduleFilter.All;
-            m_currentCondition = ScheduleCondition.None;
+            m_currentCondition = ScheduleCondition._None;
 
             // Starts with everything shown and no conditions, so the button gets the "filter off"
             // image and the empty list gets its plain text.
@@ -161,13 +161,13 @@ namespace sydaNia.Mobile
                 case 3: // Ausgewählte Zeile Detail
                     switch (curSelSchedule.ScheduleItemType)
                     {
-                        case ScheduleItemTypes.ProjectSchedule:
+                        case ScheduleItemTypes.Process:
                             m_parent.I_ShowProcessPageAndSelectNode(aDataRow.StringData[0]);
                             break;
-                        case ScheduleItemTypes.ProtocolSchedule:
+                        case ScheduleItemTypes.Report:
                             m_parent.I_ShowReportPageAndSelectNode(aDataRow.StringData[0]);
                             break;
-                        case ScheduleItemTypes.MediaSchedule:
+                        case ScheduleItemTypes.Note:
                             m_parent.I_ShowNoteEditorForm(aDataRow.StringData[0]);
                             break;
                     }
@@ -312,21 +312,21 @@ namespace sydaNia.Mobile
                                 {
                                     switch(curitem.FilterType)
                                     {
-                                        case FilterTypes.Filter:
+                                        case FilterTypes.ScheduleFilter:
                                             // Type items map directly to bits: a checked box sets
                                             // the type's bit.
                                             m_currentFilter |= Utility.StringToEnum<ScheduleFilter>(curitem.Filter, true);
                                             break;
-                                        case FilterTypes.Condition:
+                                        case FilterTypes.ScheduleCondition:
                                             switch (Utility.StringToEnum<ScheduleCondition>(curitem.Filter, true))
                                             {
                                                 // "Show checked entries" checked clears the
-                                                // CheckedIn bit. This is the reverse of
-                                                // ResponsibleOnly, where checked sets the bit.
-                                                case ScheduleCondition.CheckedIn:
+                                                // Checked bit. This is the reverse of
+                                                // ByThisDeviceID, where checked sets the bit.
+                                                case ScheduleCondition.Checked:
                                                     m_currentCondition &= ~Utility.StringToEnum<ScheduleCondition>(curitem.Filter, true);
                                                     break;
-                                                case ScheduleCondition.ResponsibleOnly:
+                                                case ScheduleCondition.ByThisDeviceID:
                                                     m_currentCondition |= Utility.StringToEnum<ScheduleCondition>(curitem.Filter, true);
                                                     break;
                                             }
@@ -338,18 +338,18 @@ namespace sydaNia.Mobile
                                 {
                                     switch (curitem.FilterType)
                                     {
-                                        case FilterTypes.Filter:
+                                        case FilterTypes.ScheduleFilter:
                                             m_currentFilter &= ~Utility.StringToEnum<ScheduleFilter>(curitem.Filter, true);
                                             break;
-                                        case FilterTypes.Condition:
+                                        case FilterTypes.ScheduleCondition:
                                             switch (Utility.StringToEnum<ScheduleCondition>(curitem.Filter, true))
                                             {
                                                 // Unchecking "show checked entries" sets the
-                                                // CheckedIn bit, which hides checked entries.
-                                                case ScheduleCondition.CheckedIn:
+                                                // Checked bit, which hides checked entries.
+                                                case ScheduleCondition.Checked:
                                                     m_currentCondition |= Utility.StringToEnum<ScheduleCondition>(curitem.Filter, true);
                                                     break;
-                                                case ScheduleCondition.ResponsibleOnly:
+                                                case ScheduleCondition.ByThisDeviceID:
                                                     m_currentCondition &= ~Utility.StringToEnum<ScheduleCondition>(curitem.Filter, true);
                                                     break;
                                             }
@@ -370,14 +370,14 @@ namespace sydaNia.Mobile
                                     // and system choices are also saved as the last visited IDs,
                                     // which GetLastPlaceChoice and GetLastSystemChoice fall back
                                     // to.
-                                    if (curitem.Condition == ScheduleCondition.CompanyChild)
+                                    if (curitem.Condition == ScheduleCondition.Company)
                                         m_currentCondition_Company = curitem.Value.OptionValue as ContactItem;
-                                    else if (curitem.Condition == ScheduleCondition.PlaceChild)
+                                    else if (curitem.Condition == ScheduleCondition.Place)
                                     {
                                         SetCondition_Place(curitem.Value.OptionValue as string);
                                         App.Instance.LastVisitedPlaceID = curitem.Value.OptionValue as string;
                                     }
-                                    else if (curitem.Condition == ScheduleCondition.SystemChild)
+                                    else if (curitem.Condition == ScheduleCondition.System)
                                     {
                                         SetCondition_System(curitem.Value.OptionValue as string);
                                         App.Instance.LastVisitedSystemID = curitem.Value.OptionValue as string;
@@ -388,11 +388,11 @@ namespace sydaNia.Mobile
                                     // Clearing a choice drops its value as well, so a stale
                                     // company or place list is not used if the bit is set again.
                                     m_currentCondition &= ~curitem.Condition;
-                                    if (curitem.Condition == ScheduleCondition.CompanyChild)
+                                    if (curitem.Condition == ScheduleCondition.Company)
                                         m_currentCondition_Company = null;
-                                    else if (curitem.Condition == ScheduleCondition.PlaceChild)
+                                    else if (curitem.Condition == ScheduleCondition.Place)
                                         m_currentCondition_Places = null;
-                                    else if (curitem.Condition == ScheduleCondition.SystemChild)
+                                    else if (curitem.Condition == ScheduleCondition.System)
                                         m_currentCondition_Systems = null;
                                 }
                             }
@@ -428,57 +428,57 @@ namespace sydaNia.Mobile
             List<FilterCheckListItem> result = new List<FilterCheckListItem>(5);
             FilterCheckListItem curitem;
 
-            ScheduleFilter schFilter = ScheduleFilter.Tasks;
+            ScheduleFilter schFilter = ScheduleFilter.Process;
             curitem = new FilterCheckListItem(schFilter.ToString());
-            curitem.FilterType = FilterTypes.Filter;
+            curitem.FilterType = FilterTypes.ScheduleFilter;
             curitem.Filter = schFilter.ToString();
             curitem.Description = "Vorgänge";
             curitem.DefaultValue = new OptionState() { Checked = true, OptionValue = true };
-            curitem.Value.Checked = (m_currentFilter & schFilter) != ScheduleFilter.None;
+            curitem.Value.Checked = (m_currentFilter & schFilter) != ScheduleFilter._None;
             curitem.Value.OptionValue = curitem.Value.Checked;
             result.Add(curitem);
 
-            schFilter = ScheduleFilter.Reports;
+            schFilter = ScheduleFilter.Report;
             curitem = new FilterCheckListItem(schFilter.ToString());
-            curitem.FilterType = FilterTypes.Filter;
+            curitem.FilterType = FilterTypes.ScheduleFilter;
             curitem.Filter = schFilter.ToString();
             curitem.Description = "Reports";
             curitem.DefaultValue = new OptionState() { Checked = true, OptionValue = true };
-            curitem.Value.Checked = (m_currentFilter & schFilter) != ScheduleFilter.None;
+            curitem.Value.Checked = (m_currentFilter & schFilter) != ScheduleFilter._None;
             curitem.Value.OptionValue = curitem.Value.Checked;
             result.Add(curitem);
 
-            schFilter = ScheduleFilter.Notes;
+            schFilter = ScheduleFilter.Note;
             curitem = new FilterCheckListItem(schFilter.ToString());
-            curitem.FilterType = FilterTypes.Filter;
+            curitem.FilterType = FilterTypes.ScheduleFilter;
             curitem.Filter = schFilter.ToString();
             curitem.Description = "Notizen";
             curitem.DefaultValue = new OptionState() { Checked = true, OptionValue = true };
-            curitem.Value.Checked = (m_currentFilter & schFilter) != ScheduleFilter.None;
+            curitem.Value.Checked = (m_currentFilter & schFilter) != ScheduleFilter._None;
             curitem.Value.OptionValue = curitem.Value.Checked;
             result.Add(curitem);
 
-            ScheduleCondition schCond = ScheduleCondition.CheckedIn;
+            ScheduleCondition schCond = ScheduleCondition.Checked;
             curitem = new FilterCheckListItem(schCond.ToString());
-            curitem.FilterType = FilterTypes.Condition;
+            curitem.FilterType = FilterTypes.ScheduleCondition;
             curitem.Filter = schCond.ToString();
             curitem.Description = "Geprüfte Einträge einblenden";
             curitem.DefaultValue = new OptionState() { Checked = true, OptionValue = true };
             // Inverted on purpose: the box means "show checked entries", so it is checked while
-            // the CheckedIn bit is clear.
-            curitem.Value.Checked = (m_currentCondition & schCond) == ScheduleCondition.None;
+            // the Checked bit is clear.
+            curitem.Value.Checked = (m_currentCondition & schCond) == ScheduleCondition._None;
             curitem.Value.OptionValue = curitem.Value.Checked;
             result.Add(curitem);
 
-            schCond = ScheduleCondition.ResponsibleOnly;
+            schCond = ScheduleCondition.ByThisDeviceID;
             curitem = new FilterCheckListItem(schCond.ToString());
-            curitem.FilterType = FilterTypes.Condition;
+            curitem.FilterType = FilterTypes.ScheduleCondition;
             curitem.Filter = schCond.ToString();
             // The label names the device ID. PerformConditions compares Detail_ID_2 prefixes
             // against the same PDA_ID.
             curitem.Description = string.Format("Nur Eigene ({0}) anzeigen", App.Instance.PDA_ID);
             curitem.DefaultValue = new OptionState() { Checked = false, OptionValue = false };
-            curitem.Value.Checked = (m_currentCondition & schCond) != ScheduleCondition.None;
+            curitem.Value.Checked = (m_currentCondition & schCond) != ScheduleCondition._None;
             curitem.Value.OptionValue = curitem.Value.Checked;
             result.Add(curitem);
 
@@ -494,12 +494,12 @@ namespace sydaNia.Mobile
             List<FilterChoiceListItem> result = new List<FilterChoiceListItem>(3);
             FilterChoiceListItem curitem;
 
-            ScheduleCondition schCond = ScheduleCondition.CompanyChild;
+            ScheduleCondition schCond = ScheduleCondition.Company;
             curitem = new FilterChoiceListItem(schCond.ToString());
             curitem.Condition = schCond;
             curitem.Description = "Firmenbeschränkung";
             curitem.DefaultValue = new OptionState() { Checked = false, OptionValue = null };
-            curitem.Value.Checked = (m_currentCondition & schCond) != ScheduleCondition.None;
+            curitem.Value.Checked = (m_currentCondition & schCond) != ScheduleCondition._None;
             curitem.Value.OptionValue = m_currentCondition_Company;
             result.Add(curitem);
 
@@ -507,26 +507,26 @@ namespace sydaNia.Mobile
             {
                 if (App.Instance.DataMan.ProjectPlaces.HasPlaces)
                 {
-                    schCond = ScheduleCondition.PlaceChild;
+                    schCond = ScheduleCondition.Place;
                     curitem = new FilterChoiceListItem(schCond.ToString());
                     curitem.Condition = schCond;
                     // The label uses the project's root place name with the suffix "beschränkung",
                     // e.g. "Raum" + "beschränkung".
                     curitem.Description = string.Format("{0}beschränkung", App.Instance.DataMan.ProjectPlaces.RootPlaceName);
                     curitem.DefaultValue = new OptionState() { Checked = false, OptionValue = null };
-                    curitem.Value.Checked = (m_currentCondition & schCond) != ScheduleCondition.None;
+                    curitem.Value.Checked = (m_currentCondition & schCond) != ScheduleCondition._None;
                     curitem.Value.OptionValue = GetLastPlaceChoice();
                     result.Add(curitem);
                 }
 
                 if (App.Instance.DataMan.ProjectPlaces.HasSystems)
                 {
-                    schCond = ScheduleCondition.SystemChild;
+                    schCond = ScheduleCondition.System;
                     curitem = new FilterChoiceListItem(schCond.ToString());
                     curitem.Condition = schCond;
                     curitem.Description = string.Format("{0}beschränkung", App.Instance.DataMan.ProjectPlaces.RootSystemName);
                     curitem.DefaultValue = new OptionState() { Checked = false, OptionValue = null };
-                    curitem.Value.Checked = (m_currentCondition & schCond) != ScheduleCondition.None;
+                    curitem.Value.Checked = (m_currentCondition & schCond) != ScheduleCondition._None;
                     curitem.Value.OptionValue = GetLastSystemChoice();
                     result.Add(curitem);
                 }
@@ -561,7 +561,7 @@ namespace sydaNia.Mobile
         private void UpdateScheduleFilterState(ScheduleFilter aScheduleFilter, ScheduleCondition aScheduleCondition)
         {
             string text = "";
-            if (aScheduleFilter == ScheduleFilter.All && aScheduleCondition == ScheduleCondition.None)
+            if (aScheduleFilter == ScheduleFilter.All && aScheduleCondition == ScheduleCondition._None)
             {
                 exibtnFilter.ImageButtonUp = ImageFactory.GetImage("tb_filter_off.png", true);
                 text = "Keine Einträge vorhanden.";
@@ -720,7 +720,7 @@ namespace sydaNia.Mobile
                     // 5 detail, 6 detail type, 7 checked.
                     switch(curPJSI.ScheduleItemType)
                     {
-                        case ScheduleItemTypes.ProjectSchedule:
+                        case ScheduleItemTypes.Process:
                             r = new Row(1, 3, 8);
                             r[0] = curPJSI.ID;
                             // Gives the weekday abbreviation on one line and the date as dd.MM.yy
@@ -733,7 +733,7 @@ namespace sydaNia.Mobile
                             r[6] = (int)curPJSI.ScheduleItemDetailType;
                             r[7] = curPJSI.Checked;
                             break;
-                        case ScheduleItemTypes.ProtocolSchedule:
+                        case ScheduleItemTypes.Report:
                              // Reports without detail text use the one-line templates 0 and 2
                              // instead of the detail templates 1 and 3.
                              if (string.IsNullOrEmpty(curPJSI.DetailText))
@@ -751,7 +751,7 @@ namespace sydaNia.Mobile
                              r[6] = (int)curPJSI.ScheduleItemDetailType;
                              r[7] = curPJSI.Checked;
                             break;
-                        case ScheduleItemTypes.MediaSchedule:
+                        case ScheduleItemTypes.Note:
                             // Note rows have only 5 fields and no reason, so fields 6 and 7 do not
                             // exist; the color callback checks FieldCount before reading field 7.
                             r = new Row(0, 2, 5);
@@ -760,7 +760,7 @@ namespace sydaNia.Mobile
                             r[3] = "N";
                             r[4] = curPJSI.Description;
                             break;
-                        case ScheduleItemTypes.TodayMarker:
+                        case ScheduleItemTypes.Today:
                             r = new Row(4, 4, 3);
                             r[0] = curPJSI.ID;
                             r[1] = string.Format("{0:ddd}.\n{0:dd}.{0:MM}.{0:yy}", curPJSI.Date);
@@ -797,15 +797,15 @@ namespace sydaNia.Mobile
         /// </summary>
         private void PerformConditions()
         {
-            if (m_workSchedules == null || m_currentCondition == ScheduleCondition.None)
+            if (m_workSchedules == null || m_currentCondition == ScheduleCondition._None)
                 return;
 
-            // True when the CheckedIn bit is set, which hides entries that are already checked.
-            bool respOnlySchedule = (((int)m_currentCondition & (int)ScheduleCondition.CheckedIn) != 0);
-            bool respOnlyReport = (((int)m_currentCondition & (int)ScheduleCondition.ResponsibleOnly) != 0);
-            bool checkPlace = (((int)m_currentCondition & (int)ScheduleCondition.PlaceChild) != 0);
-            bool checkSystem = (((int)m_currentCondition & (int)ScheduleCondition.SystemChild) != 0);
-            bool checkCompany = (((int)m_currentCondition & (int)ScheduleCondition.CompanyChild) != 0);
+            // True when the Checked bit is set, which hides entries that are already checked.
+            bool respOnlySchedule = (((int)m_currentCondition & (int)ScheduleCondition.Checked) != 0);
+            bool respOnlyReport = (((int)m_currentCondition & (int)ScheduleCondition.ByThisDeviceID) != 0);
+            bool checkPlace = (((int)m_currentCondition & (int)ScheduleCondition.Place) != 0);
+            bool checkSystem = (((int)m_currentCondition & (int)ScheduleCondition.System) != 0);
+            bool checkCompany = (((int)m_currentCondition & (int)ScheduleCondition.Company) != 0);
 
             // Null when no company condition is active. Comparisons against companyID below then
             // compare with null.
@@ -816,7 +816,7 @@ namespace sydaNia.Mobile
             {
                 switch (curSchedule.ScheduleItemType)
                 {
-                    case ScheduleItemTypes.ProjectSchedule:
+                    case ScheduleItemTypes.Process:
                         // Process entries are hidden whenever a place condition is active, because
                         // they are never matched against places.
                         if (checkPlace || (respOnlySchedule && curSchedule.Checked))
@@ -825,7 +825,7 @@ namespace sydaNia.Mobile
                             curSchedule.ConditionsComplied = (checkCompany ?
                                 curSchedule.ConditionAddressID == companyID : true);
                         break;
-                    case ScheduleItemTypes.ProtocolSchedule:
+                    case ScheduleItemTypes.Report:
                         if (respOnlySchedule && curSchedule.Checked)
                             curSchedule.ConditionsComplied = false;
                         else if (respOnlyReport && !string.IsNullOrEmpty(curSchedule.Detail_ID_2) &&
@@ -844,7 +844,7 @@ namespace sydaNia.Mobile
                         else
                             curSchedule.ConditionsComplied = true;
                         break;
-                    case ScheduleItemTypes.MediaSchedule:
+                    case ScheduleItemTypes.Note:
                         ProjectMediaItem pmi = App.Instance.DataMan.ProjectMedias.GetProjectMediaByID(curSchedule.ID);
                         if (pmi != null)
                         {
@@ -858,11 +858,11 @@ namespace sydaNia.Mobile
                                 MediaOwnerTypes ownerType = Utility.StringToEnum<MediaOwnerTypes>(pmi.OwnerType, true);
                                 switch (ownerType)
                                 {
-                                    case MediaOwnerTypes.HostCompany:
-                                    case MediaOwnerTypes.Global:
+                                    case MediaOwnerTypes.mpc_:
+                                    case MediaOwnerTypes.mad_:
                                         curSchedule.ConditionsComplied = (!checkPlace && pmi.Owner_ID == companyID);
                                         break;
-                                    case MediaOwnerTypes.ProjectProcess:
+                                    case MediaOwnerTypes.mpp_:
                                         if (!checkPlace)
                                         {
                                             ProjectProcessItem ppi = App.Instance.DataMan.ProjectProcesses.GetProjectProcessByID(pmi.Owner_ID);
@@ -872,7 +872,7 @@ namespace sydaNia.Mobile
                                         else
                                             curSchedule.ConditionsComplied = false;
                                         break;
-                                    case MediaOwnerTypes.ProtocolReport:
+                                    case MediaOwnerTypes.mrp_:
                                         ProtocolReportItem reportItem = App.Instance.DataMan.Protocols.GetProtocolReportByID(pmi.Owner_ID);
                                         if (reportItem != null)
                                         {
@@ -888,7 +888,7 @@ namespace sydaNia.Mobile
                                             }
                                        }
                                         break;
-                                    case MediaOwnerTypes.ProjectMember:
+                                    case MediaOwnerTypes.mpm_:
                                         if (!checkPlace)
                                         {
                                             ProjectMemberItem pmei = App.Instance.DataMan.ProjectMembers.GetProjectMemberByID(pmi.Owner_ID);
@@ -906,8 +906,8 @@ namespace sydaNia.Mobile
                                         else
                                             curSchedule.ConditionsComplied = false;
                                         break;
-                                    case MediaOwnerTypes.Project:
-                                    case MediaOwnerTypes.Protocol:
+                                    case MediaOwnerTypes.mpj_:
+                                    case MediaOwnerTypes.mpt_:
                                         curSchedule.ConditionsComplied = (!checkPlace && !checkCompany);
                                         break;
                                 }
@@ -1042,25 +1042,25 @@ namespace sydaNia.Mobile
                 case 2:
                     switch ((int)aCurrentRow[6])
                     {
-                        case (int)ScheduleItemDetailTypes.BadOrCritical:
-                        case (int)ScheduleItemDetailTypes.FinalBad:
+                        case (int)ScheduleItemDetailTypes.ProcessStartIsBad:
+                        case (int)ScheduleItemDetailTypes.ProcessFinishIsBad:
                             backColor = Global.BadFinishColorLight;
                             foreColor = Color.Transparent;
                             return;
-                        case (int)ScheduleItemDetailTypes.Addendum:
+                        case (int)ScheduleItemDetailTypes.ReportBriefingPending:
                             backColor = Color.PeachPuff;
                             foreColor = Color.Transparent;
                             return;
-                        case (int)ScheduleItemDetailTypes.Warning:
+                        case (int)ScheduleItemDetailTypes.ReportFault:
                             backColor = Color.Red;
                             foreColor = Color.White;
                             return;
-                        case (int)ScheduleItemDetailTypes.Info:
+                        case (int)ScheduleItemDetailTypes.ReportChecklist:
                             backColor = Color.Blue;
                             foreColor = Color.White;
                             return;
-                        case (int)ScheduleItemDetailTypes.Todo:
-                        case (int)ScheduleItemDetailTypes.NonConformance:
+                        case (int)ScheduleItemDetailTypes.ReportBriefing:
+                        case (int)ScheduleItemDetailTypes.ReportFaultPending:
                             backColor = Color.Orange;
                             foreColor = Color.White;
                             return;
@@ -1108,17 +1108,17 @@ namespace sydaNia.Mobile
                     && today < advListEx_Schedule.DataRows.Count)
                 {
                     int iCountIntern =
-                        ((m_currentFilter & ScheduleFilter.Notes) != 0 ?
-                        ScheduleItemCollection.GetSchedulesByType(m_workSchedules, ScheduleItemTypes.MediaSchedule).Count : 0);
+                        ((m_currentFilter & ScheduleFilter.Note) != 0 ?
+                        ScheduleItemCollection.GetSchedulesByType(m_workSchedules, ScheduleItemTypes.Note).Count : 0);
 
                     int iCountAktionen = 0;
-                    if ((m_currentFilter & ScheduleFilter.Tasks) != 0)
+                    if ((m_currentFilter & ScheduleFilter.Process) != 0)
                     {
                         // Counts distinct IDs, because the same process can appear on several
                         // dates; for example, two rows with ID A and one with ID B count as 2
                         // processes.
                         Hashtable htProcDistinct = new Hashtable();
-                        List<ScheduleItem> procList = ScheduleItemCollection.GetSchedulesByType(m_workSchedules, ScheduleItemTypes.ProjectSchedule);
+                        List<ScheduleItem> procList = ScheduleItemCollection.GetSchedulesByType(m_workSchedules, ScheduleItemTypes.Process);
                         procList.ForEach(delegate(ScheduleItem ScheduleI)
                         {
                             if (!htProcDistinct.ContainsKey(ScheduleI.ID))
@@ -1128,10 +1128,10 @@ namespace sydaNia.Mobile
                     }
 
                     int iAnzReports = 0;
-                    if ((m_currentFilter & ScheduleFilter.Reports) != 0)
+                    if ((m_currentFilter & ScheduleFilter.Report) != 0)
                     {
                         Hashtable htReportDistinct = new Hashtable();
-                        List<ScheduleItem> reportList = ScheduleItemCollection.GetSchedulesByType(m_workSchedules, ScheduleItemTypes.ProtocolSchedule);
+                        List<ScheduleItem> reportList = ScheduleItemCollection.GetSchedulesByType(m_workSchedules, ScheduleItemTypes.Report);
                         reportList.ForEach(delegate(ScheduleItem ScheduleI)
                         {
                             if (!htReportDistinct.ContainsKey(ScheduleI.ID))
@@ -1149,7 +1149,7 @@ namespace sydaNia.Mobile
                 {
                     exlHeaderSchedule.Text = "Keine Infos zur Ansicht";
                     // Adds a hint when no entry type is selected or any condition is active.
-                    if (m_currentFilter == ScheduleFilter.None || m_currentCondition != ScheduleCondition.None)
+                    if (m_currentFilter == ScheduleFilter._None || m_currentCondition != ScheduleCondition._None)
                         exlHeaderSchedule.Text += " (Filter?)";
                 }
             }
@@ -1157,10 +1157,10 @@ namespace sydaNia.Mobile
             {
                 switch (aPJSI.ScheduleItemType)
                 {
-                    case ScheduleItemTypes.ProjectSchedule:
+                    case ScheduleItemTypes.Process:
                         exlHeaderSchedule.Text = aPJSI.DetailText;
                         break;
-                    case ScheduleItemTypes.ProtocolSchedule:
+                    case ScheduleItemTypes.Report:
                         ProtocolReportItem report = App.Instance.DataMan.Protocols.GetProtocolReportByID(aPJSI.ID);
                         if (report != null)
                         {
@@ -1173,7 +1173,7 @@ namespace sydaNia.Mobile
                                 exlHeaderSchedule.Text = App.Instance.DataMan.GetProcessPathFromID(report.Catalog_ID, false, true, "|", "-");
                         }
                         break;
-                    case ScheduleItemTypes.MediaSchedule:
+                    case ScheduleItemTypes.Note:
                         exlHeaderSchedule.Text = null;
                         break;
                     default:

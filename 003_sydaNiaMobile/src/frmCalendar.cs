@@ -99,7 +99,7 @@ namespace sydaNia.Mobile
             this.exlGDIHeader.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.exlGDIHeader.Clickable = false;
             this.exlGDIHeader.Dock = System.Windows.Forms.DockStyle.Top;
-            this.exlGDIHeader.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Gradient;
+            this.exlGDIHeader.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Normal;
             this.exlGDIHeader.ForeColor = System.Drawing.Color.White;
             this.exlGDIHeader.Location = new System.Drawing.Point(0, 0);
             this.exlGDIHeader.Name = "exlGDIHeader";

@@ -128,7 +128,7 @@ namespace sydaNia.Mobile
             // 
             this.exlHeaderReportCatalog.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(51)))), ((int)(((byte)(51)))));
             this.exlHeaderReportCatalog.Dock = System.Windows.Forms.DockStyle.Top;
-            this.exlHeaderReportCatalog.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Path;
+            this.exlHeaderReportCatalog.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Autoshort;
             this.exlHeaderReportCatalog.ForeColor = System.Drawing.Color.White;
             this.exlHeaderReportCatalog.Location = new System.Drawing.Point(0, 0);
             this.exlHeaderReportCatalog.Name = "exlHeaderReportCatalog";

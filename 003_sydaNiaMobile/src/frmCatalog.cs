@@ -103,10 +103,10 @@ namespace sydaNia.Mobile
                 switch (MsgBox.AskYesNoCancel("Neuer Report ist", false, "OK", "Mangel", "Anweisung"))
                 {
                     case System.Windows.Forms.DialogResult.Yes:
-                        TakeCatInfoOfSelNodeAndClose(ReportItemTypes.OK);
+                        TakeCatInfoOfSelNodeAndClose(ReportItemTypes.OK_Entry);
                         break;
                     case System.Windows.Forms.DialogResult.No:
-                        TakeCatInfoOfSelNodeAndClose(ReportItemTypes.Mangel);
+                        TakeCatInfoOfSelNodeAndClose(ReportItemTypes.Fault);
                         break;
                     case System.Windows.Forms.DialogResult.Cancel:
                         TakeCatInfoOfSelNodeAndClose(ReportItemTypes.Briefing);
@@ -258,14 +258,14 @@ namespace sydaNia.Mobile
         /// </summary>
         private void exibtnOK_Click(object sender, EventArgs e)
         {
-            TakeCatInfoOfSelNodeAndClose(ReportItemTypes.OK);
+            TakeCatInfoOfSelNodeAndClose(ReportItemTypes.OK_Entry);
         }
         /// <summary>
         /// Icon "Mangel" gedrückt
         /// </summary>
         private void exibtnFault_Click(object sender, EventArgs e)
         {
-            TakeCatInfoOfSelNodeAndClose(ReportItemTypes.Mangel);
+            TakeCatInfoOfSelNodeAndClose(ReportItemTypes.Fault);
         }
         /// <summary>
         /// Icon "Briefing" gedrückt
@@ -748,7 +748,7 @@ namespace sydaNia.Mobile
                         BusinessObjects.FilterItem fItem = new BusinessObjects.FilterItem(cItem.ID);
                         fItem.Description = cItem.Description;
                         fItem.Type = "CAG";
-                        fItem.SecondaryText = App.Instance.DataMan.GetCatalogPathFromID(cItem.ID, false, true);
+                        fItem.SecondaryText = App.Instance.DataMan.GetCatalogPathFromID(cItem.ID, false, true, " | ", "");
                         filteredList.Add(fItem);
                     }
                 }
@@ -862,7 +862,7 @@ namespace sydaNia.Mobile
         {
             // Without a target report item, or with type NA, nothing is written and the dialog
             // stays open.
-            if (m_workReportItem == null || aReportItemType == ReportItemTypes.NA)
+            if (m_workReportItem == null || aReportItemType == ReportItemTypes._Unknown)
             {
                 return;
             }

@@ -136,7 +136,7 @@ namespace sydaNia.Mobile
                                                               App.Instance.DataMan.Projects.CurrentProject.Description);
           }
           break;
-        case CI_Action.Email:	 // Email
+        case CI_Action.SendEmail:	 // Email
           // The mail tag has no line break. If no project is defined, AdditionalActionInfo is not
           // touched here and keeps whatever value it already had.
           if (App.Instance.DataMan.Projects.CurrentProjectDefined)
@@ -179,7 +179,7 @@ namespace sydaNia.Mobile
         {
           // Media is looked up with the contact's ID as owner, so this needs a current contact;
           // without one the button does nothing.
-          Global.ShowMediaList(m_parent, MediaOwnerTypes.MOT_Contact,
+          Global.ShowMediaList(m_parent, MediaOwnerTypes.mad_,
                           contactInfo1.CurrentContact.ID, null);
 
         }
@@ -226,13 +226,13 @@ namespace sydaNia.Mobile
       {
         switch ((CI_LinkIcon)i)
         {
-          case CI_LinkIcon.PhoneMobile:
+          case CI_LinkIcon.MobileTel:
             imglist.Images.Add(ImageFactory.GetImage("contMobileTel.png", false));
             break;
-          case CI_LinkIcon.PhoneWork:
+          case CI_LinkIcon.Phone:
             imglist.Images.Add(ImageFactory.GetImage("contWorkTel.png", false));
             break;
-          case CI_LinkIcon.Sms:
+          case CI_LinkIcon.SMS:
             imglist.Images.Add(ImageFactory.GetImage("contSMS.png", false));
             break;
           case CI_LinkIcon.Email:

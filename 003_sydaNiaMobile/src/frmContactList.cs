@@ -18,7 +18,7 @@ namespace sydaNia.Mobile
 	public class frmContactList : BaseForm
     {
         /// <summary>
-        /// Indexed by the numeric value of ContactSourceTypes. This relies on Unknown, PRP and PIM
+        /// Indexed by the numeric value of ContactSourceTypes. This relies on PRP_Project, PRP_All and PIM
         /// being 0, 1 and 2 in that order.
         /// </summary>
         private readonly string[] SourceDesc = new string[] { "Projektbez. Adressen", "PRP-Adressen", "PIM-Adressen" };
@@ -239,7 +239,7 @@ namespace sydaNia.Mobile
 
         /// <summary>
         /// Before the dialog shows, ShowContactListDialog always calls ChangeToContactSource with
-        /// Unknown, which starts on the project-related view.
+        /// PRP_Project, which starts on the project-related view.
         /// </summary>
         public ContactSourceTypes ContactSource { get; set; }
 
@@ -270,7 +270,7 @@ namespace sydaNia.Mobile
 		private void contactList1_ContactSelected(object sender, bool contSelected)
 		{
             this.EnableDisableFooterButton(FooterButton.Left, contSelected);
-			if(this.m_contactchoicetype != ContactChoiceTypes.none)
+			if(this.m_contactchoicetype != ContactChoiceTypes.OnlyShow)
                 this.EnableDisableFooterButton(FooterButton.Right, contSelected);
 		}
 
@@ -303,7 +303,7 @@ namespace sydaNia.Mobile
                 // In "none" mode there is nothing to pick, so the right button just closes with
                 // Cancel.
                 case FooterButton.Right:    // Choose or close
-                    if (this.m_contactchoicetype == ContactChoiceTypes.none)
+                    if (this.m_contactchoicetype == ContactChoiceTypes.OnlyShow)
                         this.DialogResult = DialogResult.Cancel;
                     else
                         this.DialogResult = DialogResult.OK;
@@ -323,21 +323,21 @@ namespace sydaNia.Mobile
         {
             // The choice is stored in App settings as well, so the next dialog opens with the same
             // layout.
-            App.Instance.CL_RowTemplate = (int)CL_RowTemplate.OneRow;
-            this.ChangeToRowTemplate(CL_RowTemplate.OneRow, true);
+            App.Instance.CL_RowTemplate = (int)CL_RowTemplate.Simple;
+            this.ChangeToRowTemplate(CL_RowTemplate.Simple, true);
         }
 
 
         private void mItemView_Detail_Click(object sender, System.EventArgs e)
         {
-            App.Instance.CL_RowTemplate = (int)CL_RowTemplate.TwoRows;
-            this.ChangeToRowTemplate(CL_RowTemplate.TwoRows, true);
+            App.Instance.CL_RowTemplate = (int)CL_RowTemplate.Detail;
+            this.ChangeToRowTemplate(CL_RowTemplate.Detail, true);
 
         }
         private void mItemView_DetailFull_Click(object sender, System.EventArgs e)
         {
-            App.Instance.CL_RowTemplate = (int)CL_RowTemplate.ThreeRows;
-            this.ChangeToRowTemplate(CL_RowTemplate.ThreeRows, true);
+            App.Instance.CL_RowTemplate = (int)CL_RowTemplate.DetailFull;
+            this.ChangeToRowTemplate(CL_RowTemplate.DetailFull, true);
 
         }
         
@@ -353,7 +353,7 @@ namespace sydaNia.Mobile
         }
         private void mItemContSource_PRP_Click(object sender, System.EventArgs e)
         {
-            ChangeToContactSource(ContactSourceTypes.PRP, true, false);
+            ChangeToContactSource(ContactSourceTypes.PRP_All, true, false);
         }
         private void mItemContSource_PIM_Click(object sender, System.EventArgs e)
         {
@@ -422,7 +422,7 @@ namespace sydaNia.Mobile
             {
                 switch (this.m_contactchoicetype)
                 {
-                    case ContactChoiceTypes.none:
+                    case ContactChoiceTypes.OnlyShow:
                         this.contactList1.AllowChoice = false;
                         this.contactList1.TitleEnable = false;
                         // Without a choice mode the Select menu entry is meaningless and is
@@ -432,21 +432,21 @@ namespace sydaNia.Mobile
 
                         break;
 
-                    case ContactChoiceTypes.auditor:
+                    case ContactChoiceTypes.Member:
                         this.contactList1.TitleText = "Teilnehmer auswählen";
                         this.contactList1.AllowChoice = true;
                         this.contactList1.TitleEnable = true;
                         this.RightButtonLabel = "Auswählen";
                         break;
 
-                    case ContactChoiceTypes.company:
+                    case ContactChoiceTypes.Company:
                         this.contactList1.TitleText = "Firma auswählen";
                         this.contactList1.AllowChoice = true;
                         this.contactList1.TitleEnable = true;
                         this.RightButtonLabel = "Auswählen";
                         break;
 
-                    case ContactChoiceTypes.filter:
+                    case ContactChoiceTypes.FilterCondition_Company:
                         this.contactList1.TitleText = "Filterkriterium (Firma) auswählen";
                         this.contactList1.AllowChoice = true;
                         this.contactList1.TitleEnable = true;
@@ -474,7 +474,7 @@ namespace sydaNia.Mobile
                 this.ChangeToRowView((CL_RowView)App.Instance.CL_RowView, false);
                 // Passing false for refresh avoids building the list twice. LoadData below fills
                 // it once.
-                this.ChangeToContactSource(ContactSourceTypes.Unknown, false, false);
+                this.ChangeToContactSource(ContactSourceTypes.PRP_Project, false, false);
 
                 this.contactList1.LoadData(true, true, aSelectContactID);
 
@@ -510,7 +510,7 @@ namespace sydaNia.Mobile
                 ToolbarItem middleTitleButton = this.GetTitleItem(TitleItem.Middle);
                 // Created lazily on first click and then reused. The last argument is the DPI
                 // scale relative to 96, for example 192 DPI gives 2.
-                this.m_sourceMenu = new PopupMenu(this, PopupMenu.PopupStyle.Text, null, null, middleTitleButton.CustomSize.Width, CurrentAutoScaleDimensions.Height / 96);
+                this.m_sourceMenu = new PopupMenu(this, PopupMenu.PopupStyle.TopDown, null, null, middleTitleButton.CustomSize.Width, CurrentAutoScaleDimensions.Height / 96);
                 this.m_sourceMenu.MenuClick += new Action<object, PopupMenu.ClickEventArgs>(this.SourcePopupMenu_MenuClick);
                 this.m_sourceMenu.VisibleChanged += new Action<bool>(this.SourcePopupMenu_VisibleChanged);
 
@@ -518,8 +518,8 @@ namespace sydaNia.Mobile
                 this.m_sourceMenuData = new List<object>();
                 // Popup IDs are the enum values, so the MenuClick handler can cast e.ID straight
                 // back to ContactSourceTypes.
-                this.m_sourceMenuData.Add(new PopupMenu.MenuItem { ID = (int)ContactSourceTypes.Unknown, Description = SourceDesc[(int)ContactSourceTypes.Unknown], Image = -1 });
-                this.m_sourceMenuData.Add(new PopupMenu.MenuItem { ID = (int)ContactSourceTypes.PRP, Description = SourceDesc[(int)ContactSourceTypes.PRP], Image = -1 });
+                this.m_sourceMenuData.Add(new PopupMenu.MenuItem { ID = (int)ContactSourceTypes.PRP_Project, Description = SourceDesc[(int)ContactSourceTypes.PRP_Project], Image = -1 });
+                this.m_sourceMenuData.Add(new PopupMenu.MenuItem { ID = (int)ContactSourceTypes.PRP_All, Description = SourceDesc[(int)ContactSourceTypes.PRP_All], Image = -1 });
                 this.m_sourceMenuData.Add(new PopupMenu.MenuItem { ID = (int)ContactSourceTypes.PIM, Description = SourceDesc[(int)ContactSourceTypes.PIM], Image = -1 });
                 this.m_sourceMenu.SetDataSource(this.m_sourceMenuData);
             }
@@ -541,13 +541,13 @@ namespace sydaNia.Mobile
         {
             switch ((ContactSourceTypes)e.ID)
             {
-                case ContactSourceTypes.Unknown:
-                    this.ChangeToContactSource(ContactSourceTypes.Unknown, true, false);
+                case ContactSourceTypes.PRP_Project:
+                    this.ChangeToContactSource(ContactSourceTypes.PRP_Project, true, false);
                     UpdateFilterButtons();
                     break;
 
-                case ContactSourceTypes.PRP:
-                    this.ChangeToContactSource(ContactSourceTypes.PRP, true, false);
+                case ContactSourceTypes.PRP_All:
+                    this.ChangeToContactSource(ContactSourceTypes.PRP_All, true, false);
                     UpdateFilterButtons();
                     break;
 
@@ -588,9 +588,9 @@ namespace sydaNia.Mobile
 
                 switch (sourceType)
                 {
-                    // "Unknown" is used as the project-related view: PRP contacts filtered to the
-                    // current project, as the second argument differs from the PRP case.
-                    case ContactSourceTypes.Unknown:    // ProjectUsed-View
+                    // PRP_Project is the project-related view: PRP contacts filtered to the current
+                    // project, as the second argument differs from the PRP_All case.
+                    case ContactSourceTypes.PRP_Project:    // ProjectUsed-View
                         this.contactList1.PRPContacts = App.Instance.DataMan.GetPRPContactItems(aReloadPRPData, true, true);
                         this.contactList1.EmptyListText = "Dem aktuellen Projekt wurden keine Adressen zugeordnet.\n" +
                                                           "Deaktivieren Sie den Filter für projektbezogene Adressen über den Button 'P' oder das Menü, " +
@@ -599,7 +599,7 @@ namespace sydaNia.Mobile
                         this.mItemContSource_PIM.Checked = false;
                         this.mItemContSource_PRP.Checked = true;
                         break;
-                    case ContactSourceTypes.PRP:
+                    case ContactSourceTypes.PRP_All:
                         this.contactList1.PRPContacts = App.Instance.DataMan.GetPRPContactItems(aReloadPRPData, false, true);
                         this.contactList1.EmptyListText = "Der pro-Report-Adresspool ist leer!";
                         this.mItemProjUsed.Enabled = true;
@@ -638,17 +638,17 @@ namespace sydaNia.Mobile
         {
             switch (aCLRowTemplate)
             {
-                case CL_RowTemplate.OneRow:
+                case CL_RowTemplate.Simple:
                     this.mItemView_Simple.Checked = true;
                     this.mItemView_Detail.Checked = false;
                     this.mItemView_DetailFull.Checked = false;
                     break;
-                case CL_RowTemplate.TwoRows:
+                case CL_RowTemplate.Detail:
                     this.mItemView_Simple.Checked = false;
                     this.mItemView_Detail.Checked = true;
                     this.mItemView_DetailFull.Checked = false;
                     break;
-                case CL_RowTemplate.ThreeRows:
+                case CL_RowTemplate.DetailFull:
                     this.mItemView_Simple.Checked = false;
                     this.mItemView_Detail.Checked = false;
                     this.mItemView_DetailFull.Checked = true;
@@ -732,11 +732,11 @@ namespace sydaNia.Mobile
             if (this.contactList1 == null) return;
             switch (this.contactList1.CurrentContactSource)
             {
-                case ContactSourceTypes.Unknown:
-                    ChangeToContactSource(ContactSourceTypes.PRP, true, false);
+                case ContactSourceTypes.PRP_Project:
+                    ChangeToContactSource(ContactSourceTypes.PRP_All, true, false);
                     break;
-                case ContactSourceTypes.PRP:
-                    ChangeToContactSource(ContactSourceTypes.Unknown, true, false);
+                case ContactSourceTypes.PRP_All:
+                    ChangeToContactSource(ContactSourceTypes.PRP_Project, true, false);
                     break;
                 case ContactSourceTypes.PIM:
                     return;      // PIM Source ist "immmer" unused!

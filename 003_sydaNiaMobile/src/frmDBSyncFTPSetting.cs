@@ -216,7 +216,7 @@ namespace sydaNia.Mobile
                     if (dvExDBSet.Items["HostMail"].Tag != null)
                         DBInfo.HostMail= Utility.CheckNullString(dvExDBSet.Items["HostMail"].Text, null);
                     if (dvExDBSet.Items["Mode"].Tag != null)
-                        DBInfo.HostFTPMode = (dvExDBSet.Items["Mode"].Value is Int32) ? (((Int32)dvExDBSet.Items["Mode"].Value == 0) ? FTPModes.Active : FTPModes.Passiv) : FTPModes.Passiv;
+                        DBInfo.HostFTPMode = (dvExDBSet.Items["Mode"].Value is Int32) ? (((Int32)dvExDBSet.Items["Mode"].Value == 0) ? FTPModes.Active : FTPModes.Passive) : FTPModes.Passive;
                     // Stamps the record with the local time of saving, and only when something was
                     // written.
                     DBInfo.Modified(System.DateTime.Now);

@@ -278,7 +278,7 @@ namespace sydaNia.Mobile
         case 1:
           // Cells 0 and 1 of the Check template are the check box image and the description, so a
           // tap on either toggles the option.
-          if (e.CellIndex == 0 || e.CellIndex == 1) SwitchCheck(e.DataRow, CheckStateChangeTypes.ClickerTyp);
+          if (e.CellIndex == 0 || e.CellIndex == 1) SwitchCheck(e.DataRow, CheckStateChangeTypes.Toggle);
           break;
 
         case 2:
@@ -421,7 +421,7 @@ namespace sydaNia.Mobile
             {
               Global.SetRowData(row, new RowDataAction((int)FilterChoiceDataCells.DescriptionDetail, GetSystemText(item.Value.Checked, item.Value.OptionValue as string)));
             }
-            else if (item.Condition == ScheduleCondition.CompanyInformation)
+            else if (item.Condition == ScheduleCondition.Company)
             {
               Global.SetRowData(row, new RowDataAction((int)FilterChoiceDataCells.DescriptionDetail, GetCompanyText(item.Value.OptionValue as ContactItem)));
             }
@@ -528,7 +528,7 @@ namespace sydaNia.Mobile
 
       // "?" is passed to Utility.GetCombinedAddressText for missing parts, and '|' is the
       // separator between name and company.
-      return Utility.GetCombinedAddressText(AddressViewTypes.None, aContactItem.GetCombinedName(null), aContactItem.GetCombinedCompany(null), "?", '|');
+      return Utility.GetCombinedAddressText(AddressViewTypes.AddressName_AddressPerson, aContactItem.GetCombinedName(null), aContactItem.GetCombinedCompany(null), "?", '|');
     }
 
     // What happens when user clicks on a choice list item (place, system, company).
@@ -616,13 +616,13 @@ namespace sydaNia.Mobile
 
               break;
 
-            case ScheduleCondition.CompanyInformation:
+            case ScheduleCondition.Company:
 
               // A company counts as set only when OptionValue holds a contact; Checked is not
               // consulted here.
               if (choice.Value.OptionValue == null)
               {
-                ContactItem contact = Global.ShowContactList(ContactSourceTypes.OOB, ContactChoiceTypes.Company, null);
+                ContactItem contact = Global.ShowContactList(ContactSourceTypes.PRP_Project, ContactChoiceTypes.FilterCondition_Company, null);
 
                 if (contact != null)
                 {

@@ -462,14 +462,14 @@ namespace sydaNia.Mobile
             {
                 switch (App.Instance.DataMan.CurrentProtocolEditState)
                 {
-                    case ProtocolEditStates.ClosedProtocol:
+                    case ProtocolEditStates.Locked_NotLast:
                         lsMessage = "Das aktuelle Protokoll ist gesperrt und kann nur" +
                                          " betrachtet werden!" +
                                          "\nNur das letzte Protokoll im Projekt kann bearbeitet werden.";
 
                         this.ShowAutoHideInfo(lsMessage, 5000);
                         break;
-                    case ProtocolEditStates.Sync:
+                    case ProtocolEditStates.Locked_WaitingForResponse:
                         lsMessage = "Das aktuelle Protokoll ist wegen einer laufenden Synchronisation" +
                                              " gesperrt und kann nur betrachtet werden!" +
                                                  "\nSie können jedoch neue Protokolle anlegen.";
@@ -500,7 +500,7 @@ namespace sydaNia.Mobile
 
             switch (aDTPickerInfo.Source)
             {
-                case DateTimePickerSource.Process:
+                case DateTimePickerSource.ProcessRealStart:
                     Page_Process processpage;
 
                     processpage = this.GetPageProcess(false);
@@ -510,9 +510,9 @@ namespace sydaNia.Mobile
                     }
                     break;
 
-                case DateTimePickerSource.ReportInfo:
-                case DateTimePickerSource.ReportRecipients:
-                case DateTimePickerSource.ReportRecipient:
+                case DateTimePickerSource.Report_ToDoFrom:
+                case DateTimePickerSource.Report_ToDo:
+                case DateTimePickerSource.Report_Done:
                     Page_Report reportpage;
 
                     reportpage = this.GetPageReport(false);
@@ -616,25 +616,25 @@ namespace sydaNia.Mobile
 
                 form = FormFactory.Create<frmTextInfo>();
 
-                form.HeaderText = project.Description.CheckNullString("[Unbekannt]");
+                form.HeaderText = Utility.CheckNullString(project.Description, "[Unbekannt]");
 
                 switch (infoType)
                 {
-                    case ProjectInfoTypes.Costs:
+                    case ProjectInfoTypes.CostInfo:
                         form.Caption = "Kosten-Information";
                         // n0 prints no decimals, with group separators of the current culture; for
                         // example, 12345.6 becomes "12,346" under en-US.
-                        form.InfoText = string.Format("Kosten in '{0}':  {1:n0},-\n\nBeschreibung:\n{2}", project.CurrencyShort.CheckNullString("?"), project.Costs.GetDECPartFromString(0m), project.CostInfo.CheckNullString("-"));
+                        form.InfoText = string.Format("Kosten in '{0}':  {1:n0},-\n\nBeschreibung:\n{2}", Utility.CheckNullString(project.CurrencyShort, "?"), Utility.GetDECPartFromString(project.Costs, 0m), Utility.CheckNullString(project.CostInfo, "-"));
                         break;
 
-                    case ProjectInfoTypes.Contract:
+                    case ProjectInfoTypes.ContractInfo:
                         form.Caption = "Vertrags-Information";
-                        form.InfoText = project.ContractInfo.CheckNullString("-");
+                        form.InfoText = Utility.CheckNullString(project.ContractInfo, "-");
                         break;
 
                     case ProjectInfoTypes.TechInfo:
                         form.Caption = "Technische Information";
-                        form.InfoText = project.TechInfo.CheckNullString("-");
+                        form.InfoText = Utility.CheckNullString(project.TechInfo, "-");
                         break;
                 }
 
@@ -682,7 +682,7 @@ namespace sydaNia.Mobile
                 {
                     switch (aChoiceType)
                     {
-                        case ContactChoiceTypes.Instruct:
+                        case ContactChoiceTypes.Member:
                             // The contact is added only if the PIM check succeeds and the member
                             // page already exists.
                             if (Global.CheckAndAddPIMContact(contact))
@@ -695,7 +695,7 @@ namespace sydaNia.Mobile
                                 }
                             }
                             break;
-                        case ContactChoiceTypes.Distribution:
+                        case ContactChoiceTypes.Executer:
                             // The contact is added only if the PIM check succeeds and the report
                             // page already exists.
                             if (Global.CheckAndAddPIMContact(contact))
@@ -785,7 +785,7 @@ namespace sydaNia.Mobile
                             myType = (ltItem.Filetype);
                             switch (myType)
                             {
-                                case MediaFileTypes.RTF:
+                                case MediaFileTypes.RTF_Note:
                                     rtfNoteInfo = new NoteInfo(ltItem.ID, ownerDir, ltItem.Filename);
                                     // The partner gets the owner directory even when no partner
                                     // file exists, so an ink note drawn for the first time is
@@ -795,7 +795,7 @@ namespace sydaNia.Mobile
                                     // Search for corresponding InkNote
                                     foreach (ProjectMediaItem noteItem in projectNoteItems)
                                     {
-                                        if (noteItem.ID != ltItem.ID && noteItem.Filetype == MediaFileTypes.INKNOTE)
+                                        if (noteItem.ID != ltItem.ID && noteItem.Filetype == MediaFileTypes.INK_Note)
                                         {
                                             // Pairing rule: an ink note belongs to this text note
                                             // when both file names share the part before the first
@@ -812,7 +812,7 @@ namespace sydaNia.Mobile
                                     }
                                     break;
 
-                                case MediaFileTypes.INKNOTE:
+                                case MediaFileTypes.INK_Note:
                                     bmpNoteInfo = new NoteInfo(ltItem.ID, ownerDir, ltItem.Filename);
                                     // Likewise, a text part written for the first time lands in
                                     // the ink note's directory.
@@ -821,7 +821,7 @@ namespace sydaNia.Mobile
                                     // Search for corresponding RTFNote
                                     foreach (ProjectMediaItem noteItem in projectNoteItems)
                                     {
-                                        if (noteItem.ID != ltItem.ID && noteItem.Filetype == MediaFileTypes.RTF)
+                                        if (noteItem.ID != ltItem.ID && noteItem.Filetype == MediaFileTypes.RTF_Note)
                                         {
                                             // Same pairing rule seen from the ink side: the
                                             // partner is the text note whose name has the same
@@ -849,7 +849,7 @@ namespace sydaNia.Mobile
                             }
 
                             // Note-Param holen
-                            if (App.Instance.DataMan.GetNoteProperties(ltItem.OwnerType.StringToEnum<MediaOwnerTypes>(true), ltItem.Owner_ID, out lsHeaderText, out lsSubject, out lsDefaultNoteName))
+                            if (App.Instance.DataMan.GetNoteProperties(Utility.StringToEnum<MediaOwnerTypes>(ltItem.OwnerType, true), ltItem.Owner_ID, out lsHeaderText, out lsSubject, out lsDefaultNoteName))
                             {
                                 mediaDone = ltItem.MediaDone;
                                 // For an existing note the stored subject replaces the owner
@@ -972,7 +972,7 @@ namespace sydaNia.Mobile
 
                             if (string.IsNullOrEmpty(rtfNoteInfo.NoteID))
                             {
-                                lo_pmItemRTF = App.Instance.DataMan.ProjectMedias.AddNewProjectMedia(App.Instance.DataMan.CurrentProjectID, protID, rtfNoteInfo.NoteFileName, MediaFileTypes.RTF, mediaOwnerInfo.MediaOwnerID, mediaOwnerInfo.MediaOwnerType.ToString(),
+                                lo_pmItemRTF = App.Instance.DataMan.ProjectMedias.AddNewProjectMedia(App.Instance.DataMan.CurrentProjectID, protID, rtfNoteInfo.NoteFileName, MediaFileTypes.RTF_Note, mediaOwnerInfo.MediaOwnerID, mediaOwnerInfo.MediaOwnerType.ToString(),
                                                                                                     DateTime.MinValue, out ok);
                             }
                             else
@@ -997,7 +997,7 @@ namespace sydaNia.Mobile
                                 // SaveFile when newfile or Filepath is not valid
                                 if (string.IsNullOrEmpty(rtfNoteInfo.NoteFilePath) || !Directory.Exists(rtfNoteInfo.NoteFilePath))
                                 {
-                                    rtfNoteInfo.NoteFilePath = Global.CreateMediaDir(lo_pmItemRTF.OwnerType.StringToEnum<MediaOwnerTypes>(true), lo_pmItemRTF.Owner_ID);
+                                    rtfNoteInfo.NoteFilePath = Global.CreateMediaDir(Utility.StringToEnum<MediaOwnerTypes>(lo_pmItemRTF.OwnerType, true), lo_pmItemRTF.Owner_ID);
                                 }
 
                                 if (rtfNoteInfo.NoteFilePath != null)
@@ -1009,7 +1009,7 @@ namespace sydaNia.Mobile
                                     frm.richTextBox.Clear();
 
                                     // Add/Set SyncFileInfo
-                                    App.Instance.DataMan.AddSyncFileInfo(lo_pmItemRTF.ID, fullFileName, SyncFileTypes.Media, lo_pmItemRTF.ModifyDate);
+                                    App.Instance.DataMan.AddSyncFileInfo(lo_pmItemRTF.ID, fullFileName, SyncFileTypes.MediaFile, lo_pmItemRTF.ModifyDate);
                                 }
                                 ok = true;
                             }
@@ -1041,7 +1041,7 @@ namespace sydaNia.Mobile
 
                             if (string.IsNullOrEmpty(bmpNoteInfo.NoteID))
                             {
-                                lo_pmItemBMP = App.Instance.DataMan.ProjectMedias.AddNewProjectMedia(App.Instance.DataMan.CurrentProjectID, protID, bmpNoteInfo.NoteFileName, MediaFileTypes.INKNOTE, mediaOwnerInfo.MediaOwnerID, mediaOwnerInfo.MediaOwnerType.ToString(),
+                                lo_pmItemBMP = App.Instance.DataMan.ProjectMedias.AddNewProjectMedia(App.Instance.DataMan.CurrentProjectID, protID, bmpNoteInfo.NoteFileName, MediaFileTypes.INK_Note, mediaOwnerInfo.MediaOwnerID, mediaOwnerInfo.MediaOwnerType.ToString(),
                                                                                                     DateTime.MinValue, out ok);
                             }
                             else
@@ -1058,7 +1058,7 @@ namespace sydaNia.Mobile
                                 // SaveFile when Filepath is not valid (only after creating notedir)
                                 if (string.IsNullOrEmpty(bmpNoteInfo.NoteFilePath) || !Directory.Exists(bmpNoteInfo.NoteFilePath))
                                 {
-                                    bmpNoteInfo.NoteFilePath = Global.CreateMediaDir(lo_pmItemBMP.OwnerType.StringToEnum<MediaOwnerTypes>(true), lo_pmItemBMP.Owner_ID);
+                                    bmpNoteInfo.NoteFilePath = Global.CreateMediaDir(Utility.StringToEnum<MediaOwnerTypes>(lo_pmItemBMP.OwnerType, true), lo_pmItemBMP.Owner_ID);
                                 }
 
                                 if (bmpNoteInfo.NoteFilePath != null)
@@ -1070,7 +1070,7 @@ namespace sydaNia.Mobile
                                     frm.inkBox1.Clear();
 
                                     // Add/Set SyncFileInfo
-                                    App.Instance.DataMan.AddSyncFileInfo(lo_pmItemBMP.ID, fullFileName, SyncFileTypes.Media, lo_pmItemBMP.ModifyDate);
+                                    App.Instance.DataMan.AddSyncFileInfo(lo_pmItemBMP.ID, fullFileName, SyncFileTypes.MediaFile, lo_pmItemBMP.ModifyDate);
                                     // Drops the cached bitmap so the next display loads the file
                                     // just saved.
                                     ImageCache.Remove(lo_pmItemBMP.ID); // force to load new nota

@@ -55,7 +55,7 @@ namespace sydaNia.Mobile
         frmOptions.DirtyFlag df = fOpt.ShowOptionDialog();
 
         // Nothing is applied when the dialog is cancelled or reports no dirty area.
-        if (fOpt.DialogResult == DialogResult.OK && df != frmOptions.DirtyFlag.NoDirt)
+        if (fOpt.DialogResult == DialogResult.OK && df != frmOptions.DirtyFlag.Clean)
         {
           if (aForceOnlyStorageSelection)
           {
@@ -79,7 +79,7 @@ namespace sydaNia.Mobile
               {
                 // A checked box maps to level 3 and an unchecked one to 0. Its detail text says
                 // the change takes effect only after a restart.
-                App.Instance.DebugLevel = fOpt.DebugMode.Value.Checked ? 3u : 0;
+                App.Instance.DebugLevel = fOpt.DebugMode.Value.Checked ? 3 : 0;
               }
               foreach (BitOptionListItem bitOp in fOpt.OptionsGeneral)
               {
@@ -184,8 +184,8 @@ namespace sydaNia.Mobile
       bi.Value.OptionValue = bi.Value.Checked;
       lOpt.Add(bi);
 
-      bi = new BitOptionListItem(OptionBitField.BitOption.PortraitMode.ToString());
-      bi.BitOption = OptionBitField.BitOption.PortraitMode;
+      bi = new BitOptionListItem(OptionBitField.BitOption.ForcePortraitMode.ToString());
+      bi.BitOption = OptionBitField.BitOption.ForcePortraitMode;
       bi.Description = "Immer im Hochformat starten";
       bi.DescriptionDetail = "Wenn aktiviert, wird pro-Report beim Start immer im Hochformat angezeigt. Das ist v.a. für Geräte nützlich, die standardmäßig im Querformat arbeiten.";
       bi.Value.Checked = App.Instance.ForcePortraitMode;
@@ -208,16 +208,16 @@ namespace sydaNia.Mobile
       bi.Value.OptionValue = bi.Value.Checked;
       lOpt.Add(bi);
 
-      bi = new BitOptionListItem(OptionBitField.BitOption.CamClose.ToString());
-      bi.BitOption = OptionBitField.BitOption.CamClose;
+      bi = new BitOptionListItem(OptionBitField.BitOption.CloseCamOnExit.ToString());
+      bi.BitOption = OptionBitField.BitOption.CloseCamOnExit;
       bi.Description = "Kamera beim Schließen beenden";
       bi.DescriptionDetail = "Wenn aktiviert, wird das Kameraprogramm bei Programmende geschlossen.";
       bi.Value.Checked = App.Instance.CloseCamOnExit;
       bi.Value.OptionValue = bi.Value.Checked;
       lOpt.Add(bi);
 
-      bi = new BitOptionListItem(OptionBitField.BitOption.MediaShowTrackDialog.ToString());
-      bi.BitOption = OptionBitField.BitOption.MediaShowTrackDialog;
+      bi = new BitOptionListItem(OptionBitField.BitOption.ShowMediaTrackDialog.ToString());
+      bi.BitOption = OptionBitField.BitOption.ShowMediaTrackDialog;
       bi.Description = "Media-Dialog anzeigen";
       bi.DescriptionDetail = "Wenn aktiviert, wird beim Erfassen neuer Media-Dateien ein Dialog angezeigt, der einen Abbruch der Zuordnung ermöglicht. Anderenfalls werden die Media-Dateien automatisch zugeordnet.";
       bi.Changed = false;
@@ -225,8 +225,8 @@ namespace sydaNia.Mobile
       bi.Value.OptionValue = bi.Value.Checked;
       lOpt.Add(bi);
 
-      bi = new BitOptionListItem(OptionBitField.BitOption.MediaMultiCapture.ToString());
-      bi.BitOption = OptionBitField.BitOption.MediaMultiCapture;
+      bi = new BitOptionListItem(OptionBitField.BitOption.MultiMediaCapture.ToString());
+      bi.BitOption = OptionBitField.BitOption.MultiMediaCapture;
       bi.Description = "Mehrfach-Media-Erfassung";
       bi.DescriptionDetail = "Wenn aktiviert, können Sie mehrere Media-Dateien (z.B. Fotos) erfassen. Bei der Rückkehr zu " +
                              App.ProductName +
@@ -254,40 +254,40 @@ namespace sydaNia.Mobile
       List<BitOptionListItem> lOpt = new List<BitOptionListItem>(5);
       BitOptionListItem bi;
 
-      bi = new BitOptionListItem(OptionBitField.BitOption.Weather.ToString());
-      bi.BitOption = OptionBitField.BitOption.Weather;
+      bi = new BitOptionListItem(OptionBitField.BitOption.ShowWeather.ToString());
+      bi.BitOption = OptionBitField.BitOption.ShowWeather;
       bi.Description = "Wetterangabe";
       bi.DescriptionDetail = "Wenn aktiviert, können Angaben über das Wetter gemacht werden.";
       bi.Value.Checked = App.Instance.ShowWeather;
       bi.Value.OptionValue = bi.Value.Checked;
       lOpt.Add(bi);
 
-      bi = new BitOptionListItem(OptionBitField.BitOption.Members.ToString());
-      bi.BitOption = OptionBitField.BitOption.Members;
+      bi = new BitOptionListItem(OptionBitField.BitOption.ShowMember.ToString());
+      bi.BitOption = OptionBitField.BitOption.ShowMember;
       bi.Description = "Teilnehmerangabe";
       bi.DescriptionDetail = "Wenn aktiviert, können Angaben zu Projektbeteiligten/Teilnehmern gemacht werden. (Anwesenheit)";
       bi.Value.Checked = App.Instance.ShowMembers;
       bi.Value.OptionValue = bi.Value.Checked;
       lOpt.Add(bi);
 
-      bi = new BitOptionListItem(OptionBitField.BitOption.Companies.ToString());
-      bi.BitOption = OptionBitField.BitOption.Companies;
+      bi = new BitOptionListItem(OptionBitField.BitOption.ShowCompany.ToString());
+      bi.BitOption = OptionBitField.BitOption.ShowCompany;
       bi.Description = "Firmenangabe";
       bi.DescriptionDetail = "Wenn aktiviert, können Angaben zu Firmen/Ausführenden gemacht werden. (Anwesenheit, Mitarbeiteranzahl, Einweisungsstatus)";
       bi.Value.Checked = App.Instance.ShowCompanies;
       bi.Value.OptionValue = bi.Value.Checked;
       lOpt.Add(bi);
 
-      bi = new BitOptionListItem(OptionBitField.BitOption.Processes.ToString());
-      bi.BitOption = OptionBitField.BitOption.Processes;
+      bi = new BitOptionListItem(OptionBitField.BitOption.ShowProcess.ToString());
+      bi.BitOption = OptionBitField.BitOption.ShowProcess;
       bi.Description = "Vorgangsangabe (Gewerke)";
       bi.DescriptionDetail = "Wenn aktiviert, können Angaben zu Vorgängen/Gewerken gemacht werden. (Soll-Ist-Angabe, Prognose)";
       bi.Value.Checked = App.Instance.ShowProcesses;
       bi.Value.OptionValue = bi.Value.Checked;
       lOpt.Add(bi);
 
-      bi = new BitOptionListItem(OptionBitField.BitOption.Reports.ToString());
-      bi.BitOption = OptionBitField.BitOption.Reports;
+      bi = new BitOptionListItem(OptionBitField.BitOption.ShowReport.ToString());
+      bi.BitOption = OptionBitField.BitOption.ShowReport;
       bi.Description = "Reportangabe";
       bi.DescriptionDetail = "Wenn aktiviert, können Reports erfasst bzw. angezeigt werden. (Mangelerfassung)";
       bi.Value.Checked = App.Instance.ShowReports;
@@ -396,7 +396,7 @@ namespace sydaNia.Mobile
 
         // A false result aborts before the dialog opens, and the cursor and watcher are still
         // restored.
-        if (!App.Instance.DataMan.CheckAndUpdateDBInfo(aDBSyncOption == DBSyncOptions.SyncAll))
+        if (!App.Instance.DataMan.CheckAndUpdateDBInfo(aDBSyncOption == DBSyncOptions.Initial_WithDBInfo))
         {
           return false;
         }
@@ -415,7 +415,7 @@ namespace sydaNia.Mobile
           }
         }
 
-        if (aDBSyncOption == DBSyncOptions.SendData)
+        if (aDBSyncOption == DBSyncOptions.Normal)
         {
           if (dataChanged)
           {
@@ -427,9 +427,9 @@ namespace sydaNia.Mobile
             SetCurrentProjectState(false);
 
             CheckDataResults dpRes =
-              App.Instance.DataMan.CheckDataPath(DataPathLookupPlaces.CurrentOnly, false);
+              App.Instance.DataMan.CheckDataPath(DataPathLookupPlaces.CurrentValue, false);
             // Projects are reloaded only when the current data path still holds data.
-            if ((dpRes & CheckDataResults.DataDirWithData) != 0)
+            if ((dpRes & CheckDataResults.DBDataReady) != 0)
             {
               Reset_CurrentDBData();
               Reset_CurrentProjectData();
@@ -495,7 +495,7 @@ namespace sydaNia.Mobile
       EnableDisable_FSWGlobalMedia(false);
       ToolbarItem titleItemL = GetTitleItem(TitleItem.Left);
       toolbarMain.Enabled = titleItemL.Enabled = false;
-      EnableDisableFooterButton(FooterButton.Option, false);
+      EnableDisableFooterButton(FooterButton.Right, false);
       WaitCursor.Show(true);
 
       try
@@ -532,7 +532,7 @@ namespace sydaNia.Mobile
       {
         // The error is swallowed. The worker is dropped so that the next call builds a new one.
         toolbarMain.Enabled = titleItemL.Enabled = true;
-        EnableDisableFooterButton(FooterButton.Option, true);
+        EnableDisableFooterButton(FooterButton.Right, true);
         EnableDisable_FSWGlobalMedia(true);
         m_BW_CopyDataFolder = null;
       }
@@ -700,7 +700,7 @@ namespace sydaNia.Mobile
         switch (ext)
         {
           case ".wav":
-            NewMediaFileTracked(new FileInfo(e.FullPath), MediaTypes.Audio);
+            NewMediaFileTracked(new FileInfo(e.FullPath), MediaTypes.Sound);
             //No checking needed for WAV FSW
             break;
 
@@ -734,7 +734,7 @@ namespace sydaNia.Mobile
           case ".wav":
             // wait until the audio file is done
             System.Threading.Thread.Sleep(500);
-            if (NewMediaFileTracked(new FileInfo(e.FullPath), MediaTypes.Audio))
+            if (NewMediaFileTracked(new FileInfo(e.FullPath), MediaTypes.Sound))
             {
               if (App.IsActiveApplication)
               {
@@ -782,7 +782,7 @@ namespace sydaNia.Mobile
         switch (ext)
         {
           case ".wav":
-            if (NewMediaFileTracked(new FileInfo(e.OldName), MediaTypes.Audio))
+            if (NewMediaFileTracked(new FileInfo(e.OldName), MediaTypes.Sound))
             {
               if (App.IsActiveApplication)
               {

@@ -85,19 +85,19 @@ namespace sydaNia.Mobile
 
 							// Watches the whole tree from the root for changes to, or renames of,
 							// this one file name.
-							m_fswMonitoredMedia = new FileSystemWatcher("\\", newFileInfo.Name);
+							m_fswMonitoredMedia = new OpenNETCF.IO.FileSystemWatcher("\\", newFileInfo.Name);
 							m_fswMonitoredMedia.IncludeSubdirectories = true;
-							m_fswMonitoredMedia.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.FileName;
-							m_fswMonitoredMedia.Changed += new FileSystemEventHandler(fswMonitoredMedia_Changed);
-							m_fswMonitoredMedia.Renamed += new RenamedEventHandler(fswMonitoredMedia_Renamed);
+							m_fswMonitoredMedia.NotifyFilter = OpenNETCF.IO.NotifyFilters.LastWrite | OpenNETCF.IO.NotifyFilters.FileName;
+							m_fswMonitoredMedia.Changed += new OpenNETCF.IO.FileSystemEventHandler(fswMonitoredMedia_Changed);
+							m_fswMonitoredMedia.Renamed += new OpenNETCF.IO.RenamedEventHandler(fswMonitoredMedia_Renamed);
 							m_fswMonitoredMedia.EnableRaisingEvents = true;
 
 							// Also watches for any new .wav anywhere, in addition to the "~" file
 							// itself.
-							m_fswTempCreatedWavMedia = new FileSystemWatcher("\\", "*.wav");
+							m_fswTempCreatedWavMedia = new OpenNETCF.IO.FileSystemWatcher("\\", "*.wav");
 							m_fswTempCreatedWavMedia.IncludeSubdirectories = true;
-							m_fswTempCreatedWavMedia.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.FileName;
-							m_fswTempCreatedWavMedia.Created += new FileSystemEventHandler(fswTempCreatedWavMedia_Created);
+							m_fswTempCreatedWavMedia.NotifyFilter = OpenNETCF.IO.NotifyFilters.LastWrite | OpenNETCF.IO.NotifyFilters.FileName;
+							m_fswTempCreatedWavMedia.Created += new OpenNETCF.IO.FileSystemEventHandler(fswTempCreatedWavMedia_Created);
 							m_fswTempCreatedWavMedia.EnableRaisingEvents = true;
 						}
 						break;
@@ -110,10 +110,10 @@ namespace sydaNia.Mobile
 						EnableDisable_FSWGlobalMedia(false);
 						Disable_FSWMonitoredChangedRenamed();
 						
-						m_fswMonitoredMedia = new FileSystemWatcher("\\", newFileInfo.Name);
+						m_fswMonitoredMedia = new OpenNETCF.IO.FileSystemWatcher("\\", newFileInfo.Name);
 						m_fswMonitoredMedia.IncludeSubdirectories = true;
-						m_fswMonitoredMedia.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.FileName;
-						m_fswMonitoredMedia.Changed += new FileSystemEventHandler(fswMonitoredMedia_Changed);
+						m_fswMonitoredMedia.NotifyFilter = OpenNETCF.IO.NotifyFilters.LastWrite | OpenNETCF.IO.NotifyFilters.FileName;
+						m_fswMonitoredMedia.Changed += new OpenNETCF.IO.FileSystemEventHandler(fswMonitoredMedia_Changed);
 						m_fswMonitoredMedia.EnableRaisingEvents = true;
 						break;
 
@@ -163,8 +163,8 @@ namespace sydaNia.Mobile
 				{
 					if (aMediaType == MediaTypes.Image)
 						AddTrackedMediaToList(aFileInfo, MediaFileTypes.Image);
-					else if (aMediaType == MediaTypes.Audio)
-						AddTrackedMediaToList(aFileInfo, MediaFileTypes.Audio);
+					else if (aMediaType == MediaTypes.Sound)
+						AddTrackedMediaToList(aFileInfo, MediaFileTypes.Sound);
 					else if (aMediaType == MediaTypes.Video)
 						AddTrackedMediaToList(aFileInfo, MediaFileTypes.Video);
 					else
@@ -245,7 +245,7 @@ namespace sydaNia.Mobile
 					MediaOwnerInfo mInfo = App.Instance.CurrentMediaOwnerInfo;
 					// Media can always go to a project. Media for a protocol are taken only while
 					// that protocol is editable.
-					if (mInfo.MediaOwnerType == MediaOwnerTypes.Project ||
+					if (mInfo.MediaOwnerType == MediaOwnerTypes.mpj_ ||
 						App.Instance.DataMan.CurrentProtocolIsEditable)
 					{
 						if (App.Instance.ShowMediaTrackDialog)
@@ -304,7 +304,7 @@ namespace sydaNia.Mobile
 					isPlural = true;
 				}
 
-				cnt = m_trackedMediaList.FindAll(delegate(MediaTrackedInfo media) { return media.FileType == MediaFileTypes.Audio; }).Count;
+				cnt = m_trackedMediaList.FindAll(delegate(MediaTrackedInfo media) { return media.FileType == MediaFileTypes.Sound; }).Count;
 				if (cnt == 1)
 				{
 					if (!string.IsNullOrEmpty(msg))
@@ -472,7 +472,7 @@ namespace sydaNia.Mobile
                                 {
                                     cntAdded++;
                                     App.Instance.DataMan.AddSyncFileInfo(medInfo.ID, targetFileNameWithPath,
-                                        SyncFileTypes.Media, medInfo.ModifyDate);
+                                        SyncFileTypes.MediaFile, medInfo.ModifyDate);
                                 }
                             }
                             catch (IOException ioExc)
@@ -499,7 +499,7 @@ namespace sydaNia.Mobile
 						    {
 							    frmMediaList frmMedias = FormFactory.Get<frmMediaList>();
 							    if (frmMedias != null && frmMedias.Visible)
-								    frmMedias.RefreshMediaList(SelectTypes.AckVisibleFromFirst);
+								    frmMedias.RefreshMediaList(SelectTypes.First);
 							
 							    bool isProtocolTab = I_UpdateMediaToolbarButton(mediaOwnerType, currentMediaOwnerID, currentProtocolID);
 							    App.Instance.DataMan.UpdateAfterNewMedia(mediaOwnerType, currentMediaOwnerID, isProtocolTab);
@@ -566,11 +566,11 @@ namespace sydaNia.Mobile
 		{	
 			switch(button)
 			{
-				case FooterButton.View:
+				case FooterButton.Left:
 					ShowViewMenu();
 					break;
 
-				case FooterButton.Media:
+				case FooterButton.Middle:
 					// Saves first only when the protocol can be edited. A locked protocol is not
 					// saved.
 					if (App.Instance.DataMan.CurrentProtocolIsEditable)
@@ -617,7 +617,7 @@ namespace sydaNia.Mobile
                     imgListMenu_Sel.Images.Add(ImageFactory.LoadImage(App.HiResMode, false, "menu_close_sel.png"));
 
 					// The scale is the DPI height over 96, for example 192 dpi gives 2.0.
-					m_mainMenu = new PopupMenu(this, PopupMenu.PopupStyle.WithImages, imgListMenu, imgListMenu_Sel, 160, CurrentAutoScaleDimensions.Height / 96f);
+					m_mainMenu = new PopupMenu(this, PopupMenu.PopupStyle.TopDown, imgListMenu, imgListMenu_Sel, 160, CurrentAutoScaleDimensions.Height / 96f);
 					m_mainMenu.MenuClick += new Action<object, PopupMenu.ClickEventArgs>(MainPopupMenu_MenuClick);
 					m_mainMenu.VisibleChanged +=new Action<bool>(MainPopupMenu_VisibleChanged);
 
@@ -654,7 +654,7 @@ namespace sydaNia.Mobile
 			{
 				case MainMenuItems.Address:
 					if (App.Instance.DataMan.Projects.CurrentProjectDefined)
-						ShowContactListForm( ContactSourceTypes.All_Addresses, ContactChoiceTypes.Merge, null);
+						ShowContactListForm( ContactSourceTypes.PRP_All, ContactChoiceTypes.OnlyShow, null);
 					else
 						MsgBox.ShowMessage("Bitte wählen Sie erst ein Projekt aus.");
 					break;
@@ -667,7 +667,7 @@ namespace sydaNia.Mobile
 					break;
 				
 				case MainMenuItems.DBSync:
-					ShowDBSyncForm(DBSyncOptions.Default);
+					ShowDBSyncForm(DBSyncOptions.Normal);
 					break;
 				
 				case MainMenuItems.Settings:
@@ -715,10 +715,10 @@ namespace sydaNia.Mobile
 		{
 			if (this.m_viewMenu == null)
 			{
-				ToolbarItem item = base.GetFooterItem(FooterButton.View);
+				ToolbarItem item = base.GetFooterItem(FooterButton.Left);
 				item.ToolbarItemBehavior = ToolbarItemBehaviorType.Button;
 				
-				this.m_viewMenu = new PopupMenu(this, PopupMenu.PopupStyle.Text, null, null, 120, CurrentAutoScaleDimensions.Height / 96f);
+				this.m_viewMenu = new PopupMenu(this, PopupMenu.PopupStyle.BottomUp, null, null, 120, CurrentAutoScaleDimensions.Height / 96f);
 				this.m_viewMenu.MenuClick += new Action<object, PopupMenu.ClickEventArgs>(ViewPopupMenu_MenuClick);
 				this.m_viewMenu.VisibleChanged += new Action<bool>(ViewPopupMenu_VisibleChanged);
 				
@@ -738,29 +738,29 @@ namespace sydaNia.Mobile
 				// Item IDs are TabControlPages values, and ViewPopupMenu_MenuClick uses them
 				// directly as toolbarMain indexes. The enum order must therefore match the toolbar
 				// items.
-				m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Projects, Description = "Projekte", Image = -1 });
+				m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Project, Description = "Projekte", Image = -1 });
 
-				// Any state other than Open or OpenHistoric offers only the project list.
-				if (m_curTabActivationState == TabActivationStates.Open)
+				// Any state other than ProjectAndProtocol or All offers only the project list.
+				if (m_curTabActivationState == TabActivationStates.ProjectAndProtocol)
 				{
-					m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Protocols, Description = "Protokolle", Image = -1 });
+					m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Protocol, Description = "Protokolle", Image = -1 });
 				}
-				else if (m_curTabActivationState == TabActivationStates.OpenHistoric)
+				else if (m_curTabActivationState == TabActivationStates.All)
 				{
-					m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Protocols, Description = "Protokolle", Image = -1 });
-					m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Overview, Description = "Infos", Image = -1 });
+					m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Protocol, Description = "Protokolle", Image = -1 });
+					m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Schedule, Description = "Infos", Image = -1 });
 					
 					if (App.Instance.ShowMembers)
-						m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Participants, Description = "Teilnehmer", Image = -1 });
+						m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Member, Description = "Teilnehmer", Image = -1 });
 					
 					if (App.Instance.ShowCompanies)
-						m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Companies, Description = "Firmen", Image = -1 });
+						m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Company, Description = "Firmen", Image = -1 });
 					
 					if (App.Instance.ShowProcesses)
-						m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Processes, Description = "Vorgänge", Image = -1 }); 
+						m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Process, Description = "Vorgänge", Image = -1 }); 
 					
 					if (App.Instance.ShowReports)
-						m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Reports, Description = "Reports", Image = -1 });
+						m_viewMenuData.Add(new PopupMenu.MenuItem { ID = (int)TabControlPages.Report, Description = "Reports", Image = -1 });
 				}
 
 				if (this.m_viewMenu != null)
@@ -795,18 +795,18 @@ namespace sydaNia.Mobile
 
 			switch (m_curSelTabType)
 			{
-				case TabControlPages.Projects:
+				case TabControlPages.Project:
 					// Tapping the tab that is already selected takes that page back to its top
 					// level. Here it shows the project list again and closes the project tabs.
 					if (IsSelectedTabAtPoint(new Point(e.X, e.Y)))
 					{
 						((Control)this.advListEx_Projects).BringToFront();
 						I_SetCaption("Projekte");
-						UpdateToolbarState(TabActivationStates.Closed);
+						UpdateToolbarState(TabActivationStates.ProjectOnly);
 					}
 					break;
 				
-				case TabControlPages.Protocols:
+				case TabControlPages.Protocol:
 					if (IsSelectedTabAtPoint(new Point(e.X, e.Y)))
 					{
 						Page_Protocol pageProtocol = GetPageProtocol(false);
@@ -815,7 +815,7 @@ namespace sydaNia.Mobile
 					}
 					break;
 				
-				case TabControlPages.Processes:
+				case TabControlPages.Process:
 					if (IsSelectedTabAtPoint(new Point(e.X, e.Y)))
 					{
 						Page_Process pageProcess = GetPageProcess(false);
@@ -827,7 +827,7 @@ namespace sydaNia.Mobile
 					}
 					break;
 				
-				case TabControlPages.Reports:
+				case TabControlPages.Report:
 					if (IsSelectedTabAtPoint(new Point(e.X, e.Y)))
 					{
 						Page_Report pageReport = GetPageReport(false);

@@ -141,7 +141,7 @@ namespace sydaNia.Mobile
 
 					//aktuelle Medienliste/-kategorie setzen
 
-					App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Project;
+					App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.mpj_;
 					// Project media belong to the current project; Info media have no owner ID.
 					App.Instance.CurrentMediaOwnerInfo.MediaOwnerID = App.Instance.DataMan.CurrentProjectID;
 
@@ -156,7 +156,7 @@ namespace sydaNia.Mobile
 
 					//aktuelle Medienliste/-kategorie setzen
 
-					App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Protocol;
+					App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.mpt_;
 
 					Page_Protocol pageProt = GetPageProtocol(true);
 					if (pageProt != null)
@@ -200,7 +200,7 @@ namespace sydaNia.Mobile
 
 						//aktuelle Medienliste/-kategorie setzen
 
-						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Info;
+						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Unknown;
 						App.Instance.CurrentMediaOwnerInfo.MediaOwnerID = null;
 
 						#endregion  // Info
@@ -222,7 +222,7 @@ namespace sydaNia.Mobile
 
 						//aktuelle Medienliste/-kategorie setzen
 
-						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Member;
+						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.mpm_;
 
 						#endregion // Member
 
@@ -245,7 +245,7 @@ namespace sydaNia.Mobile
 
 						//aktuelle Medienliste/-kategorie setzen
 
-						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Company;
+						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.mpc_;
 
 						#endregion // Company
 
@@ -269,8 +269,8 @@ namespace sydaNia.Mobile
 
 						//aktuelle Medienliste/-kategorie setzen
 
-						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Process;
-						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Process;
+						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.mpp_;
+						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.mpp_;
 
 						#endregion // Process
 
@@ -292,7 +292,7 @@ namespace sydaNia.Mobile
 
 						//aktuelle Medienliste/-kategorie setzen
 
-						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Report;
+						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.mrp_;
 
 						#endregion
 
@@ -309,7 +309,7 @@ namespace sydaNia.Mobile
 					{
 						// An unexpected tab falls back to Info media and returns before the
 						// new-protocol hint.
-						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Info;
+						App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Unknown;
 						App.Instance.CurrentMediaOwnerInfo.MediaOwnerID = null;
 
 						return;
@@ -327,7 +327,7 @@ namespace sydaNia.Mobile
 			catch (Exception ex)
 			{
 				// On any failure the media owner is reset to Info and the switch is cancelled.
-				App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Info;
+				App.Instance.CurrentMediaOwnerInfo.MediaOwnerType = MediaOwnerTypes.Unknown;
 				App.Instance.CurrentMediaOwnerInfo.MediaOwnerID = null;
 				Global.HandleError(this, ex, "toolbarMain_SelectionChanging()", "Fehler beim Seitenwechsel!");
 				e.Cancel = true;
@@ -345,7 +345,7 @@ namespace sydaNia.Mobile
 			// Brings the project list back to the front and re-activates the toolbar.
 			this.advListEx_Projects.BringToFront();
 			this.I_SetCaption("Projekte");
-			this.UpdateToolbarState(TabActivationStates.Activated);
+			this.UpdateToolbarState(TabActivationStates.ProjectOnly);
 		}
 
 		#endregion // exibtnProjectsList_Click

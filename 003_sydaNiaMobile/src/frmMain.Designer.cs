@@ -390,7 +390,7 @@ namespace sydaNia.Mobile
             | System.Windows.Forms.AnchorStyles.Top);
             this.exlGDIProjectTitle.BackColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(51)))), ((int)(((byte)(51)))));
             this.exlGDIProjectTitle.BorderColor = global::System.Drawing.Color.Black;
-            this.exlGDIProjectTitle.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.BoderRectangle_ForeColorText;
+            this.exlGDIProjectTitle.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Normal;
             this.exlGDIProjectTitle.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
             this.exlGDIProjectTitle.ForeColor = global::System.Drawing.Color.White;
             this.exlGDIProjectTitle.Location = new System.Drawing.Point(72, 1);

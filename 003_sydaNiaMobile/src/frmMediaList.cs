@@ -40,9 +40,9 @@ namespace sydaNia.Mobile
                 InitBWorker_CreateThumbnail();
                 InitMediaList();
                 InitImageButtons();
-                // Starting with ShowAll also selects the "filter off" button image and the "no
+                // Starting with All also selects the "filter off" button image and the "no
                 // media assigned" empty-list text.
-                m_currentFilter = MediaFilter.ShowAll;
+                m_currentFilter = MediaFilter.All;
                 this.UpdateMediaFilterState(m_currentFilter);
             }
 
@@ -681,7 +681,7 @@ namespace sydaNia.Mobile
 
                     switch (item.Filetype)
                     {
-                        case MediaFileTypes.Picture:
+                        case MediaFileTypes.Image:
                         case MediaFileTypes.ThumbImage:
                             // Photo rows use templates 1 and 3, and column 1 holds the media ID
                             // for the PhotoCell. This first shows the "loading" placeholder and
@@ -700,7 +700,7 @@ namespace sydaNia.Mobile
                             Global.SetRowData(row, new RowDataAction(1, 0));
 
                             break;
-                        case MediaFileTypes.TextNote:
+                        case MediaFileTypes.RTF_Note:
                             row = new Row(0, 2, 4);
                             Global.SetRowData(row, new RowDataAction(0, item.ID));
                             // A text note with no media date gets the plain note icon. A dated
@@ -727,7 +727,7 @@ namespace sydaNia.Mobile
                             Global.SetRowData(row, new RowDataAction(1, 4));
                             break;
 
-                        case MediaFileTypes.OtherDocument:
+                        case MediaFileTypes.ExtDocs:
                             row = new Row(0, 2, 4);
                             Global.SetRowData(row, new RowDataAction(0, item.ID));
                             Global.SetRowData(row, new RowDataAction(1, 5));
@@ -993,7 +993,7 @@ namespace sydaNia.Mobile
                 if (form.DialogResult == DialogResult.OK)
                 {
                     // Only items the user changed update the filter flags, and each changed item
-                    // sets or clears its own bit. For example, unchecking Sounds from ShowAll
+                    // sets or clears its own bit. For example, unchecking Sounds from All
                     // leaves every other bit set.
                     if (filterChanged == true)
                     {
@@ -1013,7 +1013,7 @@ namespace sydaNia.Mobile
                         }
                         // The list is rebuilt keeping the previous selection if possible, and then
                         // the filter button and empty-list text are updated.
-                        Build_MediaList_And_Select(SelectTypes.Previous);
+                        Build_MediaList_And_Select(SelectTypes.LastSelected);
                         UpdateMediaFilterState(m_currentFilter);
                     }
                 }
@@ -1035,33 +1035,33 @@ namespace sydaNia.Mobile
         {
             List<FilterCheckListItem> d = new List<FilterCheckListItem>(3);
 
-            FilterCheckListItem item = new FilterCheckListItem(MediaFilter.ShowPhotos.ToString());
+            FilterCheckListItem item = new FilterCheckListItem(MediaFilter.Image.ToString());
             item.FilterType = FilterTypes.Media;
-            item.Filter = MediaFilter.ShowPhotos.ToString();
+            item.Filter = MediaFilter.Image.ToString();
             item.Description = "Fotos/Grafiken";
             item.DefaultValue = new OptionState() { Checked = true, OptionValue = true };
             // A checkbox is ticked when its flag bit is set in the current filter.
-            item.Value.Checked = (((int)m_currentFilter & (int)MediaFilter.ShowPhotos) == 0) ? false : true;
+            item.Value.Checked = (((int)m_currentFilter & (int)MediaFilter.Image) == 0) ? false : true;
             item.Value.OptionValue = item.Value.Checked;
 
             d.Add(item);
 
-            item = new FilterCheckListItem(MediaFilter.ShowSounds.ToString());
+            item = new FilterCheckListItem(MediaFilter.Sound.ToString());
             item.FilterType = FilterTypes.Media;
-            item.Filter = MediaFilter.ShowSounds.ToString();
+            item.Filter = MediaFilter.Sound.ToString();
             item.Description = "Sprachnotizen";
             item.DefaultValue = new OptionState() { Checked = true, OptionValue = true };
-            item.Value.Checked = (((int)m_currentFilter & (int)MediaFilter.ShowSounds) == 0) ? false : true;
+            item.Value.Checked = (((int)m_currentFilter & (int)MediaFilter.Sound) == 0) ? false : true;
             item.Value.OptionValue = item.Value.Checked;
 
             d.Add(item);
 
-            item = new FilterCheckListItem(MediaFilter.ShowTextNotes.ToString());
+            item = new FilterCheckListItem(MediaFilter.Text.ToString());
             item.FilterType = FilterTypes.Media;
-            item.Filter = MediaFilter.ShowTextNotes.ToString();
+            item.Filter = MediaFilter.Text.ToString();
             item.Description = "Textnotizen";
             item.DefaultValue = new OptionState() { Checked = true, OptionValue = true };
-            item.Value.Checked = (((int)m_currentFilter & (int)MediaFilter.ShowTextNotes) == 0) ? false : true;
+            item.Value.Checked = (((int)m_currentFilter & (int)MediaFilter.Text) == 0) ? false : true;
             item.Value.OptionValue = item.Value.Checked;
 
             d.Add(item);
@@ -1072,9 +1072,9 @@ namespace sydaNia.Mobile
         private void UpdateMediaFilterState(MediaFilter aMediaFilter)
         {
             string txt = "";
-            // Only an exact ShowAll counts as "no filter". Any cleared bit shows the filter-on
+            // Only an exact All counts as "no filter". Any cleared bit shows the filter-on
             // image and the filter-specific empty text.
-            if (aMediaFilter == MediaFilter.ShowAll)
+            if (aMediaFilter == MediaFilter.All)
             {
                 exibtnFilter.ImageButtonUp = ImageFactory.GetImage("tb_filter_off.png", true);
                 txt = "Keine Medien zugeordnet.";
@@ -1155,12 +1155,12 @@ namespace sydaNia.Mobile
                 // Image Viewer starten
                 switch (m_mediaItems_filtered[aRowIdx].Filetype)
                 {
-                    case MediaFileTypes.Picture:
+                    case MediaFileTypes.Image:
                     case MediaFileTypes.ThumbImage:
                         m_Action = Media_Action.ImageViewer;
                         LeftButtonLabel = "Ansehen";
                         break;
-                    case MediaFileTypes.TextNote:
+                    case MediaFileTypes.RTF_Note:
                         m_Action = Media_Action.TextEditor;
                         LeftButtonLabel = "Editieren";
                         break;
@@ -1230,7 +1230,7 @@ namespace sydaNia.Mobile
                         {
                             return;
                         }
-                        Global.ShellExecute(Path.Combine(m_mediaFolder, item.Filename), MediaTypes.NotSet);
+                        Global.ShellExecute(Path.Combine(m_mediaFolder, item.Filename), MediaTypes.Unknown);
                         break;
                 }
             }
@@ -1254,7 +1254,7 @@ namespace sydaNia.Mobile
 
             // Adding media needs a defined project and either a project-detail owner or an
             // editable protocol. The same checks apply to voice and note below.
-            if (App.Instance.CurrentMediaOwnerInfo.MediaOwnerType == MediaOwnerTypes.ProjectDetail
+            if (App.Instance.CurrentMediaOwnerInfo.MediaOwnerType == MediaOwnerTypes.mpj_
                 || App.Instance.DataMan.CurrentProtocolIsEditable)
             {
                 Global.StartCamera();
@@ -1274,7 +1274,7 @@ namespace sydaNia.Mobile
             {
                 MediaOwnerInfo owner = App.Instance.CurrentMediaOwnerInfo;
 
-                if (owner.MediaOwnerType == MediaOwnerTypes.ProjectDetail
+                if (owner.MediaOwnerType == MediaOwnerTypes.mpj_
                     || App.Instance.DataMan.CurrentProtocolIsEditable)
                 {
                     // The folder is created if needed and also replaces m_mediaFolder, so later
@@ -1310,7 +1310,7 @@ namespace sydaNia.Mobile
                         {
                             App.Instance.DataMan.AddSyncFileInfo(newItem.ID,
                                                                  filePath,
-                                                                 SyncFileTypes.ProjectMedia,
+                                                                 SyncFileTypes.MediaFile,
                                                                  newItem.ModifyDate);
                         }
 
@@ -1347,7 +1347,7 @@ namespace sydaNia.Mobile
                 return;
             }
             
-            if ( App.Instance.CurrentMediaOwnerInfo.MediaOwnerType == MediaOwnerTypes.ProjectDetail
+            if ( App.Instance.CurrentMediaOwnerInfo.MediaOwnerType == MediaOwnerTypes.mpj_
                 || App.Instance.DataMan.CurrentProtocolIsEditable)
             {
                 if (m_parent != null)
@@ -1668,7 +1668,7 @@ namespace sydaNia.Mobile
             this.exlHeaderSourcePath.BackColor = System.Drawing.Color.FromArgb(51, 51, 51);
             this.exlHeaderSourcePath.BorderColor = System.Drawing.Color.Black;
             this.exlHeaderSourcePath.Dock = System.Windows.Forms.DockStyle.Top;
-            this.exlHeaderSourcePath.DrawStyle = ExLabelGDI.LabelDrawStyle.Path;
+            this.exlHeaderSourcePath.DrawStyle = ExLabelGDI.LabelDrawStyle.Autoshort;
             this.exlHeaderSourcePath.ForeColor = System.Drawing.Color.White;
             this.exlHeaderSourcePath.Location = new System.Drawing.Point(0, 0);
             this.exlHeaderSourcePath.Name = "exlHeaderSourcePath";

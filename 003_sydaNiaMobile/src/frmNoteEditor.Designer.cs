@@ -96,7 +96,7 @@ namespace sydaNia.Mobile {
             // 
             this.exlGDIHeaderSourcePath.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(51)))), ((int)(((byte)(51)))));
             this.exlGDIHeaderSourcePath.Dock = System.Windows.Forms.DockStyle.Top;
-            this.exlGDIHeaderSourcePath.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Chevron;
+            this.exlGDIHeaderSourcePath.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Autoshort;
             this.exlGDIHeaderSourcePath.Font = new System.Drawing.Font("Arial", 8F, System.Drawing.FontStyle.Bold);
             this.exlGDIHeaderSourcePath.ForeColor = System.Drawing.Color.White;
             this.exlGDIHeaderSourcePath.Location = new System.Drawing.Point(0, 0);

@@ -419,7 +419,7 @@ namespace sydaNia.Mobile {
 
           bool aValueSet = m_mediaDateTime != DateTime.MinValue;
           DateTimePickerInfo dtpInfo = new DateTimePickerInfo();
-          dtpInfo.Source = DateTimePickerSource.DueDate;
+          dtpInfo.Source = DateTimePickerSource.Note;
           dtpInfo.DateTime = m_mediaDateTime;
           dtpInfo.DateTimeDescription = "Wiedervorlage";
           if (Global.ShowCalendarForm(dtpInfo, "Notiz")) {
@@ -438,17 +438,17 @@ namespace sydaNia.Mobile {
         else if (e.CellIndex == 5) {
           // The check state change type depends on whether a date is set.
           if (this.m_mediaDateTime == DateTime.MinValue) {
-            this.SwitchCheck(e.DataRow, CheckStateChangeTypes.Invalidate);
+            this.SwitchCheck(e.DataRow, CheckStateChangeTypes.Off);
           }
           else {
-            this.SwitchCheck(e.DataRow, CheckStateChangeTypes.SetUnchecked);
+            this.SwitchCheck(e.DataRow, CheckStateChangeTypes.Toggle);
           }
         }
       }
 
       else if (e.DataRow.TemplateIndex == 2) {
         if (e.Cell is RescoEx.ComboBoxTextCell) {
-          List<KeyValueItem> subjects = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.NoteSubjects);
+          List<KeyValueItem> subjects = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataNoteSubject);
           
           if (subjects != null) {
             // A current subject missing from the lookup list is inserted at the top with key 0, so
@@ -472,7 +472,7 @@ namespace sydaNia.Mobile {
 
       if (aDTPickerInfo == null) return;
       
-      if (aDTPickerInfo.Source == DateTimePickerSource.DueDate) {
+      if (aDTPickerInfo.Source == DateTimePickerSource.Note) {
 
         if (!aValueSetBefore) {
           // Initialer Wert beim 1. Datum-Setzen

@@ -262,7 +262,7 @@ namespace sydaNia.Mobile
 
                 // Avoid Resco Default-Editor for CheckBox-Cells
                 if (cea.CellIndex == 0)
-                    SwitchCheck(aList, cea.DataRow, CheckStateChangeTypes.CellTab);
+                    SwitchCheck(aList, cea.DataRow, CheckStateChangeTypes.Toggle);
             }
         }
 
@@ -287,7 +287,7 @@ namespace sydaNia.Mobile
 
                 case Keys.Return:
                     // Return toggles the selected row like a tap on its check box.
-                    SwitchCheck(aList, aList.SelectedRow, CheckStateChangeTypes.CellTab);
+                    SwitchCheck(aList, aList.SelectedRow, CheckStateChangeTypes.Toggle);
                     break;
 
                 case Keys.Right:
@@ -505,7 +505,7 @@ namespace sydaNia.Mobile
         {
             // The input panel is shown only if the app is set to show it automatically.
             if (App.Instance.AutoShowSIP)
-                Win32.PInvoke.SipShowIM((int)Win32.SipShowImBitFlags.SIPF_ON);
+                MobileLib.Win32.PInvoke.SipShowIM((int)MobileLib.Win32.SipShowImBitFlags.SIPF_ON);
         }
         #endregion Helper-Controls
 
@@ -533,7 +533,7 @@ namespace sydaNia.Mobile
             SetupButtons();
             // SetupButtons and the tab switch above can run change handlers; the right button and
             // DirtyFlags are reset last so the dialog opens clean with "Übernehmen" disabled.
-            EnableDisableFooterButton(FooterButton.BtnRight, false);
+            EnableDisableFooterButton(FooterButton.Right, false);
             DirtyFlags = DirtyFlag.Clean;
         }
 
@@ -590,7 +590,7 @@ namespace sydaNia.Mobile
             // Flags accumulate; each change adds its group and none are removed until the dialog
             // is reset.
             DirtyFlags |= aDirtyFlag;
-            EnableDisableFooterButton(FooterButton.BtnRight, true);
+            EnableDisableFooterButton(FooterButton.Right, true);
         }
 
         #endregion Basic-Functions
@@ -599,21 +599,21 @@ namespace sydaNia.Mobile
 
         protected override void OnFooterButton(FooterButton button)
         {
-            if (button == FooterButton.BtnRight)
+            if (button == FooterButton.Right)
             {
                 this.DialogResult = DialogResult.OK;
             }
-            else if (button == FooterButton.BtnLeft)
+            else if (button == FooterButton.Left)
             {
                 // The left footer button toggles the selected option on the General and Customize
                 // tabs only; on the other tabs it does nothing.
                 switch ((Tab)this.extabctrlOptions.SelectedIndex)
                 {
                     case Tab.General:
-                        SwitchCheck(this.advList_OptGeneral, null, CheckStateChangeTypes.CellTab);
+                        SwitchCheck(this.advList_OptGeneral, null, CheckStateChangeTypes.Toggle);
                         break;
                     case Tab.Customize:
-                        SwitchCheck(this.advList_OptCustomize, null, CheckStateChangeTypes.CellTab);
+                        SwitchCheck(this.advList_OptCustomize, null, CheckStateChangeTypes.Toggle);
                         break;
                 }
             }

@@ -83,7 +83,7 @@ namespace sydaNia.Mobile
                     // Setting the preselected node through the walker runs AfterSelect, which
                     // marks the item as changed; resetting here makes an unchanged dialog count as
                     // unchanged.
-                    m_workReportItem.DirtyState = DirtyStates.None;   // reset dirty flag to begin with unchanged values!
+                    m_workReportItem.DirtyState = DirtyStates.Unchanged;   // reset dirty flag to begin with unchanged values!
                 }
             }
             catch (Exception ex)
@@ -111,7 +111,7 @@ namespace sydaNia.Mobile
                 else if (View == ViewMode.System) m_workReportItem.System_ID = null;
                 // Insert is used as the strongest dirty state so that clearing the value is saved
                 // as well.
-                m_workReportItem.DirtyState = DirtyStates.Insert;  // highest DirtyState to save selection!
+                m_workReportItem.DirtyState = DirtyStates.New;  // highest DirtyState to save selection!
                 DialogResult = DialogResult.OK;
             }
         }
@@ -143,7 +143,7 @@ namespace sydaNia.Mobile
                 // becomes its child; both must be added, otherwise no node is shown.
                 if (isPlace && !App.Instance.DataMan.ProjectPlaces.HasPlaces || !isPlace && !App.Instance.DataMan.ProjectPlaces.HasSystems)
                 {   // new root node
-                    ProjectPlaceItem newItemRoot = App.Instance.DataMan.ProjectPlaces.AddNewPlaceOrSystem(isPlace ? PlaceTypes.RootPlace : PlaceTypes.RootSystem, null, null, out added);
+                    ProjectPlaceItem newItemRoot = App.Instance.DataMan.ProjectPlaces.AddNewPlaceOrSystem(isPlace ? PlaceTypes.PlaceRoot : PlaceTypes.SystemRoot, null, null, out added);
                     if (added)
                     {
                         DBTreeNode rootNode = new DBTreeNode(newItemRoot.ID, newItemRoot.Description, null);
@@ -253,7 +253,7 @@ namespace sydaNia.Mobile
             {
                 if (View == ViewMode.Place) m_workReportItem.Place_ID = ((DBTreeNode)e.Node).ID;  // tvPlace_AfterSelect
                 else if (View == ViewMode.System) m_workReportItem.System_ID = ((DBTreeNode)e.Node).ID;
-                m_workReportItem.DirtyState = DirtyStates.Insert;  // highest DirtyState to save selection!
+                m_workReportItem.DirtyState = DirtyStates.New;  // highest DirtyState to save selection!
                 EnableDisableFooterButton(FooterButton.Right, true);
             }
             else  // hier landen wir auch wenn 'Ohne' geklickt wird!
@@ -568,7 +568,7 @@ namespace sydaNia.Mobile
             {
                 if (View == ViewMode.Place) m_workReportItem.Place_ID = ((DBTreeNode)tvPlace.SelectedNode).ID; // TreeView
                 else if (View == ViewMode.System) m_workReportItem.System_ID = ((DBTreeNode)tvPlace.SelectedNode).ID;
-                m_workReportItem.DirtyState = DirtyStates.Insert;  // highest DirtyState to save selection!
+                m_workReportItem.DirtyState = DirtyStates.New;  // highest DirtyState to save selection!
                 EnableDisableFooterButton(BaseForm.FooterButton.Right, true);
             }
             else
@@ -644,7 +644,7 @@ namespace sydaNia.Mobile
             // Column 0 of the row holds the item ID set while filling the list.
             if (View == ViewMode.Place) m_workReportItem.Place_ID = advListEx_FilterList.SelectedRow.StringData[0]; // advListEx_FilterList_RowSelect
             else if (View == ViewMode.System) m_workReportItem.System_ID = advListEx_FilterList.SelectedRow.StringData[0];
-            m_workReportItem.DirtyState = DirtyStates.Insert;  // highest DirtyState to save selection!
+            m_workReportItem.DirtyState = DirtyStates.New;  // highest DirtyState to save selection!
             EnableDisableFooterButton(BaseForm.FooterButton.Right, true);
         }
 
@@ -787,7 +787,7 @@ namespace sydaNia.Mobile
             this.exlHeader.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(51)))), ((int)(((byte)(51)))));
             this.exlHeader.BorderColor = System.Drawing.Color.Black;
             this.exlHeader.Dock = System.Windows.Forms.DockStyle.Top;
-            this.exlHeader.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.LinedBottom;
+            this.exlHeader.DrawStyle = sydaNia.MobileLib.Controls.ExLabelGDI.LabelDrawStyle.Autoshort;
             this.exlHeader.ForeColor = System.Drawing.Color.White;
             this.exlHeader.Location = new System.Drawing.Point(0, 0);
             this.exlHeader.Name = "exlHeaderReportPlace";

@@ -69,7 +69,7 @@ namespace sydaNia.Mobile
       // 
       this.exlGDIHeader.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(51)))), ((int)(((byte)(51)))));
       this.exlGDIHeader.Dock = System.Windows.Forms.DockStyle.Top;
-      this.exlGDIHeader.DrawStyle = ExLabelGDI.LabelDrawStyle.Dashboard;
+      this.exlGDIHeader.DrawStyle = ExLabelGDI.LabelDrawStyle.Normal;
       this.exlGDIHeader.ForeColor = System.Drawing.Color.White;
       this.exlGDIHeader.Location = new System.Drawing.Point(0, 0);
       this.exlGDIHeader.Name = "exlGDIHeader";

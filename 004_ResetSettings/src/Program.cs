@@ -46,7 +46,7 @@ namespace ResetSettings
             RegistryKey pro_report_reg = null;
             Assembly a = Assembly.GetExecutingAssembly();
             DebugLog.Instance.BeginLog(
-                Path.Combine(Path.GetDirectoryName(a.GetName().CodeBase), logname + "REG.txt"), 3,
+                Path.Combine(Path.GetDirectoryName(a.Location), logname + "REG.txt"), 3,
                 "rentanor", a.GetName().Name, AppVersionLong, false, false);
             try
             {

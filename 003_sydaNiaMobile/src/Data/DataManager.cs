@@ -146,15 +146,15 @@ namespace sydaNia.Mobile.Data
     /// Derives the edit state of the current protocol. Only the newest or a new protocol can be
     /// edited. Any other protocol is History. When sync packages still await a response, the
     /// protocol stays editable only if it was created after the package date of the last item that
-    /// the loop compares against; otherwise it is WaitingForUpload.
+    /// the loop compares against; otherwise it is Locked_WaitingForResponse.
     /// </summary>
     private void UpdateCurrentProtocolEditState()
     {
       bool isEdit = false;
       
-      ProtocolEditStates curPTEditState = ProtocolEditStates.None;
+      ProtocolEditStates curPTEditState = ProtocolEditStates._Unknown;
 
-      // With Protocols null, the state stays None and not editable.
+      // With Protocols null, the state stays _Unknown and not editable.
       if ( Protocols != null )
       {
         if ( this.Protocols.CurrentProtocolIsNewOrLast )
@@ -171,7 +171,7 @@ namespace sydaNia.Mobile.Data
                 {
                   isEdit = ( curPTI.CreateDate > wslI.PackageDate );
                 }
-                curPTEditState = isEdit ? ProtocolEditStates.Editable : ProtocolEditStates.WaitingForUpload;
+                curPTEditState = isEdit ? ProtocolEditStates.Editable : ProtocolEditStates.Locked_WaitingForResponse;
               }
             }
             else
@@ -183,7 +183,7 @@ namespace sydaNia.Mobile.Data
         }
         else
         {
-          curPTEditState = ProtocolEditStates.History;
+          curPTEditState = ProtocolEditStates.Locked_NotLast;
         }
       }
 
@@ -198,17 +198,17 @@ namespace sydaNia.Mobile.Data
 
     /// <summary>
     /// Sets App.Instance.AppDataPath for the chosen lookup place and then checks what data is
-    /// there. The registry case takes the stored DATA path. Only if that path is empty does it
+    /// there. The Registry case takes the stored DATA path. Only if that path is empty does it
     /// search the storage cards for "rentanor\sydaNia2" and store the first hit in DATAPath. The
-    /// applicationpath case uses the card the program runs from, or the root "\" if the program is
+    /// InstallDrive case uses the card the program runs from, or the root "\" if the program is
     /// not on a card.
     /// </summary>
     internal CheckDataResults CheckDataPath( DataPathLookupPlaces aDataPathLookupPlace, bool aIgnoreAlreadyCheckedDrives )
     {
-      CheckDataResults result = CheckDataResults.none;
+      CheckDataResults result = CheckDataResults.Error;
       switch ( aDataPathLookupPlace )
       {
-        case DataPathLookupPlaces.registry:
+        case DataPathLookupPlaces.Registry:
           {
             App.Instance.AppDataPath = App.Instance.DATAPath;
             if ( String.IsNullOrEmpty( App.Instance.AppDataPath ) )
@@ -227,7 +227,7 @@ namespace sydaNia.Mobile.Data
             }
             break;
           }
-        case DataPathLookupPlaces.applicationpath:
+        case DataPathLookupPlaces.InstallDrive:
           {
             // Takes the first path segment of AppPath as the drive name. Example: "\Storage
             // Card\App\x.exe" gives "Storage Card", which is compared case-insensitively against
@@ -253,7 +253,7 @@ namespace sydaNia.Mobile.Data
             App.Instance.AppDataPath = Path.Combine( appDrvDir, "rentanor\\sydaNia2" );
             break;
           }
-        case DataPathLookupPlaces.none:
+        case DataPathLookupPlaces.CurrentValue:
           break;
         default:
           {
@@ -263,7 +263,7 @@ namespace sydaNia.Mobile.Data
       }
 
       result = CheckDataAtPath( App.Instance.AppDataPath );
-      if ( result == CheckDataResults.none )
+      if ( result == CheckDataResults.Error )
       {
         if ( App.DebugModeOn ) DebugLog.Instance.DEBUG3( "No DB-Data found at: " + Utility.CheckNullString( App.Instance.AppDataPath, "[empty]" ) );
       }
@@ -278,7 +278,7 @@ namespace sydaNia.Mobile.Data
     /// </summary>
     internal CheckDataResults CheckDataAtPath( string aPath )
     {
-      CheckDataResults result = CheckDataResults.none;
+      CheckDataResults result = CheckDataResults.Error;
 
       try
       {
@@ -296,9 +296,9 @@ namespace sydaNia.Mobile.Data
             {
               // ist init-DB?
               if ( dbID == "init" )
-                result |= CheckDataResults.init;
+                result |= CheckDataResults.DBInfoInit;
               else
-                result |= CheckDataResults.projects;
+                result |= CheckDataResults.DBInfoReady;
             }
             else if ( App.DebugModeOn ) DebugLog.Instance.DEBUG3( App.Instance.LastError );
 
@@ -307,7 +307,7 @@ namespace sydaNia.Mobile.Data
                  File.Exists( Path.Combine( aDBPath, "masterd.mda" ) ) )
             {
               if ( App.DebugModeOn ) DebugLog.Instance.DEBUG3( "Valid DB at: " + aDBPath );
-              result |= CheckDataResults.result;
+              result |= CheckDataResults.DBDataReady;
             }
           }
         }
@@ -559,8 +559,8 @@ namespace sydaNia.Mobile.Data
       {
         if ( File.Exists( aFilename ) )
         {
-          if ( LoadDataFromTagCSV( aFilename, FileDataTypes.SyncLog, BusinessItemTypes.none,
-                                   LoadTypes.fullLoadReplace, FileLoadStructure.forceTypedLoad ) )
+          if ( LoadDataFromTagCSV( aFilename, FileDataTypes.SyncLog, BusinessItemTypes._Unknown,
+                                   LoadTypes.ProtocolAll, FileLoadStructure.FileTag ) )
           {
             this.tempLoadedDBSyncLog.DataLoaded = true;
             this.tempLoadedDBSyncLog.AcceptChanges();
@@ -831,22 +831,22 @@ namespace sydaNia.Mobile.Data
       // Projektvorgänge
       foreach ( ProjectProcessItem pjpi in ProjectProcesses.AllProjectCompanies )
       {
-        ProjectUsedAddressRoles.AddProjUsedAddressID( pjpi.Address_ID, ProjectAddressInfoTypes.fromProjectCompany, pjpi.Description, false );
+        ProjectUsedAddressRoles.AddProjUsedAddressID( pjpi.Address_ID, ProjectAddressInfoTypes.Craft, pjpi.Description, false );
       }
       // Projektmitglieder
       foreach ( ProjectMemberItem pjmri in ProjectMembers.Items )
       {
-        ProjectUsedAddressRoles.AddProjUsedAddressID( pjmri.Address_ID, ProjectAddressInfoTypes.fromProjectMember, pjmri.Function, false );
+        ProjectUsedAddressRoles.AddProjUsedAddressID( pjmri.Address_ID, ProjectAddressInfoTypes.Function, pjmri.Function, false );
       }
       // zusätzliche Protokoll-Teilnehmer
       foreach ( ProtocolMemberItem ptmI in App.Instance.DataMan.Protocols.CurrentProtocolAddedParticipants )
       {
-        ProjectUsedAddressRoles.AddProjUsedAddressID( ptmI.Address_ID, ProjectAddressInfoTypes.fromProjectMember, "zusätzlicher Teiln.", false );
+        ProjectUsedAddressRoles.AddProjUsedAddressID( ptmI.Address_ID, ProjectAddressInfoTypes.Function, "zusätzlicher Teiln.", false );
       }
       // Protokoll-Report-Verantwortliche
       foreach ( ProtocolReportItem ptrI in this.Protocols.CurrentProtocolReports )
       {
-        ProjectUsedAddressRoles.AddProjUsedAddressID( ptrI.Address_ID, ProjectAddressInfoTypes.fromProjectMember, "Verantwortlicher", false );
+        ProjectUsedAddressRoles.AddProjUsedAddressID( ptrI.Address_ID, ProjectAddressInfoTypes.Function, "Verantwortlicher", false );
       }
 
       return true;
@@ -876,7 +876,7 @@ namespace sydaNia.Mobile.Data
     /// </summary>
     public string GetItemInfo( MediaOwnerTypes aMediaOwnerType, string aOwnerID )
     {
-      if ( String.IsNullOrEmpty( aOwnerID ) || aMediaOwnerType == MediaOwnerTypes.none )
+      if ( String.IsNullOrEmpty( aOwnerID ) || aMediaOwnerType == MediaOwnerTypes.Unknown )
       {
         return null;
       }
@@ -893,17 +893,17 @@ namespace sydaNia.Mobile.Data
       switch ( aMediaOwnerType )
       {
         // Members are looked up among project members first, then among protocol members.
-        case MediaOwnerTypes.address:
+        case MediaOwnerTypes.mad_:
           ci = App.Instance.DataMan.GetContactItem( aOwnerID );
           if ( ci != null )
           {
-            result = Utility.GetCombinedAddressText( AddressViewTypes.hdrShortExt,
+            result = Utility.GetCombinedAddressText( AddressViewTypes.AddressPerson_AddressName,
                                        ci.GetCombinedName( null ),
                                        ci.GetCombinedCompany( null ),
                                        "<kein Name>", '|' );
           }
           break;
-        case MediaOwnerTypes.project:
+        case MediaOwnerTypes.mpj_:
           pi = App.Instance.DataMan.Projects.GetProjectByID( aOwnerID );
           if ( pi != null )
           {
@@ -922,41 +922,41 @@ namespace sydaNia.Mobile.Data
             }
           }
           break;
-        case MediaOwnerTypes.protocol:
+        case MediaOwnerTypes.mpt_:
           pti = App.Instance.DataMan.Protocols.GetProtocolByID( aOwnerID );
           if ( pti != null )
           {
             result = pti.DescriptionDetail;
           }
           break;
-        case MediaOwnerTypes.member:
+        case MediaOwnerTypes.mpm_:
           pmi = App.Instance.DataMan.ProjectMembers.GetProjectMemberByID( aOwnerID );
           if ( pmi != null )
           {
-            result = pmi.GetAddressText( AddressViewTypes.hdrFunction, "?", '|' );
+            result = pmi.GetAddressText( AddressViewTypes.AddressPerson_AddressName, "?", '|' );
           }
           else
           {
             ptmi = App.Instance.DataMan.Protocols.GetProtocolMemberByID( aOwnerID );
             if ( ptmi != null )
             {
-              result = ptmi.GetAddressText( AddressViewTypes.hdrFunction, "?", '|' );
+              result = ptmi.GetAddressText( AddressViewTypes.AddressPerson_AddressName, "?", '|' );
             }
           }
           break;
-        case MediaOwnerTypes.process:
+        case MediaOwnerTypes.mpc_:
           // A company is found by address ID. When several processes share the address, the first
           // one gives the text.
           ppiL = App.Instance.DataMan.ProjectProcesses.GetAllProjectProcessesByAddressID( aOwnerID );
           if ( ppiL != null && ppiL.Count > 0 )
           {
-            result = ppiL[0].GetAddressText( AddressViewTypes.hdrShortExt, "?", '|' );
+            result = ppiL[0].GetAddressText( AddressViewTypes.AddressPerson_AddressName, "?", '|' );
           }
           break;
-        case MediaOwnerTypes.craft:
+        case MediaOwnerTypes.mpp_:
           result = App.Instance.DataMan.GetProcessPathFromID( aOwnerID, true, false, "|", "-" );
           break;
-        case MediaOwnerTypes.report:
+        case MediaOwnerTypes.mrp_:
           ptRI = App.Instance.DataMan.Protocols.GetProtocolReportByID( aOwnerID );
           if ( ptRI != null )
           {
@@ -983,7 +983,7 @@ namespace sydaNia.Mobile.Data
                                    out string headerText, out string subject, out string sourceText )
     {
       headerText = subject = sourceText = "";
-      if ( string.IsNullOrEmpty( aOwnerID ) || aMediaOwnerType == MediaOwnerTypes.none )
+      if ( string.IsNullOrEmpty( aOwnerID ) || aMediaOwnerType == MediaOwnerTypes.Unknown )
       {
         return false;
       }
@@ -1000,18 +1000,18 @@ namespace sydaNia.Mobile.Data
 
       switch ( aMediaOwnerType )
       {
-        case MediaOwnerTypes.address:
+        case MediaOwnerTypes.mad_:
           ci = App.Instance.DataMan.GetContactItem( aOwnerID );
           if ( ci != null )
           {
             subject = "Adressnotiz";
-            sourceText = headerText = Utility.GetCombinedAddressText( AddressViewTypes.hdrShortExt,
+            sourceText = headerText = Utility.GetCombinedAddressText( AddressViewTypes.AddressPerson_AddressName,
                                        ci.GetCombinedName( null ),
                                        ci.GetCombinedCompany( null ),
                                        "<kein Name>", '|' );
           }
           break;
-        case MediaOwnerTypes.project:
+        case MediaOwnerTypes.mpj_:
           pi = App.Instance.DataMan.Projects.GetProjectByID( aOwnerID );
           if ( pi != null )
           {
@@ -1032,7 +1032,7 @@ namespace sydaNia.Mobile.Data
             sourceText = headerText;
           }
           break;
-        case MediaOwnerTypes.protocol:
+        case MediaOwnerTypes.mpt_:
           pti = App.Instance.DataMan.Protocols.GetProtocolByID( aOwnerID );
           if ( pti != null )
           {
@@ -1040,31 +1040,31 @@ namespace sydaNia.Mobile.Data
             sourceText = headerText = pti.DescriptionDetail;
           }
           break;
-        case MediaOwnerTypes.member:
+        case MediaOwnerTypes.mpm_:
           subject = "Teilnehmernotiz";
           pmi = App.Instance.DataMan.ProjectMembers.GetProjectMemberByID( aOwnerID );
           if ( pmi != null )
           {
-            sourceText = headerText = pmi.GetAddressText( AddressViewTypes.hdrFunction, "?", '|' );
+            sourceText = headerText = pmi.GetAddressText( AddressViewTypes.AddressPerson_AddressName, "?", '|' );
           }
           else
           {
             ptmi = App.Instance.DataMan.Protocols.GetProtocolMemberByID( aOwnerID );
             if ( ptmi != null )
             {
-              sourceText = headerText = ptmi.GetAddressText( AddressViewTypes.hdrFunction, "?", '|' );
+              sourceText = headerText = ptmi.GetAddressText( AddressViewTypes.AddressPerson_AddressName, "?", '|' );
             }
           }
           break;
-        case MediaOwnerTypes.process:
+        case MediaOwnerTypes.mpc_:
           subject = "Firmennotiz";
           ppiL = App.Instance.DataMan.ProjectProcesses.GetAllProjectProcessesByAddressID( aOwnerID );
           if ( ppiL != null && ppiL.Count > 0 )
           {
-            sourceText = headerText = ppiL[0].GetAddressText( AddressViewTypes.hdrShortExt, "?", '|' );
+            sourceText = headerText = ppiL[0].GetAddressText( AddressViewTypes.AddressPerson_AddressName, "?", '|' );
           }
           break;
-        case MediaOwnerTypes.craft:
+        case MediaOwnerTypes.mpp_:
           ppI = App.Instance.DataMan.ProjectProcesses.GetProjectProcessByID( aOwnerID );
           if ( ppI != null )
           {
@@ -1072,7 +1072,7 @@ namespace sydaNia.Mobile.Data
             headerText = App.Instance.DataMan.GetProcessPathFromID( ppI.ID_Parent, false, false, "|", "-" );
           }
           break;
-        case MediaOwnerTypes.report:
+        case MediaOwnerTypes.mrp_:
           aPTRI = App.Instance.DataMan.Protocols.GetProtocolReportByID( aOwnerID );
           if ( aPTRI != null && 
                GetCatalogInfo( aPTRI, out aCatI ) && aCatI != null )
@@ -1451,7 +1451,7 @@ namespace sydaNia.Mobile.Data
       string[] tableFieldStructure = null;
 
       string[] aCSVTagTableDefinition = null;
-      bool forceStruct = aFileLoadStructure == FileLoadStructure.forceTypedLoad;
+      bool forceStruct = aFileLoadStructure == FileLoadStructure.FileTag;
 
       try
       {
@@ -1463,16 +1463,16 @@ namespace sydaNia.Mobile.Data
           {
             switch ( aFileDataType )
             {
-              case FileDataTypes.SimpleProject:
-                result.BusinessItemType = BusinessItemTypes.ProjectItem;
+              case FileDataTypes.ProjectDataSimple:
+                result.BusinessItemType = BusinessItemTypes.Project;
                 tableName = aCSVTagTableDefinition[0];
                 result.RequestedItemFound = true;
-                // A SimpleProject file needs no structure check. Returning here skips the
+                // A ProjectDataSimple file needs no structure check. Returning here skips the
                 // finally-side assignment of TableName, but the finally block still copies the
                 // field list and sets OK.
                 return;
-              case FileDataTypes.SingleProject:
-                result.BusinessItemType = BusinessItemTypes.ProjectItem;
+              case FileDataTypes.ProjectData:
+                result.BusinessItemType = BusinessItemTypes.Project;
                 if ( forceStruct )
                 {
                   tableName = aCSVTagTableDefinition[0];
@@ -1487,7 +1487,7 @@ namespace sydaNia.Mobile.Data
                 }
                 break;
               case FileDataTypes.ProjectMember:
-                result.BusinessItemType = BusinessItemTypes.ProjectMemberItem;
+                result.BusinessItemType = BusinessItemTypes.ProjectMember;
                 if ( forceStruct )
                 {
                   tableName = aCSVTagTableDefinition[0];
@@ -1502,7 +1502,7 @@ namespace sydaNia.Mobile.Data
                 }
                 break;
               case FileDataTypes.ProjectProcess:
-                result.BusinessItemType = BusinessItemTypes.ProjectProcessItem;
+                result.BusinessItemType = BusinessItemTypes.ProjectProcess;
                 if ( forceStruct )
                 {
                   tableName = aCSVTagTableDefinition[0];
@@ -1517,7 +1517,7 @@ namespace sydaNia.Mobile.Data
                 }
                 break;
               case FileDataTypes.ProjectMedia:
-                result.BusinessItemType = BusinessItemTypes.ProjectMediaItem;
+                result.BusinessItemType = BusinessItemTypes.ProjectMedia;
                 if ( forceStruct )
                 {
                   tableName = aCSVTagTableDefinition[0];
@@ -1532,7 +1532,7 @@ namespace sydaNia.Mobile.Data
                 }
                 break;
               case FileDataTypes.ProjectPlace:
-                result.BusinessItemType = BusinessItemTypes.ProjectPlaceItem;
+                result.BusinessItemType = BusinessItemTypes.ProjectPlace;
                 if ( forceStruct )
                 {
                   tableName = aCSVTagTableDefinition[0];
@@ -1546,11 +1546,11 @@ namespace sydaNia.Mobile.Data
                   }
                 }
                 break;
-              case FileDataTypes.Protocol:
+              case FileDataTypes.ProtocolData:
                 switch ( aCSVTagTableDefinition[0] )
                 {
                   case "Protocol":
-                    result.BusinessItemType = BusinessItemTypes.ProtocolItem;
+                    result.BusinessItemType = BusinessItemTypes.Protocol;
                     if ( forceStruct )
                     {
                       tableName = aCSVTagTableDefinition[0];
@@ -1562,7 +1562,7 @@ namespace sydaNia.Mobile.Data
                     }
                     break;
                   case "ProjectMember":
-                    result.BusinessItemType = BusinessItemTypes.ProtocolMemberItem;
+                    result.BusinessItemType = BusinessItemTypes.ProtocolMember;
                     if ( forceStruct )
                     {
                       tableName = aCSVTagTableDefinition[0];
@@ -1574,7 +1574,7 @@ namespace sydaNia.Mobile.Data
                     }
                     break;
                   case "ProjectCraft":
-                    result.BusinessItemType = BusinessItemTypes.ProtocolProcessItem;
+                    result.BusinessItemType = BusinessItemTypes.ProtocolProcess;
                     if ( forceStruct )
                     {
                       tableName = aCSVTagTableDefinition[0];
@@ -1586,7 +1586,7 @@ namespace sydaNia.Mobile.Data
                     }
                     break;
                   case "Report":
-                    result.BusinessItemType = BusinessItemTypes.ProtocolReportItem;
+                    result.BusinessItemType = BusinessItemTypes.ProtocolReport;
                     if ( forceStruct )
                     {
                       tableName = aCSVTagTableDefinition[0];
@@ -1599,19 +1599,19 @@ namespace sydaNia.Mobile.Data
                     break;
                   default:
                     {
-                      result.BusinessItemType = BusinessItemTypes.none;
+                      result.BusinessItemType = BusinessItemTypes._Unknown;
                       result.ErrorInfo = string.Format( "Lese-/Schreib-Methoden für Dateien vom Typ {0}<{1}> nicht implementiert!", aFileDataType, aCSVTagTableDefinition[0] );
                       return;
                     }
                 }
                 break;
-              case FileDataTypes.MasterData:
+              case FileDataTypes.Master:
                 bool found = false;
                 bool isInstructState = false;
                 switch ( aCSVTagTableDefinition[0] )
                 {
                   case "InstructState":
-                    result.BusinessItemType = BusinessItemTypes.InstructInfo;
+                    result.BusinessItemType = BusinessItemTypes.MDataInstructState;
                     if ( MasterData.InstructStateItemFileStruct != null )
                     {
                       tableName = MasterData.InstructStateItemFileStruct.FileTableName;
@@ -1620,43 +1620,43 @@ namespace sydaNia.Mobile.Data
                     isInstructState = true;
                     break;
                   case "Temperature":
-                    result.BusinessItemType = BusinessItemTypes.Temperature;
+                    result.BusinessItemType = BusinessItemTypes.MDataTemperature;
                     found = true;
                     break;
                   case "Weather":
-                    result.BusinessItemType = BusinessItemTypes.Weather;
+                    result.BusinessItemType = BusinessItemTypes.MDataWeather;
                     found = true;
                     break;
                   case "Wind":
-                    result.BusinessItemType = BusinessItemTypes.Wind;
+                    result.BusinessItemType = BusinessItemTypes.MDataWind;
                     found = true;
                     break;
                   case "Phase":
-                    result.BusinessItemType = BusinessItemTypes.Phase;
+                    result.BusinessItemType = BusinessItemTypes.MDataPhase;
                     found = true;
                     break;
                   case "Humidy":
-                    result.BusinessItemType = BusinessItemTypes.Humidy;
+                    result.BusinessItemType = BusinessItemTypes.MDataHumindy;
                     found = true;
                     break;
                   case "Employee":
-                    result.BusinessItemType = BusinessItemTypes.Employee;
+                    result.BusinessItemType = BusinessItemTypes.MDataEmployee;
                     found = true;
                     break;
                   case "ProtType":
-                    result.BusinessItemType = BusinessItemTypes.ProtType;
+                    result.BusinessItemType = BusinessItemTypes.MDataProtType;
                     found = true;
                     break;
                   case "ProjectNoteType":
-                    result.BusinessItemType = BusinessItemTypes.ProjectNoteType;
+                    result.BusinessItemType = BusinessItemTypes.MDataProjectNoteType;
                     found = true;
                     break;
                   case "ReportPriority":
-                    result.BusinessItemType = BusinessItemTypes.ReportPriority;
+                    result.BusinessItemType = BusinessItemTypes.MDataReportPriority;
                     found = true;
                     break;
                   case "NoteSubject":
-                    result.BusinessItemType = BusinessItemTypes.NoteSubject;
+                    result.BusinessItemType = BusinessItemTypes.MDataNoteSubject;
                     found = true;
                     break;
                 }
@@ -1676,14 +1676,14 @@ namespace sydaNia.Mobile.Data
                 }
                 else
                 {
-                  result.BusinessItemType = BusinessItemTypes.none;
+                  result.BusinessItemType = BusinessItemTypes._Unknown;
                   result.ErrorInfo = string.Format( "Lese-/Schreib-Methoden für Dateien vom Typ {0}<{1}> nicht implementiert!", aFileDataType, aCSVTagTableDefinition[0] );
                   return;
                 }
 
                 break;
-              case FileDataTypes.Contact:
-                result.BusinessItemType = BusinessItemTypes.ContactItem;
+              case FileDataTypes.Address:
+                result.BusinessItemType = BusinessItemTypes.Contact;
                 if ( forceStruct )
                 {
                   tableName = aCSVTagTableDefinition[0];
@@ -1698,7 +1698,7 @@ namespace sydaNia.Mobile.Data
                 }
                 break;
               case FileDataTypes.Catalog:
-                result.BusinessItemType = BusinessItemTypes.CatalogItem;
+                result.BusinessItemType = BusinessItemTypes.Catalog;
                 if ( forceStruct )
                 {
                   tableName = aCSVTagTableDefinition[0];
@@ -1712,33 +1712,33 @@ namespace sydaNia.Mobile.Data
                   }
                 }
                 break;
-              case FileDataTypes.DeviceAIV:
-                result.BusinessItemType = BusinessItemTypes.ProjectAutoIncItem;
+              case FileDataTypes.DeviceAutoIncrement:
+                result.BusinessItemType = BusinessItemTypes.ProjectAutoIncrement;
                 tableName = ProjectAutoIncrementCollection.DefaultFileStruct.FileTableName;
                 tableFieldStructure = ProjectAutoIncrementCollection.DefaultFileStruct.FileStructure;
                 break;
               case FileDataTypes.DBInfo:
-                result.BusinessItemType = BusinessItemTypes.DBInfoItem;
+                result.BusinessItemType = BusinessItemTypes.DBInfo;
                 tableName = DBInfoCollection.DefaultFileStruct.FileTableName;
                 tableFieldStructure = DBInfoCollection.DefaultFileStruct.FileStructure;
                 break;
               case FileDataTypes.SyncLog:
-                result.BusinessItemType = BusinessItemTypes.SyncLogItem;
+                result.BusinessItemType = BusinessItemTypes.SyncLog;
                 tableName = SyncLogCollection.DefaultFileStruct.FileTableName;
                 tableFieldStructure = SyncLogCollection.DefaultFileStruct.FileStructure;
                 break;
               default:
-                result.BusinessItemType = BusinessItemTypes.none;
+                result.BusinessItemType = BusinessItemTypes._Unknown;
                 result.ErrorInfo = string.Format( "Lese-/Schreib-Methoden für Dateien vom Typ {0} nicht implementiert!", aFileDataType );
                 return;
             }
 
-            if ( aRequestedType != BusinessItemTypes.none )
+            if ( aRequestedType != BusinessItemTypes._Unknown )
             {
               // BusinessItemTypes is used as a bit mask. A section whose type shares no bit with
               // the requested mask leaves RequestedItemFound false, so the caller skips that
               // section.
-              if ( ( aRequestedType & result.BusinessItemType ) == BusinessItemTypes.none ) return;
+              if ( ( aRequestedType & result.BusinessItemType ) == BusinessItemTypes._Unknown ) return;
             }
 
             result.RequestedItemFound = true;
@@ -1838,7 +1838,7 @@ namespace sydaNia.Mobile.Data
                 if ( lineStr[1] == '/' )
                 {
                   // Endtag, end section
-                  if ( aRequestedType != BusinessItemTypes.none )
+                  if ( aRequestedType != BusinessItemTypes._Unknown )
                   {
                     if ( tfcr.OK && tfcr.RequestedItemFound )
                     {
@@ -1848,7 +1848,7 @@ namespace sydaNia.Mobile.Data
                       // Member|Report stops right after the closing tag of whichever of the two
                       // sections comes last.
                       aRequestedType &= ~tfcr.BusinessItemType;
-                      if ( aRequestedType == BusinessItemTypes.none ) break;
+                      if ( aRequestedType == BusinessItemTypes._Unknown ) break;
                     }
                   }
                 }
@@ -1929,12 +1929,12 @@ namespace sydaNia.Mobile.Data
                 if ( lineStr[1] == '/' )
                 {
                   // Endtag, end section
-                  if ( aRequestedType != BusinessItemTypes.none )
+                  if ( aRequestedType != BusinessItemTypes._Unknown )
                   {
                     if ( tableCheck.OK && tableCheck.RequestedItemFound )
                     {
                       aRequestedType &= ~tableCheck.BusinessItemType;
-                      if ( aRequestedType == BusinessItemTypes.none ) break;
+                      if ( aRequestedType == BusinessItemTypes._Unknown ) break;
                     }
                   }
                 }
@@ -1998,16 +1998,16 @@ namespace sydaNia.Mobile.Data
 
       switch ( aFileDataType )
       {
-        case FileDataTypes.SimpleProject:
+        case FileDataTypes.ProjectDataSimple:
           this.Projects.AddProjectSimpleByFields( aFieldStructure, fields, out success );
           break;
-        case FileDataTypes.SingleProject:
+        case FileDataTypes.ProjectData:
           this.Projects.AddProjectByFields( aFieldStructure, fields, out success );
           break;
         case FileDataTypes.ProjectMember:
           switch ( aLoadType )
           {
-            case LoadTypes.fullLoadReplace:
+            case LoadTypes.ProtocolAll:
             case LoadTypes.fullLoadForce:
               this.ProjectMembers.AddProjectMemberByFields( aFieldStructure, fields, out success );
               break;
@@ -2019,7 +2019,7 @@ namespace sydaNia.Mobile.Data
         case FileDataTypes.ProjectMedia:
           switch ( aLoadType )
           {
-            case LoadTypes.fullLoadReplace:
+            case LoadTypes.ProtocolAll:
             case LoadTypes.fullLoadForce:
               this.ProjectMedias.AddProjectMediaByFields( aFieldStructure, fields, out success );
               break;
@@ -2028,30 +2028,30 @@ namespace sydaNia.Mobile.Data
         case FileDataTypes.ProjectPlace:
           switch ( aLoadType )
           {
-            case LoadTypes.fullLoadReplace:
+            case LoadTypes.ProtocolAll:
             case LoadTypes.fullLoadForce:
               this.ProjectPlaces.AddProjectPlaceByFields( aFieldStructure, fields, out success );
               break;
           }
           break;
-        case FileDataTypes.Protocol:
+        case FileDataTypes.ProtocolData:
           switch ( aBusinessItemType )
           {
-            case BusinessItemTypes.ProtocolItem:
+            case BusinessItemTypes.Protocol:
               this.Protocols.AddProtocolByFields( aFieldStructure, fields, out success );
               break;
-            case BusinessItemTypes.ProtocolMemberItem:
-              // In infoListToLoad mode, protocol rows are not stored as protocol items. Only the
+            case BusinessItemTypes.ProtocolMember:
+              // In ProtocolAddresses mode, protocol rows are not stored as protocol items. Only the
               // address IDs they reference are collected into ProjectUsedAddressRoles, which must
               // not be null at that point.
-              if ( aLoadType == LoadTypes.infoListToLoad )
+              if ( aLoadType == LoadTypes.ProtocolAddresses )
               {
                 string mAID = ProtocolItemCollection.GetMemberAddressIDByFields( aFieldStructure, fields, out curAdrID );
                 // A member address is collected only when curAdrID, returned through the out
                 // parameter, is empty.
                 if ( String.IsNullOrEmpty( curAdrID ) )
                 {
-                  this.ProjectUsedAddressRoles.AddProjUsedAddressID( mAID, ProjectAddressInfoTypes.fromProjectMember, "zusätzlicher Teiln.", false );
+                  this.ProjectUsedAddressRoles.AddProjUsedAddressID( mAID, ProjectAddressInfoTypes.Function, "zusätzlicher Teiln.", false );
                 }
 
                 success = true;
@@ -2061,11 +2061,11 @@ namespace sydaNia.Mobile.Data
                 this.Protocols.AddProtocolMemberByFields( aFieldStructure, fields, out success );
               }
               break;
-            case BusinessItemTypes.ProtocolProcessItem:
-              if ( aLoadType == LoadTypes.infoListToLoad )
+            case BusinessItemTypes.ProtocolProcess:
+              if ( aLoadType == LoadTypes.ProtocolAddresses )
               {
                 this.ProjectUsedAddressRoles.AddProjUsedAddressID( ProtocolItemCollection.GetProcessAddressIDByFields( aFieldStructure, fields ),
-                                                                   ProjectAddressInfoTypes.fromProtocolProcess, null, true );
+                                                                   ProjectAddressInfoTypes.Craft, null, true );
                 success = true;
               }
               else
@@ -2073,11 +2073,11 @@ namespace sydaNia.Mobile.Data
                 this.Protocols.AddProtocolProcessByFields( aFieldStructure, fields, out success );
               }
               break;
-            case BusinessItemTypes.ProtocolReportItem:
-              if ( aLoadType == LoadTypes.infoListToLoad )
+            case BusinessItemTypes.ProtocolReport:
+              if ( aLoadType == LoadTypes.ProtocolAddresses )
               {
                 this.ProjectUsedAddressRoles.AddProjUsedAddressID( ProtocolItemCollection.GetReportAddressIDByFields( aFieldStructure, fields ),
-                                                                   ProjectAddressInfoTypes.fromProtocolReport, "Verantwortlicher", false );
+                                                                   ProjectAddressInfoTypes.Function, "Verantwortlicher", false );
                 success = true;
               }
               else
@@ -2087,36 +2087,36 @@ namespace sydaNia.Mobile.Data
               break;
           }
           break;
-        case FileDataTypes.MasterData:
+        case FileDataTypes.Master:
           switch ( aBusinessItemType )
           {
-            case BusinessItemTypes.InstructInfo:
+            case BusinessItemTypes.MDataInstructState:
               success = MasterData.AddInstructStateItemByFields( aFieldStructure, fields );
               break;
-            case BusinessItemTypes.Temperature:
-            case BusinessItemTypes.Weather:
-            case BusinessItemTypes.Wind:
-            case BusinessItemTypes.Phase:
-            case BusinessItemTypes.Humidy:
-            case BusinessItemTypes.Employee:
-            case BusinessItemTypes.ProtType:
-            case BusinessItemTypes.ProjectNoteType:
-            case BusinessItemTypes.ReportPriority:
-            case BusinessItemTypes.NoteSubject:
+            case BusinessItemTypes.MDataTemperature:
+            case BusinessItemTypes.MDataWeather:
+            case BusinessItemTypes.MDataWind:
+            case BusinessItemTypes.MDataPhase:
+            case BusinessItemTypes.MDataHumindy:
+            case BusinessItemTypes.MDataEmployee:
+            case BusinessItemTypes.MDataProtType:
+            case BusinessItemTypes.MDataProjectNoteType:
+            case BusinessItemTypes.MDataReportPriority:
+            case BusinessItemTypes.MDataNoteSubject:
               success = MasterData.AddSimpleItemByFields( aFieldStructure, fields, aBusinessItemType );
               break;
           }
           break;
-        case FileDataTypes.Contact:
+        case FileDataTypes.Address:
           this.Contacts.AddContactByFields( aFieldStructure, fields, out success );
           break;
         case FileDataTypes.Catalog:
           this.Catalogs.AddCatalogItemByFields( aFieldStructure, fields, out success );
           break;
-        case FileDataTypes.DeviceAIV:
+        case FileDataTypes.DeviceAutoIncrement:
           switch ( aLoadType )
           {
-            case LoadTypes.fullLoadReplace:
+            case LoadTypes.ProtocolAll:
             case LoadTypes.fullLoadForce:
               this.ProjectAutoIncs.AddProjectAutoIncrementItemByFields( aFieldStructure, fields, out success );
               break;
@@ -2134,12 +2134,12 @@ namespace sydaNia.Mobile.Data
         case FileDataTypes.SyncLog:
           switch ( aLoadType )
           {
-            // fullLoadForce accepts sync log rows without storing them. Only fullLoadReplace adds
+            // fullLoadForce accepts sync log rows without storing them. Only ProtocolAll adds
             // rows to tempLoadedDBSyncLog.
             case LoadTypes.fullLoadForce:
               success = true;
               break;
-            case LoadTypes.fullLoadReplace:
+            case LoadTypes.ProtocolAll:
               if ( tempLoadedDBSyncLog != null )
                 tempLoadedDBSyncLog.AddSyncLogByFields( aFieldStructure, fields, out success );
               break;
@@ -2152,7 +2152,7 @@ namespace sydaNia.Mobile.Data
     /// <summary>
     /// Reads tablestruct.tst of a DB. Block names map to file types, and each definition line
     /// inside a block sets that collection's structure. These structures are what CheckTagStructure
-    /// compares against when not in forceTypedLoad mode.
+    /// compares against when not in FileTag mode.
     /// </summary>
     public bool LoadTableStruct( string aDB_ID )
     {
@@ -2172,7 +2172,7 @@ namespace sydaNia.Mobile.Data
         App.Instance.LastError = null;
         using ( StreamReader sr = new StreamReader( fileName, Encoding.Default ) )
         {
-          FileDataTypes curStructType = FileDataTypes.none;
+          FileDataTypes curStructType = FileDataTypes._Unknown;
 
           string lineStr;
           while ( !sr.EndOfStream )
@@ -2184,28 +2184,28 @@ namespace sydaNia.Mobile.Data
               {
                 // ist Strukturzeile
                 if ( lineStr[1] == '/' )
-                  curStructType = FileDataTypes.none;
+                  curStructType = FileDataTypes._Unknown;
                 else
                 {
                   lineStr = lineStr.Trim( new char[] { '<', '>' } );
                   switch ( curStructType )
                   {
-                    case FileDataTypes.none:
+                    case FileDataTypes._Unknown:
                       // nach neuem Struktur-Typ suchen
                       switch ( lineStr )
                       {
                         case "mda":
-                          curStructType = FileDataTypes.MasterData;
+                          curStructType = FileDataTypes.Master;
                           break;
                         case "ads":
-                          curStructType = FileDataTypes.Contact;
+                          curStructType = FileDataTypes.Address;
                           break;
                         case "cag":
                           curStructType = FileDataTypes.Catalog;
                           break;
                           
                         case "pjt":
-                          curStructType = FileDataTypes.SingleProject;
+                          curStructType = FileDataTypes.ProjectData;
                           break;
                         case "pmr":
                           curStructType = FileDataTypes.ProjectMember;
@@ -2220,21 +2220,21 @@ namespace sydaNia.Mobile.Data
                           curStructType = FileDataTypes.ProjectPlace;
                           break;
                         case "ptl":
-                          curStructType = FileDataTypes.Protocol;
+                          curStructType = FileDataTypes.ProtocolData;
                           break;
                         case "udf":
-                          curStructType = FileDataTypes.UserFieldData;
+                          curStructType = FileDataTypes.UserFields;
                           break;
                       }
                       break;
 
-                    case FileDataTypes.MasterData:
+                    case FileDataTypes.Master:
                       break;
-                    case FileDataTypes.Contact:
+                    case FileDataTypes.Address:
                       break;
                     case FileDataTypes.Catalog:
                       break;
-                    case FileDataTypes.SingleProject:
+                    case FileDataTypes.ProjectData:
                       break;
                     case FileDataTypes.ProjectMember:
                       break;
@@ -2244,9 +2244,9 @@ namespace sydaNia.Mobile.Data
                       break;
                     case FileDataTypes.ProjectPlace:
                       break;
-                    case FileDataTypes.Protocol:
+                    case FileDataTypes.ProtocolData:
                       break;
-                    case FileDataTypes.UserFieldData:
+                    case FileDataTypes.UserFields:
                       break;
                   }
                   // This is also called for the block-name line itself. SetCollectionStructure
@@ -2294,7 +2294,7 @@ namespace sydaNia.Mobile.Data
       {
         switch ( aFileDataType )
         {
-          case FileDataTypes.MasterData:
+          case FileDataTypes.Master:
             switch ( tableDef[0] )
             {
               case "InstructState":
@@ -2316,7 +2316,7 @@ namespace sydaNia.Mobile.Data
                 break;
             }
             break;
-          case FileDataTypes.Contact:
+          case FileDataTypes.Address:
             this.Contacts.SingleItemFileStruct = new TagFileStructInfo( tableDef[0] );
             this.Contacts.SingleItemFileStruct.SetFileStructure( tableDef, 1 );
             break;
@@ -2324,8 +2324,8 @@ namespace sydaNia.Mobile.Data
             this.Catalogs.SingleItemFileStruct = new TagFileStructInfo( tableDef[0] );
             this.Catalogs.SingleItemFileStruct.SetFileStructure( tableDef, 1 );
             break;
-          case FileDataTypes.SimpleProject:
-          case FileDataTypes.SingleProject:
+          case FileDataTypes.ProjectDataSimple:
+          case FileDataTypes.ProjectData:
             this.Projects.SingleItemFileStruct = new TagFileStructInfo( tableDef[0] );
             this.Projects.SingleItemFileStruct.SetFileStructure( tableDef, 1 );
             break;
@@ -2345,11 +2345,11 @@ namespace sydaNia.Mobile.Data
             this.ProjectPlaces.SingleItemFileStruct = new TagFileStructInfo( tableDef[0] );
             this.ProjectPlaces.SingleItemFileStruct.SetFileStructure( tableDef, 1 );
             break;
-          case FileDataTypes.UserFieldData:
+          case FileDataTypes.UserFields:
             this.UserFieldData.SingleItemFileStruct = new TagFileStructInfo( tableDef[0] );
             this.UserFieldData.SingleItemFileStruct.SetFileStructure( tableDef, 1 );
             break;
-          case FileDataTypes.Protocol:
+          case FileDataTypes.ProtocolData:
             switch ( tableDef[0] )
             {
               case "Protocol":
@@ -2392,9 +2392,9 @@ namespace sydaNia.Mobile.Data
         App.Instance.LastError = null;
         if ( File.Exists( fileName ) )
         {
-          // forceTypedLoad is needed because the DBInfo structure comes from
+          // FileTag is needed because the DBInfo structure comes from
           // DBInfoCollection.DefaultFileStruct, not from tablestruct.tst.
-          if ( LoadDataFromTagCSV( fileName, FileDataTypes.DBInfo, BusinessItemTypes.none, LoadTypes.fullLoadReplace, FileLoadStructure.forceTypedLoad ) )
+          if ( LoadDataFromTagCSV( fileName, FileDataTypes.DBInfo, BusinessItemTypes._Unknown, LoadTypes.ProtocolAll, FileLoadStructure.FileTag ) )
           {
             DBInfos.DataLoaded = true;
             DBInfos.AcceptChanges();
@@ -2648,7 +2648,7 @@ namespace sydaNia.Mobile.Data
         ProjectAutoIncs.Reset();
         if ( File.Exists( fileName ) )
         {
-          if ( LoadDataFromTagCSV( fileName, FileDataTypes.DeviceAIV, BusinessItemTypes.none, LoadTypes.fullLoadReplace, FileLoadStructure.forceTypedLoad ) )
+          if ( LoadDataFromTagCSV( fileName, FileDataTypes.DeviceAutoIncrement, BusinessItemTypes._Unknown, LoadTypes.ProtocolAll, FileLoadStructure.FileTag ) )
           {
             ProjectAutoIncs.DB_ID = aDB_ID;
             ProjectAutoIncs.DataLoaded = true;
@@ -2708,7 +2708,7 @@ namespace sydaNia.Mobile.Data
           fileName = string.Format( "{0}\\{1}{2}{3}", projPath, "pj_", id, ".pjt" );
           if ( File.Exists( fileName ) )
           {
-            if ( !LoadDataFromTagCSV( fileName, FileDataTypes.SingleProject, BusinessItemTypes.none, LoadTypes.fullLoadReplace, FileLoadStructure.forceTypedLoad ) )
+            if ( !LoadDataFromTagCSV( fileName, FileDataTypes.ProjectData, BusinessItemTypes._Unknown, LoadTypes.ProtocolAll, FileLoadStructure.FileTag ) )
             {
               DebugLog.Instance.REPORT( App.Instance.LastError );
               App.Instance.LastError = string.Format( "Projekt\r\n{0}\r\nkann nicht geladen werden!", fileName );
@@ -2770,7 +2770,7 @@ namespace sydaNia.Mobile.Data
             string fileName = string.Format( "{0}\\{1}{2}{3}", projPath, "pj_", aProjectID, ".pjt" );
             if ( File.Exists( fileName ) )
             {
-              if ( !LoadDataFromTagCSV( fileName, FileDataTypes.SingleProject, BusinessItemTypes.none, LoadTypes.fullLoadReplace, FileLoadStructure.forceTypedLoad ) )
+              if ( !LoadDataFromTagCSV( fileName, FileDataTypes.ProjectData, BusinessItemTypes._Unknown, LoadTypes.ProtocolAll, FileLoadStructure.FileTag ) )
               {
                 DebugLog.Instance.REPORT( App.Instance.LastError );
                 App.Instance.LastError = string.Format( "Projekt\r\n{0}\r\nkann nicht geladen werden!", fileName );
@@ -3057,7 +3057,7 @@ namespace sydaNia.Mobile.Data
         if ( App.DebugModeOn )
         {
           sw.Stop();
-          DebugLog.Instance.DEBUG3( string.Format( "Load {0}: {1} ({2} ms)", FileDataTypes.UserFieldData, result ? "OK" : "FAILED", sw.ElapsedMilliseconds ) );
+          DebugLog.Instance.DEBUG3( string.Format( "Load {0}: {1} ({2} ms)", FileDataTypes.UserFields, result ? "OK" : "FAILED", sw.ElapsedMilliseconds ) );
         }
       }
       return result;
@@ -3186,7 +3186,7 @@ namespace sydaNia.Mobile.Data
         {
           sw.Stop();
           DebugLog.Instance.DEBUG3( string.Format( "Load {0}x{1}: {2} ({3} ms)",
-                                         protocolsLoaded, FileDataTypes.Protocol,
+                                         protocolsLoaded, FileDataTypes.ProtocolData,
                                          result ? "OK" : "FAILED", sw.ElapsedMilliseconds ) );
         }
       }
@@ -3253,6 +3253,8 @@ namespace sydaNia.Mobile.Data
             }
             protocolsLoaded++;
           }
+          // Newest first: only index 0 (the newest protocol) is editable.
+          Protocols.Items.Sort( ProtocolItem.ProtocolDateComparison_DESC );
           result = true;
         }
       }
@@ -3267,7 +3269,7 @@ namespace sydaNia.Mobile.Data
         {
           sw.Stop();
           DebugLog.Instance.DEBUG3( string.Format( "Load {0}x{1}: {2} ({3} ms)",
-                                         protocolsLoaded, FileDataTypes.Protocol,
+                                         protocolsLoaded, FileDataTypes.ProtocolData,
                                          result ? "OK" : "FAILED", sw.ElapsedMilliseconds ) );
         }
       }
@@ -3284,27 +3286,27 @@ namespace sydaNia.Mobile.Data
     {
       switch ( aRequestedPTLType )
       {
-        case BusinessItemTypes.ProtocolMemberItem:
+        case BusinessItemTypes.ProtocolMember:
           if ( this.Protocols.ProtocolMembersOfCurProtocolLoaded && !aReload )
           {
             return true;
           }
           break;
-        case BusinessItemTypes.ProtocolProcessItem:
+        case BusinessItemTypes.ProtocolProcess:
           if ( this.Protocols.ProtocolProcessesOfCurProtocolLoaded && !aReload )
           {
             return true;
           }
           break;
-        case BusinessItemTypes.ProtocolReportItem:
+        case BusinessItemTypes.ProtocolReport:
           if ( this.Protocols.ProtocolReportsOfCurProtocolLoaded && !aReload )
           {
             return true;
           }
           break;
-        case BusinessItemTypes.ProtocolMemberItem |
-             BusinessItemTypes.ProtocolProcessItem |
-             BusinessItemTypes.ProtocolReportItem:
+        case BusinessItemTypes.ProtocolMember |
+             BusinessItemTypes.ProtocolProcess |
+             BusinessItemTypes.ProtocolReport:
           if ( this.Protocols.ProtocolMembersOfCurProtocolLoaded &
                this.Protocols.ProtocolProcessesOfCurProtocolLoaded &
                this.Protocols.ProtocolReportsOfCurProtocolLoaded && !aReload )
@@ -3367,7 +3369,7 @@ namespace sydaNia.Mobile.Data
         if ( App.DebugModeOn )
         {
           sw.Stop();
-          DebugLog.Instance.DEBUG3( string.Format( "Load {0}: {1} ({2} ms)", FileDataTypes.Protocol, result ? "OK" : "FAILED", sw.ElapsedMilliseconds ) );
+          DebugLog.Instance.DEBUG3( string.Format( "Load {0}: {1} ({2} ms)", FileDataTypes.ProtocolData, result ? "OK" : "FAILED", sw.ElapsedMilliseconds ) );
         }
       }
 
@@ -3399,7 +3401,7 @@ namespace sydaNia.Mobile.Data
       {
         processPrognoseBitField = new ProcessBitField();
         // A process already in the current protocol takes its dates and progress from the protocol
-        // entry, and gets the ProtocolChecked flag when that entry is checked.
+        // entry, and gets the AlreadyChecked flag when that entry is checked.
         curPtPI = Protocols.GetProtocolProcessByPJPID( pjpI.ID );
         if ( curPtPI == null )
         {
@@ -3411,7 +3413,7 @@ namespace sydaNia.Mobile.Data
           DateTime ptpiDate = curPtPI.StartDate;
           ProjectProcessItemCollection.Get_ProcessPrognoseState( ptpiDate.Date, curPtPI.RealStartDate.Date, curPtPI.EndDate.Date, curPtPI.RealCheckDate, curPtPI.RealProgress, ref processPrognoseBitField );
           if ( curPtPI.AlreadyChecked )
-            processPrognoseBitField.SetOn( ProcessBitField.ProcessState.ProtocolChecked );
+            processPrognoseBitField.SetOn( ProcessBitField.ProcessState.AlreadyChecked );
         }
 
         // Fills the cached process path before the item is added to the schedule.
@@ -3489,7 +3491,7 @@ namespace sydaNia.Mobile.Data
       App.Instance.LastError = null;
 
       SaveResultInfo sris = new SaveResultInfo();
-      SaveResults thisResult = SaveResults.noSaveNecessary;
+      SaveResults thisResult = SaveResults.NoChanges;
 
       string curDBID = this.CurrentProject_DB_ID;
       string curProjID = this.CurrentProjectID;
@@ -3501,11 +3503,11 @@ namespace sydaNia.Mobile.Data
         if ( SaveDeviceAIVData( curDBID ) )
         {
           ProjectAutoIncs.AcceptChanges();
-          thisResult = SaveResults.saveOK;
+          thisResult = SaveResults.Success;
         }
         else
         {
-          thisResult = SaveResults.saveFailed;
+          thisResult = SaveResults.Error;
         }
       }
       #endregion
@@ -3513,14 +3515,14 @@ namespace sydaNia.Mobile.Data
       #region "Save Catalogs"
 
       // Kataloge sichern
-      thisResult = ( SaveCatalogDataToDB( curDBID ) ) ? SaveResults.saveOK : SaveResults.saveFailed;
+      thisResult = ( SaveCatalogDataToDB( curDBID ) ) ? SaveResults.Success : SaveResults.Error;
 
       #endregion
 
       #region "Save Contacts"
 
       // Adressen sichern
-      thisResult = ( SaveContactDataToDB( curDBID ) ) ? SaveResults.saveOK : SaveResults.saveFailed;
+      thisResult = ( SaveContactDataToDB( curDBID ) ) ? SaveResults.Success : SaveResults.Error;
 
       #endregion
 
@@ -3535,7 +3537,7 @@ namespace sydaNia.Mobile.Data
 
         // Medias sichern
         thisResult = SaveProjectMediaDataToDB( projFolderPath, curProjID );
-        if ( thisResult == SaveResults.saveFailed )
+        if ( thisResult == SaveResults.Error )
         {
           sris.Items.Add( thisResult, "MediaInfos: " + App.Instance.LastError );
         }
@@ -3544,7 +3546,7 @@ namespace sydaNia.Mobile.Data
 
         // User-Fields sichern
         thisResult = SaveUserFieldDataToDB( projFolderPath, curProjID );
-        if ( thisResult == SaveResults.saveFailed )
+        if ( thisResult == SaveResults.Error )
         {
           sris.Items.Add( thisResult, "ZusatzInfos: " + App.Instance.LastError );
         }
@@ -3552,12 +3554,12 @@ namespace sydaNia.Mobile.Data
         App.Instance.LastError = null;
 
         // Projekt-Objekte sichern
-        thisResult = SaveProjectPlaceDataToDB( projFolderPath, curProjID ) ? SaveResults.saveOK : SaveResults.saveFailed;
+        thisResult = SaveProjectPlaceDataToDB( projFolderPath, curProjID ) ? SaveResults.Success : SaveResults.Error;
 
         App.Instance.LastError = null;
 
         // Vorgänge und Beteiligte sichern
-        thisResult = SaveProjectProcessDataToDB( projFolderPath ) ? SaveResults.saveOK : SaveResults.saveFailed;
+        thisResult = SaveProjectProcessDataToDB( projFolderPath ) ? SaveResults.Success : SaveResults.Error;
 
         // Protokolle mit Kindobjekten sichern
         if ( this.Protocols.HasChanges() )
@@ -3572,11 +3574,11 @@ namespace sydaNia.Mobile.Data
             {
               // AcceptChanges für allg. Protokolle, ist da diese zu diesem Zeitpunkt nur dann geladen sind.
               Protocols.AcceptChanges();
-              thisResult = SaveResults.saveOK;
+              thisResult = SaveResults.Success;
             }
             else
             {
-              thisResult = SaveResults.saveFailed;
+              thisResult = SaveResults.Error;
             }
           }
         }
@@ -3584,21 +3586,21 @@ namespace sydaNia.Mobile.Data
       else
       {
         App.Instance.LastError = string.Format( "Projekt-Verzeichnis\r\n{0}\r\nungültig oder nicht vorhanden!", projFolderPath );
-        thisResult = SaveResults.saveFailed;
+        thisResult = SaveResults.Error;
       }
       #endregion
 
       #region "Save Sync-FileInfos"
-      if ( thisResult == SaveResults.saveOK && this.NewSyncFiles != null && this.NewSyncFiles.ItemsExist )
+      if ( thisResult == SaveResults.Success && this.NewSyncFiles != null && this.NewSyncFiles.ItemsExist )
       {
         if ( SaveSyncFileInfo( curDBID ) )
         {
           this.NewSyncFiles.Reset();
-          thisResult = SaveResults.saveOK;
+          thisResult = SaveResults.Success;
         }
         else
         {
-          thisResult = SaveResults.saveFailed;
+          thisResult = SaveResults.Error;
         }
       }
       #endregion
@@ -3703,7 +3705,7 @@ namespace sydaNia.Mobile.Data
     }
 
     /// <summary>
-    /// Rewrites synclog.slg with every entry whose state is not responseOk, so entries that got a
+    /// Rewrites synclog.slg with every entry whose state is not Completed, so entries that got a
     /// response are dropped from the file. The DB's sync log must not be null.
     /// </summary>
     internal bool SaveSyncLogInfo( DBInfoItem aDBInfo )
@@ -3727,7 +3729,7 @@ namespace sydaNia.Mobile.Data
           sbDataRows.Append( "\r\n" );
           foreach ( SyncLogItem sli in aDBInfo.DBSyncLog.Items )
           {
-            if ( sli.SyncLogState == SyncLogStates.responseOk )
+            if ( sli.SyncLogState == SyncLogStates.Completed )
             {
               result = true;
               continue;
@@ -3880,7 +3882,7 @@ namespace sydaNia.Mobile.Data
               result = true;
             }
             // The entry ID is the table name, not an item ID.
-            if ( dirtyItem != null ) AddSyncFileInfo( tableFields.FileTableName, projFileName, SyncFileTypes.deviceCreated, dirtyItem.ModifyDate );
+            if ( dirtyItem != null ) AddSyncFileInfo( tableFields.FileTableName, projFileName, SyncFileTypes.DataFile, dirtyItem.ModifyDate );
           }
         }
       }
@@ -3915,7 +3917,7 @@ namespace sydaNia.Mobile.Data
         if ( SaveCatalogDataToFile( fileName, this.Catalogs, out latestModifiedItem ) )
         {
           Catalogs.AcceptChanges();
-          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.deviceCreated, latestModifiedItem.ModifyDate );
+          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.DataFile, latestModifiedItem.ModifyDate );
           return true;
         }
         else
@@ -3980,7 +3982,7 @@ namespace sydaNia.Mobile.Data
         if ( SaveContactDataToFile( fileName, this.Contacts, out latestModifiedItem ) )
         {
           Contacts.AcceptChanges();
-          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.deviceCreated, latestModifiedItem.ModifyDate );
+          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.DataFile, latestModifiedItem.ModifyDate );
           return true;
         }
         else
@@ -4047,7 +4049,7 @@ namespace sydaNia.Mobile.Data
         if ( SaveProjectPlaceDataToFile( fileName, ProjectPlaces, out latestModifiedItem ) )
         {
           ProjectPlaces.AcceptChanges();
-          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.deviceCreated, latestModifiedItem.ModifyDate );
+          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.DataFile, latestModifiedItem.ModifyDate );
           return true;
         }
         else
@@ -4114,7 +4116,7 @@ namespace sydaNia.Mobile.Data
         if ( SaveProjectProcessDataToFile( fileName, ProjectProcesses, out latestModifiedItem ) )
         {
           ProjectProcesses.AcceptChanges();
-          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.deviceCreated, latestModifiedItem.ModifyDate );
+          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.DataFile, latestModifiedItem.ModifyDate );
           return true;
         }
         else
@@ -4166,7 +4168,7 @@ namespace sydaNia.Mobile.Data
     }
 
     /// <summary>
-    /// Returns noSaveNecessary when nothing changed, so SaveData can tell this case apart from a
+    /// Returns NoChanges when nothing changed, so SaveData can tell this case apart from a
     /// failure.
     /// </summary>
     private SaveResults SaveProjectMediaDataToDB( string aProjFolderPath, string aProjID )
@@ -4183,17 +4185,17 @@ namespace sydaNia.Mobile.Data
         if ( SaveProjectMediaDataToFile( fileName, ProjectMedias, out latestModifiedItem ) )
         {
           ProjectMedias.AcceptChanges();
-          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.deviceCreated, latestModifiedItem.ModifyDate );
-          return SaveResults.saveOK;
+          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.DataFile, latestModifiedItem.ModifyDate );
+          return SaveResults.Success;
         }
         else
         {
-          return SaveResults.saveFailed;
+          return SaveResults.Error;
         }
       }
       else
       {
-        return SaveResults.noSaveNecessary;
+        return SaveResults.NoChanges;
       }
     }
 
@@ -4251,17 +4253,17 @@ namespace sydaNia.Mobile.Data
         if ( SaveUserFieldDataToFile( fileName, UserFieldData, out latestModifiedItem ) )
         {
           UserFieldData.AcceptChanges();
-          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.deviceCreated, latestModifiedItem.ModifyDate );
-          return SaveResults.saveOK;
+          if ( latestModifiedItem != null ) AddSyncFileInfo( latestModifiedItem.ID, fileName, SyncFileTypes.DataFile, latestModifiedItem.ModifyDate );
+          return SaveResults.Success;
         }
         else
         {
-          return SaveResults.saveFailed;
+          return SaveResults.Error;
         }
       }
       else
       {
-        return SaveResults.noSaveNecessary;
+        return SaveResults.NoChanges;
       }
     }
 
@@ -4363,7 +4365,7 @@ namespace sydaNia.Mobile.Data
 
             // Zombie members still count for the sync date but are not written, so removed members
             // drop out of the file.
-            if ( ptmI.DirtyState != DirtyStates.zombie )
+            if ( ptmI.DirtyState != DirtyStates.Delete )
             {
               // Dateneintagszeile holen
               string[] singleRow = Protocols.GetProtocolMemberFields( ptmI, protID, out result );
@@ -4392,7 +4394,7 @@ namespace sydaNia.Mobile.Data
           {
             if ( ptpiI.IsDirty && pt_modifyDate.CompareTo( ptpiI.ModifyDateString ) < 0 ) pt_modifyDate = ptpiI.ModifyDateString;
 
-            if ( ptpiI.DirtyState != DirtyStates.zombie )
+            if ( ptpiI.DirtyState != DirtyStates.Delete )
             {
               // Dateneintagszeile holen
               string[] singleRow = Protocols.GetProtocolProcessFields( ptpiI, projID, protID, out result );
@@ -4458,7 +4460,7 @@ namespace sydaNia.Mobile.Data
           File.Delete( projFileName );
           File.Move( projTMPFileName, projFileName );
           DateTime dt = BaseItem.GetDateFromString( pt_modifyDate );
-          AddSyncFileInfo( aPtlI.ID, projFileName, SyncFileTypes.deviceCreated, dt );
+          AddSyncFileInfo( aPtlI.ID, projFileName, SyncFileTypes.DataFile, dt );
         }
       }
       catch ( Exception exc )
@@ -4522,14 +4524,14 @@ namespace sydaNia.Mobile.Data
       {
         cur_index = MasterData.InstructState.IndexOf( MasterData.GetInstructStateByID( curIState ) );
 
-        if ( driftmode == DriftMode.forward )
+        if ( driftmode == DriftMode.Next )
         {
           if ( cur_index == ( MasterData.InstructState.Count - 1 ) )
             nextIState = MasterData.InstructState[0].Key;
           else
             nextIState = MasterData.InstructState[cur_index + 1].Key;
         }
-        else if ( driftmode == DriftMode.back )
+        else if ( driftmode == DriftMode.Previous )
         {
           if ( cur_index > 0 )
             nextIState = MasterData.InstructState[cur_index - 1].Key;
@@ -4557,14 +4559,14 @@ namespace sydaNia.Mobile.Data
       {
         cur_index = MasterData.InstructState.IndexOf( MasterData.GetInstructStateByID( curIState ) );
 
-        if ( driftmode == DriftMode.forward )
+        if ( driftmode == DriftMode.Next )
         {
           if ( cur_index == ( MasterData.InstructState.Count - 1 ) )
             nextIState = MasterData.InstructState[0].Key;
           else
             nextIState = MasterData.InstructState[cur_index + 1].Key;
         }
-        else if ( driftmode == DriftMode.back )
+        else if ( driftmode == DriftMode.Previous )
         {
           if ( cur_index > 0 )
             nextIState = MasterData.InstructState[cur_index - 1].Key;
@@ -4634,25 +4636,25 @@ namespace sydaNia.Mobile.Data
       {
         switch ( aMDATABusinessItemType )
         {
-          case BusinessItemTypes.Temperature:
+          case BusinessItemTypes.MDataTemperature:
             return MasterData.Temperature;
-          case BusinessItemTypes.Weather:
+          case BusinessItemTypes.MDataWeather:
             return MasterData.Weather;
-          case BusinessItemTypes.Wind:
+          case BusinessItemTypes.MDataWind:
             return MasterData.Wind;
-          case BusinessItemTypes.Phase:
+          case BusinessItemTypes.MDataPhase:
             return MasterData.Phase;
-          case BusinessItemTypes.Humidy:
+          case BusinessItemTypes.MDataHumindy:
             return MasterData.Humidy;
-          case BusinessItemTypes.Employee:
+          case BusinessItemTypes.MDataEmployee:
             return MasterData.Employee;
-          case BusinessItemTypes.ProtType:
+          case BusinessItemTypes.MDataProtType:
             return MasterData.ProtType;
-          case BusinessItemTypes.ProjectNoteType:
+          case BusinessItemTypes.MDataProjectNoteType:
             return MasterData.ProjectNoteType;
-          case BusinessItemTypes.ReportPriority:
+          case BusinessItemTypes.MDataReportPriority:
             return MasterData.ReportPriority;
-          case BusinessItemTypes.NoteSubject:
+          case BusinessItemTypes.MDataNoteSubject:
             return MasterData.NoteSubject;
         }
       }
@@ -4719,7 +4721,7 @@ namespace sydaNia.Mobile.Data
     {
       switch ( aMediaOwnerType )
       {
-        case MediaOwnerTypes.protocol:
+        case MediaOwnerTypes.mpt_:
           ProtocolItem pI = App.Instance.DataMan.CurrentProtocol;
           // The protocol is touched only while it is editable.
           if ( pI != null && App.Instance.DataMan.CurrentProtocolIsEditable )
@@ -4727,7 +4729,7 @@ namespace sydaNia.Mobile.Data
             pI.Modified( DateTime.Now );
           }
           break;
-        case MediaOwnerTypes.member:
+        case MediaOwnerTypes.mpm_:
           ProtocolMemberItem pmI;
           ProjectMemberItem prmI = App.Instance.DataMan.ProjectMembers.GetProjectMemberByID( aOwnerID );
           if ( prmI != null )
@@ -4749,7 +4751,7 @@ namespace sydaNia.Mobile.Data
             pmI.Modified( DateTime.Now );
           }
           break;
-        case MediaOwnerTypes.process:
+        case MediaOwnerTypes.mpc_:
           List<ProjectProcessItem> ppiL = App.Instance.DataMan.ProjectProcesses.GetAllProjectProcessesByAddressID( aOwnerID );
           if ( ppiL != null )
           {
@@ -4769,7 +4771,7 @@ namespace sydaNia.Mobile.Data
             }
           }
           break;
-        case MediaOwnerTypes.craft:
+        case MediaOwnerTypes.mpp_:
           ProtocolProcessItem casIRoot = App.Instance.DataMan.Protocols.GetProtocolProcessByPJPID( aOwnerID );
           if ( casIRoot == null )
           {
@@ -4786,7 +4788,7 @@ namespace sydaNia.Mobile.Data
             casIRoot.Modified( DateTime.Now );
           }
           break;
-        case MediaOwnerTypes.report:
+        case MediaOwnerTypes.mrp_:
           ProtocolReportItem ptrI = App.Instance.DataMan.Protocols.GetProtocolReportByID( aOwnerID );
           if ( ptrI != null )
           {

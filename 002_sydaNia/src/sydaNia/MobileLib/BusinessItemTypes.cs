@@ -80,7 +80,8 @@ namespace sydaNia.MobileLib
     /// </summary>
     ObjectChanges = DeletedObject | ChangedObject,
 
-    UserFields = 0x10000000
+    UserFields = 0x10000000,
+    ProtocolPicture = 0x20000000
     //##############################################################
   }
 }

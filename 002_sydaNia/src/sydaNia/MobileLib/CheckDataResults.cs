@@ -12,5 +12,6 @@ namespace sydaNia.MobileLib
 		DBInfoInit = 1,
 		DBInfoReady = 2,
 		DBDataReady = 4,
+		DataCorrect = DBInfoReady | DBDataReady,
 	}
 }

@@ -144,5 +144,10 @@ namespace sydaNia.MobileLib
         /// </summary>
         public const string MSG_ProtocolLocked_WaitingForResponse = "Das aktuelle Protokoll ist wegen einer laufenden Synchronisation gesperrt und kann nur betrachtet werden!\n" + 
                                                                          "Sie können jedoch neue Protokolle anlegen.";
+
+        /// <summary>
+        /// Ticks of DateTime.MinValue's date (0): a date at or below it counts as no date.
+        /// </summary>
+        public static long MinDateTicks = System.DateTime.MinValue.Date.Ticks;
     }
 }

@@ -7,6 +7,7 @@ namespace sydaNia.MobileLib
 	{
 		_Unknown,
 		ProtocolAll,
-		ProtocolAddresses
+		ProtocolAddresses,
+		fullLoadForce
 	}
 }

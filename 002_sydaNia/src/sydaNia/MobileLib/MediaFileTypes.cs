@@ -8,6 +8,7 @@ namespace sydaNia.MobileLib
 		RTF_Note,
 		INK_Note,
 		Video,
+		ThumbImage,
 		/// <summary>
 		/// ExtDocs is fixed at 90; a member added after Video gets 6, not 91.
 		/// </summary>

@@ -33,6 +33,7 @@ namespace sydaNia.MobileLib
                 ClickTone  = 0x800,               
                 MultiMediaCapture = 0x1000,
                 AlwaysPlaceSelect = 0x2000,
+                FillData = 0xFFFF,          // every option on, as FillField sets them
             }
 
 

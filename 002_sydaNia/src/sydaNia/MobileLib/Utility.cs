@@ -692,7 +692,7 @@ namespace sydaNia.MobileLib
             return true;
         }
 
-        public static decimal GetDECPartFromString(this string aString, decimal aReturnValueIfNull)
+        public static decimal GetDECPartFromString(string aString, decimal aReturnValueIfNull)
         {
             if (!String.IsNullOrEmpty(aString))
             {
@@ -713,7 +713,7 @@ namespace sydaNia.MobileLib
         /// <summary>
         /// Get a INT32 part of a string
         /// </summary>
-        public static int GetINTPartFromString(this string aString, int aReturnValueIfNull = 0)
+        public static int GetINTPartFromString(string aString, int aReturnValueIfNull = 0)
         {
             if (!String.IsNullOrEmpty(aString))
             {
@@ -862,7 +862,7 @@ namespace sydaNia.MobileLib
         /// <summary>
         /// Returns a string if a value is a valid input
         /// </summary>
-        public static string CheckNullString(this string myString, string aReturnValueIfNull = null)
+        public static string CheckNullString(string myString, string aReturnValueIfNull = null)
         {
             if (String.IsNullOrEmpty(myString))
             {
@@ -903,7 +903,7 @@ namespace sydaNia.MobileLib
         /// <summary>
         /// Get the string for day and date
         /// </summary>
-        public static string GetShortDateStringWithDay(this DateTime dt)
+        public static string GetShortDateStringWithDay(DateTime dt)
         {
             try
             {
@@ -988,7 +988,7 @@ namespace sydaNia.MobileLib
             DebugLog.Instance.DEBUG3(resList);
         }
 
-        public static T StringToEnum<T>(this string name, bool ignoreCase)
+        public static T StringToEnum<T>(string name, bool ignoreCase)
         {
             return (T)Enum.Parse(typeof(T), name, ignoreCase);
         }

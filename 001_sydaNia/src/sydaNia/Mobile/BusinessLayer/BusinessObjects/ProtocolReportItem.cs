@@ -242,6 +242,27 @@ namespace sydaNia.MobileLib.BusinessObjects
 		};
 
 		/// <summary>
+		/// The report's ObjType holds the ReportItemTypes number as text ("1" OK entry, "2" fault,
+		/// "3" fault pending OK, "4" fault OK, "5" briefing, "6" briefing pending OK, "7" briefing
+		/// OK, "8" checklist); any other value, including null, gives _Unknown.
+		/// </summary>
+		public static ReportItemTypes ReportItemTypeFromObjType(string aReportObjType)
+		{
+			int value;
+			if (int.TryParse(aReportObjType, out value) && value > 0 && Enum.IsDefined(typeof(ReportItemTypes), value))
+				return (ReportItemTypes)value;
+			return ReportItemTypes._Unknown;
+		}
+
+		/// <summary>
+		/// Inverse of ReportItemTypeFromObjType; _Unknown gives null.
+		/// </summary>
+		public static string ReportObjTypeFromReportItemType(ReportItemTypes aReportItemType)
+		{
+			return (aReportItemType == ReportItemTypes._Unknown) ? null : ((int)aReportItemType).ToString();
+		}
+
+		/// <summary>
 		/// Text and parent of the catalog entry (or project process) a report refers to.
 		/// </summary>
 		public class ExtraCatalogInfo

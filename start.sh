@@ -1,0 +1,24 @@
+#!/usr/bin/env bash
+# Builds sydaNia mobile and starts it on the sample data of stubs/pc, with the FTP server of the
+# sync on 127.0.0.1, under the current display or else under Xvfb.
+# Usage: ./start.sh [run-folder]   (default: a new temp folder = a fresh device behind the trial)
+# The run folder keeps the device: registry/ (HKLM and HKCU), device/ (the storage card
+# "Storage Card" with the data), outbox/ (mails, SMS, calls), pim/contacts.txt, ftp/ (the host).
+set -euo pipefail
+cd "$(dirname "$0")"
+RUN=${1:-$(mktemp -d)}
+mkdir -p "$RUN" && RUN=$(cd "$RUN" && pwd)
+PORT=${SYDANIA_FTP_PORT:-2121}
+dotnet build sydaNia.sln -c Release -nologo -v q >/dev/null
+if [ ! -d "$RUN/registry" ]; then
+  bash stubs/pc/layout.sh "$RUN/device/Storage Card" "$RUN/registry" "$PORT" >/dev/null
+fi
+mkdir -p "$RUN/ftp/in" "$RUN/ftp/out" "$RUN/outbox" "$RUN/pim"
+python3 -m pyftpdlib -i 127.0.0.1 -p "$PORT" -u sydania -P sydania -d "$RUN/ftp" -w >"$RUN/ftp.log" 2>&1 &
+FTP=$!
+trap 'kill $FTP 2>/dev/null || true' EXIT
+export HOME="$RUN/registry" MONO_REGISTRY_PATH="$RUN/registry" SYDANIA_DEVICE_ROOT="$RUN/device" \
+       SYDANIA_OUTBOX="$RUN/outbox" SYDANIA_PIM_CONTACTS="$RUN/pim/contacts.txt" LANG=C.UTF-8 MONO_IOMAP=all
+echo "run folder: $RUN"
+EXE=003_sydaNiaMobile/bin/Release/net48/sydaNiaMobile.exe
+if [ -n "${DISPLAY:-}" ]; then mono "$EXE"; else xvfb-run -a -s "-screen 0 480x640x24" mono "$EXE"; fi
