@@ -14,7 +14,7 @@ if [ ! -d "$RUN/registry" ]; then
   bash stubs/pc/layout.sh "$RUN/device/Storage Card" "$RUN/registry" "$PORT" >/dev/null
 fi
 mkdir -p "$RUN/ftp/in" "$RUN/ftp/out" "$RUN/outbox" "$RUN/pim"
-python3 -m pyftpdlib -i 127.0.0.1 -p "$PORT" -u sydania -P sydania -d "$RUN/ftp" -w >"$RUN/ftp.log" 2>&1 &
+/usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$PORT" -u sydania -P sydania -d "$RUN/ftp" -w >"$RUN/ftp.log" 2>&1 &
 FTP=$!
 trap 'kill $FTP 2>/dev/null || true' EXIT
 export HOME="$RUN/registry" MONO_REGISTRY_PATH="$RUN/registry" SYDANIA_DEVICE_ROOT="$RUN/device" \
