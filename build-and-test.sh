@@ -2,7 +2,7 @@
 # Builds the whole solution (net48, dotnet SDK) and runs the xunit tests under Mono and Xvfb.
 set -euo pipefail
 cd "$(dirname "$0")"
-dotnet build sydaNia.sln -c Release -nologo -v q
+dotnet build sydaNia.sln -c Release -nologo -v q -clp:ErrorsOnly
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 # Each run is a fresh device: its own registry (HKLM in MONO_REGISTRY_PATH, HKCU below HOME).
 DEVICE=$(mktemp -d)

@@ -66,10 +66,10 @@ namespace ResetSettings
                 else
                 {
                     string[] valueNames = pro_report_reg.GetValueNames();
-                    // A nonzero "Handle" value is taken to mean the app is running; the method
+                    // A nonzero "Handle" value (HKLM, where the program keeps it) is taken to mean the app is running; the method
                     // then returns before logging the values or offering deletion, and the finally
                     // block still ends the log and closes the key.
-                    if (Array.IndexOf(valueNames, "Handle") >= 0 && pro_report_reg.GetValue("Handle", "0").ToString() != "0")
+                    if (ProgramHandle() != "0")
                     {
                         MessageBox.Show(string.Format("Beenden Sie bitte erst {0}!", logname));
                         return;
@@ -120,6 +120,12 @@ namespace ResetSettings
                 if (pro_report_reg != null)
                     pro_report_reg.Close();
              }
+        }
+
+        static string ProgramHandle()
+        {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Software\rentanor\pro-Report 2.0"))
+                return key == null ? "0" : key.GetValue("Handle", "0").ToString();
         }
 
         static void SetPPC_GUID()

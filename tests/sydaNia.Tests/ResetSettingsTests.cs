@@ -31,12 +31,12 @@ namespace sydaNia.Tests
             {
                 lm.SetValue("PPC_Version", "2.5");
                 lm.SetValue("PPC_GUID", "0123456789ABCDEF0123456789ABCDEF");
+                lm.SetValue("Handle", aHandle.ToString());
             }
             using (RegistryKey cu = Registry.CurrentUser.CreateSubKey(Key))
             {
                 cu.SetValue("Options", 0x18, RegistryValueKind.DWord);
                 cu.SetValue("CL_View", "2");
-                cu.SetValue("Handle", aHandle.ToString());
             }
         }
 
