@@ -7,5 +7,7 @@ RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tool
 # Each run is a fresh device: its own registry (HKLM in MONO_REGISTRY_PATH, HKCU below HOME).
 DEVICE=$(mktemp -d)
 trap 'rm -rf "$DEVICE"' EXIT
-export HOME="$DEVICE" MONO_REGISTRY_PATH="$DEVICE/registry" SYDANIA_DEVICE_ROOT="$DEVICE/device" LANG=C.UTF-8 MONO_IOMAP=all
+# Its own temp folder too: the named event of the single-instance check lives there.
+mkdir -p "$DEVICE/tmp"
+export HOME="$DEVICE" MONO_REGISTRY_PATH="$DEVICE/registry" SYDANIA_DEVICE_ROOT="$DEVICE/device" TMPDIR="$DEVICE/tmp" LANG=C.UTF-8 MONO_IOMAP=all
 xvfb-run -a -s "-screen 0 1024x768x24" mono "$RUNNER" tests/sydaNia.Tests/bin/Release/net48/sydaNia.Tests.dll -parallel none -noshadow "$@"

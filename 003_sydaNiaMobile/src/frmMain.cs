@@ -248,9 +248,10 @@ namespace sydaNia.Mobile
 
 				if (!FindDataFolder())
 				{
-					// CloseAfterError closes the splash itself.
+					// CloseAfterError closes the splash itself. It ends the application, so it runs
+					// once the message loop is up, not inside Load.
 					m_splashClosed = true;
-					CloseAfterError();
+					BeginInvoke(new MethodInvoker(CloseAfterError));
 					return;
 				}
 				App.UpdateSplashLoad();

@@ -26,7 +26,7 @@ namespace sydaNia.Tests
         public frmMain Main { get; private set; }
         private readonly Thread m_ui;
 
-        public ProgramSession(bool aWithData = true, int aOptions = 0xF8)
+        public ProgramSession(bool aWithData = true, int aOptions = 0xF8, bool aWaitForStart = true)
         {
             string card = Path.Combine(Root, "Storage Card");
             DataPath = Path.Combine(card, "rentanor", "sydaNia2");
@@ -44,6 +44,7 @@ namespace sydaNia.Tests
             m_ui = new Thread(delegate () { typeof(App).GetMethod("Main", Any).Invoke(null, null); });
             m_ui.SetApartmentState(ApartmentState.STA);
             m_ui.Start();
+            if (!aWaitForStart) return;
             Main = WaitFor(delegate { return FindMain(); }, "frmMain");
             WaitFor(delegate { return Run(m => (bool)Get(m, "bInitialized")); }, "start-up");
         }
@@ -109,7 +110,7 @@ namespace sydaNia.Tests
         private static frmMain FindMain()
         {
             foreach (Form f in Application.OpenForms)
-                if (f is frmMain) return (frmMain)f;
+                if (f is frmMain && f.IsHandleCreated && !f.IsDisposed) return (frmMain)f;
             return null;
         }
 
@@ -142,7 +143,7 @@ namespace sydaNia.Tests
 
         public void Dispose()
         {
-            try { if (!Main.IsDisposed) Main.BeginInvoke(new MethodInvoker(Main.Close)); } catch (InvalidOperationException) { }
+            try { if (Main != null && !Main.IsDisposed) Main.BeginInvoke(new MethodInvoker(Main.Close)); } catch (InvalidOperationException) { }
             m_ui.Join(TimeSpan.FromSeconds(30));
             try { Directory.Delete(Root, true); } catch { }
         }

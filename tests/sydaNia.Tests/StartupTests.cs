@@ -28,5 +28,13 @@ namespace sydaNia.Tests
             using (RegistryKey lm = Registry.LocalMachine.OpenSubKey(@"Software\rentanor\pro-Report 2.0"))
                 Assert.Equal("0", lm.GetValue("Handle").ToString());
         }
+
+        [Fact]
+        public void WithoutDataTheFirstStartHintEndsTheProgram()
+        {
+            using (var answer = new DialogAnswer(System.Windows.Forms.DialogResult.Yes))
+            using (new ProgramSession(false, 0xFFFF, false))
+                Assert.Contains("zum ersten Mal", ProgramSession.WaitFor(() => answer.Text, "the hint"));
+        }
     }
 }
