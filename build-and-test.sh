@@ -10,4 +10,6 @@ trap 'rm -rf "$DEVICE"' EXIT
 # Its own temp folder too: the named event of the single-instance check lives there.
 mkdir -p "$DEVICE/tmp"
 export HOME="$DEVICE" MONO_REGISTRY_PATH="$DEVICE/registry" SYDANIA_DEVICE_ROOT="$DEVICE/device" TMPDIR="$DEVICE/tmp" LANG=C.UTF-8 MONO_IOMAP=all
+# Mono's COM activation loads ole32 (the native stand-in, stubs/native) from the library path.
+export LD_LIBRARY_PATH="$PWD/tests/sydaNia.Tests/bin/Release/net48${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 xvfb-run -a -s "-screen 0 1024x768x24" mono "$RUNNER" tests/sydaNia.Tests/bin/Release/net48/sydaNia.Tests.dll -parallel none -noshadow "$@"

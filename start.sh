@@ -19,6 +19,8 @@ FTP=$!
 trap 'kill $FTP 2>/dev/null || true' EXIT
 export HOME="$RUN/registry" MONO_REGISTRY_PATH="$RUN/registry" SYDANIA_DEVICE_ROOT="$RUN/device" \
        SYDANIA_OUTBOX="$RUN/outbox" SYDANIA_PIM_CONTACTS="$RUN/pim/contacts.txt" LANG=C.UTF-8 MONO_IOMAP=all
+# Mono's COM activation loads ole32 (the native stand-in, stubs/native) from the library path.
+export LD_LIBRARY_PATH="$PWD/003_sydaNiaMobile/bin/Release/net48${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 echo "run folder: $RUN"
 EXE=003_sydaNiaMobile/bin/Release/net48/sydaNiaMobile.exe
 if [ -n "${DISPLAY:-}" ]; then mono "$EXE"; else xvfb-run -a -s "-screen 0 480x640x24" mono "$EXE"; fi

@@ -264,7 +264,9 @@ namespace sydaNia.Mobile
 			string loadID = m_curLoadID;
 			if(!forceRebuild)
 			{
-				if (!App.Instance.DataMan.LoadProtocolDetailDataByID(false, App.Instance.DataMan.CurrentProtocolID, BusinessItemTypes.ProtocolReport, true))
+				// The rows read the project's places and processes (place rows, "PCY" catalog entries).
+				if (!App.Instance.DataMan.LoadProjectPlacesOfCurProject(false) || !App.Instance.DataMan.LoadProjectProcessesOfCurProject(false) ||
+					!App.Instance.DataMan.LoadProtocolDetailDataByID(false, App.Instance.DataMan.CurrentProtocolID, BusinessItemTypes.ProtocolReport, true))
 				{
 					ResetIfError();
 					MsgBox.ShowWarning(App.Instance.LastError);

@@ -136,8 +136,9 @@ namespace sydaNia.Mobile
             if (button == FooterButton.Right) //Übernehmen
             {
                 // None is set on purpose rather than OK. It makes frmCatalog_Closing ask which
-                // result type to attach.
+                // result type to attach; setting None alone does not close the dialog.
                 this.DialogResult = DialogResult.None;
+                this.Close();
             }
             else if (button == FooterButton.Left) //Abbrechen
             {

@@ -439,6 +439,7 @@ namespace sydaNia.Mobile
                         this.RightButtonLabel = "Auswählen";
                         break;
 
+                    case ContactChoiceTypes.Executer:
                     case ContactChoiceTypes.Company:
                         this.contactList1.TitleText = "Firma auswählen";
                         this.contactList1.AllowChoice = true;

@@ -260,3 +260,79 @@ int InternetGetConnectedState(uint32_t *flags, uint32_t reserved)
     if (flags) *flags = up ? 0x02 : 0;  /* INTERNET_CONNECTION_LAN */
     return up;
 }
+
+/* ---- imaging (ole32 CoCreateInstance of the Windows CE ImagingFactory) ------------------- */
+
+/* Mono creates COM objects through CoCreateInstance of "ole32.dll" (found as libole32.so, a
+ * copy of this library). Only the imaging factory exists; its images have no pixels, so Draw
+ * leaves the target as it is (a blank picture of the size the caller drew). */
+typedef struct { uint32_t d1; uint16_t d2, d3; uint8_t d4[8]; } GUID;
+typedef struct { void **vtbl; int refs; } ComObject;
+
+#define S_OK 0
+#define E_NOINTERFACE ((int)0x80004002)
+#define REGDB_E_CLASSNOTREG ((int)0x80040154)
+
+static const GUID IID_IUnknown = { 0, 0, 0, { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 } };
+static const GUID CLSID_ImagingFactory = { 0x327ABDA8, 0x072B, 0x11D3, { 0x9D, 0x7B, 0, 0, 0xF8, 0x1E, 0xF3, 0x2E } };
+static const GUID IID_IImagingFactory = { 0x327ABDA7, 0x072B, 0x11D3, { 0x9D, 0x7B, 0, 0, 0xF8, 0x1E, 0xF3, 0x2E } };
+static const GUID IID_IImage = { 0x327ABDA9, 0x072B, 0x11D3, { 0x9D, 0x7B, 0, 0, 0xF8, 0x1E, 0xF3, 0x2E } };
+
+static int com_query(ComObject *self, const GUID *iid, void **out, const GUID *own)
+{
+    if (memcmp(iid, &IID_IUnknown, sizeof(GUID)) && memcmp(iid, own, sizeof(GUID))) {
+        *out = NULL;
+        return E_NOINTERFACE;
+    }
+    __sync_add_and_fetch(&self->refs, 1);
+    *out = self;
+    return S_OK;
+}
+
+static int com_addref(ComObject *self) { return __sync_add_and_fetch(&self->refs, 1); }
+
+/* Images are freed with their last reference; the factory is static. */
+static int com_release(ComObject *self)
+{
+    int refs = __sync_sub_and_fetch(&self->refs, 1);
+    if (refs == 0) free(self);
+    return refs;
+}
+
+static int image_query(ComObject *self, const GUID *iid, void **out) { return com_query(self, iid, out, &IID_IImage); }
+static int image_unused(ComObject *self) { return S_OK; }
+static int image_draw(ComObject *self, intptr_t hdc, void *dstRect, void *srcRect) { return S_OK; }
+static int image_thumbnail(ComObject *self, unsigned width, unsigned height, ComObject **out);
+static void *image_vtbl[] = { image_query, com_addref, com_release, image_unused, image_unused, image_unused,
+                              image_draw, image_unused, image_thumbnail };
+
+static ComObject *new_image(void)
+{
+    ComObject *image = malloc(sizeof *image);
+    image->vtbl = image_vtbl;
+    image->refs = 1;
+    return image;
+}
+
+static int image_thumbnail(ComObject *self, unsigned width, unsigned height, ComObject **out)
+{
+    *out = new_image();
+    return S_OK;
+}
+
+static int factory_query(ComObject *self, const GUID *iid, void **out) { return com_query(self, iid, out, &IID_IImagingFactory); }
+static int factory_from_stream(ComObject *self, void *stream, ComObject **out) { *out = new_image(); return S_OK; }
+static int factory_from_file(ComObject *self, const uint16_t *fileName, ComObject **out) { *out = new_image(); return S_OK; }
+static int factory_addref(ComObject *self) { return 1; }
+static int factory_release(ComObject *self) { return 1; }
+static void *factory_vtbl[] = { factory_query, factory_addref, factory_release, factory_from_stream, factory_from_file };
+static ComObject factory = { factory_vtbl, 1 };
+
+int CoCreateInstance(const GUID *clsid, void *outer, uint32_t context, const GUID *iid, void **out)
+{
+    if (memcmp(clsid, &CLSID_ImagingFactory, sizeof(GUID))) {
+        *out = NULL;
+        return REGDB_E_CLASSNOTREG;
+    }
+    return factory_query(&factory, iid, out);
+}

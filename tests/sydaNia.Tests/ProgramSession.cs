@@ -143,8 +143,26 @@ namespace sydaNia.Tests
 
         public void Dispose()
         {
+            // A window change starts frmMain's media check 500 ms later on a pool thread
+            // (CheckTrackedMedia); with the window watcher off and a started check done, none is
+            // left to reach the closed form.
+            try
+            {
+                if (Main != null && !Main.IsDisposed)
+                {
+                    Run(m => { object w = Get(m, "m_WindowWatcher"); if (w != null) w.GetType().GetProperty("Enabled").SetValue(w, false, null); });
+                    WaitFor(() => !Run(m => (bool)Get(m, "_mediaCheckInProgress")), "the media check");
+                }
+            }
+            catch (InvalidOperationException) { }
             try { if (Main != null && !Main.IsDisposed) Main.BeginInvoke(new MethodInvoker(Main.Close)); } catch (InvalidOperationException) { }
             m_ui.Join(TimeSpan.FromSeconds(30));
+            // Mono's wrapper of the imaging factory (a static of the library) would release itself
+            // through the ended UI thread when the test domain unloads; a new process has none.
+            FieldInfo factory = typeof(IImaging.ImageUtils).GetField("factory", Any);
+            if (factory.GetValue(null) != null)
+                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(factory.GetValue(null));
+            factory.SetValue(null, null);
             try { Directory.Delete(Root, true); } catch { }
         }
     }

@@ -265,6 +265,18 @@ namespace Resco.Controls.AdvancedList
             }
         }
 
+        /// <summary>
+        /// Mono keeps a handle made before the parent's (a hint painter's CreateGraphics in a
+        /// form's constructor) on its hidden foster window when the list is hidden at the time its
+        /// form is created; a new handle when it is first shown puts it into its parent.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            if (value && !Visible && IsHandleCreated && !Created && Parent != null && Parent.Created)
+                RecreateHandle();
+            base.SetVisibleCore(value);
+        }
+
         public void BeginUpdate()
         {
             m_updating++;

@@ -39,9 +39,10 @@ namespace Resco.Controls.AdvancedList
             m_names = row.m_names;
         }
 
+        /// <summary>A field beyond the row's field count reads as null (callers probe field 0 of empty rows).</summary>
         public object this[int index]
         {
-            get { return m_data[index]; }
+            get { return index < m_data.Length ? m_data[index] : null; }
             set
             {
                 m_data[index] = value;
