@@ -9,5 +9,9 @@ DEVICE=$(mktemp -d)
 trap 'rm -rf "$DEVICE"' EXIT
 # Its own temp folder too: the named event of the single-instance check lives there.
 mkdir -p "$DEVICE/tmp"
-export HOME="$DEVICE" MONO_REGISTRY_PATH="$DEVICE/registry" SYDANIA_DEVICE_ROOT="$DEVICE/device" TMPDIR="$DEVICE/tmp" LANG=C.UTF-8 MONO_IOMAP=all
+# The device's \Windows as start.sh lays it out.
+mkdir -p "$DEVICE/device/Windows" && touch "$DEVICE/device/Windows/phone.dll"
+ln -s "$PWD"/stubs/device/* "$DEVICE/device/Windows/"
+export HOME="$DEVICE" MONO_REGISTRY_PATH="$DEVICE/registry" SYDANIA_DEVICE_ROOT="$DEVICE/device" TMPDIR="$DEVICE/tmp" LANG=C.UTF-8 MONO_IOMAP=all \
+       PATH="$DEVICE/device/Windows:$PATH"
 xvfb-run -a -s "-screen 0 1024x768x24" mono "$RUNNER" tests/sydaNia.Tests/bin/Release/net48/sydaNia.Tests.dll -parallel none -noshadow "$@"

@@ -134,6 +134,7 @@ namespace sydaNia.Mobile
             this.Name = "frmContactList";
             this.Text = "Adressen";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            this.Menu = this.mainMenu1;
             this.Closing += new System.ComponentModel.CancelEventHandler(this.frmContactList_Closing);
             //
             // mainMenu1
@@ -238,8 +239,7 @@ namespace sydaNia.Mobile
 		}
 
         /// <summary>
-        /// Before the dialog shows, ShowContactListDialog always calls ChangeToContactSource with
-        /// PRP_Project, which starts on the project-related view.
+        /// The source the dialog starts with; the title menu changes it.
         /// </summary>
         public ContactSourceTypes ContactSource { get; set; }
 
@@ -474,7 +474,7 @@ namespace sydaNia.Mobile
                 this.ChangeToRowView((CL_RowView)App.Instance.CL_RowView, false);
                 // Passing false for refresh avoids building the list twice. LoadData below fills
                 // it once.
-                this.ChangeToContactSource(ContactSourceTypes.PRP_Project, false, false);
+                this.ChangeToContactSource(this.ContactSource, false, false);
 
                 this.contactList1.LoadData(true, true, aSelectContactID);
 

@@ -26,7 +26,8 @@ namespace sydaNia.Tests
         public frmMain Main { get; private set; }
         private readonly Thread m_ui;
 
-        public ProgramSession(bool aWithData = true, int aOptions = 0xF8, bool aWaitForStart = true)
+        /// <param name="aPrepare">Runs on the laid-out data folder and registry before the start.</param>
+        public ProgramSession(bool aWithData = true, int aOptions = 0xF8, bool aWaitForStart = true, Action<string> aPrepare = null)
         {
             string card = Path.Combine(Root, "Storage Card");
             DataPath = Path.Combine(card, "rentanor", "sydaNia2");
@@ -40,6 +41,7 @@ namespace sydaNia.Tests
             using (RegistryKey cu = Registry.CurrentUser.CreateSubKey(Key))
                 cu.SetValue("Options", aOptions, RegistryValueKind.DWord);
             ResetProgramState();
+            aPrepare?.Invoke(DataPath);
 
             m_ui = new Thread(delegate () { typeof(App).GetMethod("Main", Any).Invoke(null, null); });
             m_ui.SetApartmentState(ApartmentState.STA);

@@ -2686,14 +2686,15 @@ namespace sydaNia.Mobile.Data
 
     /// <summary>
     /// Reads every project folder, a name of exactly 32 characters, that contains
-    /// pj_&lt;folder&gt;.pjt. The result reflects only the last project file tried: one failing
-    /// file after a good one gives false.
+    /// pj_&lt;folder&gt;.pjt. False when none loaded or a project file failed (its message is then
+    /// in LastError); the others are loaded all the same.
     /// </summary>
     public bool LoadProjects()
     {
       bool result = false;
       if ( App.DebugModeOn ) sw = Stopwatch.StartNew();
       int projs_found = 0;
+      bool projs_failed = false;
 
       try
       {
@@ -2713,10 +2714,12 @@ namespace sydaNia.Mobile.Data
               DebugLog.Instance.REPORT( App.Instance.LastError );
               App.Instance.LastError = string.Format( "Projekt\r\n{0}\r\nkann nicht geladen werden!", fileName );
               result = false;
+              projs_failed = true;
             }
             else
             {
-              result = true;
+              // A project that failed before keeps the result false.
+              result = !projs_failed;
               projs_found++;
             }
           }
@@ -3548,7 +3551,10 @@ namespace sydaNia.Mobile.Data
         thisResult = SaveUserFieldDataToDB( projFolderPath, curProjID );
         if ( thisResult == SaveResults.Error )
         {
-          sris.Items.Add( thisResult, "ZusatzInfos: " + App.Instance.LastError );
+          // A media error may stand under the same key already: both are kept.
+          string mediaError;
+          sris.Items.TryGetValue( thisResult, out mediaError );
+          sris.Items[thisResult] = ( mediaError != null ? mediaError + "\r\n" : null ) + "ZusatzInfos: " + App.Instance.LastError;
         }
 
         App.Instance.LastError = null;

@@ -7,10 +7,20 @@ namespace sydaNia.MobileLib
     /// <summary>
     /// Storage cards and folder sizes. The device's file system is the folder
     /// $SYDANIA_DEVICE_ROOT (else &lt;temp&gt;/sydania-device); every top-level folder in it
-    /// counts as a storage card.
+    /// but the system folder Windows counts as a storage card.
     /// </summary>
     public static class Storage
     {
+        /// <summary>The folder that stands for the device's root "\".</summary>
+        public static string DeviceRoot
+        {
+            get
+            {
+                string root = Environment.GetEnvironmentVariable("SYDANIA_DEVICE_ROOT");
+                return string.IsNullOrEmpty(root) ? Path.Combine(Path.GetTempPath(), "sydania-device") : root;
+            }
+        }
+
         public class DirInfoSimple
         {
             public int FolderCount = 0;
@@ -24,14 +34,13 @@ namespace sydaNia.MobileLib
         /// </summary>
         public static string[] GetFlashCardNames()
         {
-            string root = Environment.GetEnvironmentVariable("SYDANIA_DEVICE_ROOT");
-            if (string.IsNullOrEmpty(root))
-                root = Path.Combine(Path.GetTempPath(), "sydania-device");
+            string root = DeviceRoot;
             if (!Directory.Exists(root))
                 return new string[0];
             List<string> names = new List<string>();
             foreach (DirectoryInfo di in new DirectoryInfo(root).GetDirectories())
-                names.Add(di.Name);
+                if (di.Name != "Windows")
+                    names.Add(di.Name);
             names.Sort(StringComparer.OrdinalIgnoreCase);
             return names.ToArray();
         }

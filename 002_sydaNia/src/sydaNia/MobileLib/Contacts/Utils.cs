@@ -10,11 +10,12 @@ namespace sydaNia.MobileLib.Contacts
 	public class Utils
 	{
 		/// <summary>
-		/// Phone calls and SMS do nothing when this file is absent; e-mail does not check it.
+		/// Phone calls and SMS do nothing when the device's \Windows\phone.dll is absent; e-mail
+		/// does not check it.
 		/// </summary>
 		public static bool PhoneAvailable
 		{
-			get { return File.Exists(@"\Windows\phone.dll"); }
+			get { return File.Exists(Path.Combine(Path.Combine(Storage.DeviceRoot, "Windows"), "phone.dll")); }
 		}
 
 		internal static void CopyContact(Contact aNewContact, Contact anOldContact, bool enablePicture)

@@ -136,14 +136,15 @@ namespace sydaNia.MobileLib.Controls
         }
 
         /// <summary>
-        /// Opens below rc if it fits on screen, else above it, else pins the list to the bottom of
-        /// the screen. Example: on a 320 px screen a 100 px list under a rect with Bottom 250 goes
+        /// Opens below rc if it fits on the form, else above it, else pins the list to the bottom of
+        /// the form. Example: on a 320 px form a 100 px list under a rect with Bottom 250 goes
         /// above it, at Top - 100.
         /// </summary>
         private void CalculateLocation(Rectangle rc)
         {
             int listHeight = m_list.Height;
-            int maxHeight = Screen.PrimaryScreen.Bounds.Height;
+            // The form fills the device's screen; rc is in the form's coordinates.
+            int maxHeight = Parent.ClientSize.Height;
             if (rc.Bottom + listHeight > maxHeight)
             {
                 if (rc.Top - listHeight < 0)
