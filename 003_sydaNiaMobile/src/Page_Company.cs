@@ -577,11 +577,12 @@ namespace sydaNia.Mobile
                 {
                     try
                     {
-                        // Employee details are stored as entries separated by a backslash. Each
-                        // entry is an employer and a count joined by 'ý', for example "A" 'ý' "3".
+                        // Employee details come as entries separated by line breaks (the getter
+                        // turns the stored backslash-n into one). Each entry is an employer and a
+                        // count joined by 'ý', for example "A" 'ý' "3".
                         // An entry without exactly one separator is skipped, and a non-numeric
                         // count becomes 0.
-                        string[] splitedEmpPerMng = prPitem.EmployeeDetail.Split('\\');
+                        string[] splitedEmpPerMng = prPitem.EmployeeDetail.Split('\n');
                         if (splitedEmpPerMng.Length > 0)
                         {
                             employeePerMng = new Dictionary<string, int>(splitedEmpPerMng.Length);

@@ -601,7 +601,8 @@ namespace Resco.Controls.AdvancedList
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            if (m_mouseDown && TouchScrolling)
+            // Only a move with the button held drags: a dialog opened on the press takes the release.
+            if (m_mouseDown && TouchScrolling && e.Button == MouseButtons.Left)
             {
                 if (!m_dragging && Math.Abs(e.Y - m_downY) > DragThreshold)
                 {
