@@ -263,6 +263,8 @@ namespace sydaNia.Mobile
 					MsgBox.ShowWarning(App.Instance.LastError);
 				}
 				Populate_ProjectList(null);
+				// The tab bar starts on the project tab; its handlers read the selected tab.
+				this.toolbarMain.SelectedIndex = (int)TabControlPages.Project;
 				SetCurrentProjectState(false);
 
 				bInitialized = true;

@@ -145,6 +145,9 @@ namespace sydaNia.Tests
 
         public void Dispose()
         {
+            // A window change schedules the tracked-media check 500 ms ahead (frmMain.5); it must
+            // run while the form still exists.
+            Thread.Sleep(700);
             try { if (Main != null && !Main.IsDisposed) Main.BeginInvoke(new MethodInvoker(Main.Close)); } catch (InvalidOperationException) { }
             m_ui.Join(TimeSpan.FromSeconds(30));
             try { Directory.Delete(Root, true); } catch { }
