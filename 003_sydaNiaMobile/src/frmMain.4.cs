@@ -44,9 +44,11 @@ namespace sydaNia.Mobile
         }
 
         // Strips the fixed data subfolder from DATAPath to get the storage root, with "\" as the
-        // fallback. For example, "\Storage Card\rentanor\sydaNia2" gives "\Storage Card".
+        // fallback. For example, "\Storage Card\rentanor\sydaNia2" gives "\Storage Card". The
+        // path is taken with the system's separator, which Path.Combine puts before the subfolder.
         string defStorage = Utility.CheckNullString(
-                              App.Instance.DATAPath.Replace("\\rentanor\\sydaNia2", ""),
+                              App.Instance.DATAPath.Replace('\\', Path.DirectorySeparatorChar)
+                                .Replace(Path.Combine(Path.DirectorySeparatorChar + "rentanor", "sydaNia2"), ""),
                               "\\");
         DriveInfoEx strgDrive = new DriveInfoEx(defStorage);
 

@@ -463,7 +463,7 @@ namespace sydaNia.Mobile
                 {
                     string tmpDataDir = System.IO.Path.Combine(m_storageDrive.DriveInfo.RootDirectory.FullName, "rentanor\\sydaNia2");
                     CheckDataResults dataRes = App.Instance.DataMan.CheckDataAtPath(tmpDataDir);
-                    if (dataRes == CheckDataResults.DataCorrect)
+                    if ((dataRes & CheckDataResults.DataCorrect) == CheckDataResults.DataCorrect)
                     {
                         lStorage_Info.ForeColor = System.Drawing.Color.Green;
                         lStorage_Info.Text = "Auf dem gewählten Speicher wurden Daten gefunden. Die Wahl dieses Speicherortes lädt anschließend die darauf befindlichen Daten.";

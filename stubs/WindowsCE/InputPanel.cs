@@ -1,9 +1,9 @@
 // Stand-in for Microsoft.WindowsCE.Forms.InputPanel, the soft input panel (SIP). There is no
 // panel to show here: Enabled only records the state and raises EnabledChanged; the visible
-// desktop is the screen's working area.
+// desktop is the device's: the 240x320 screen below the 26-pixel task bar (the X screen the
+// program runs on is larger than the device).
 using System;
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace Microsoft.WindowsCE.Forms
 {
@@ -28,7 +28,7 @@ namespace Microsoft.WindowsCE.Forms
 
         public Rectangle VisibleDesktop
         {
-            get { return Screen.PrimaryScreen.WorkingArea; }
+            get { return new Rectangle(0, 26, 240, 294); }
         }
     }
 }

@@ -101,9 +101,9 @@ namespace FtpLib
 
         public static string GetNewLogFilename()
         {
-            // CodeBase is the assembly path, which the Compact Framework gives as a plain file
-            // path.
-            string s = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            // The folder of the library (the program's folder). CodeBase is a plain path only on
+            // the Compact Framework, elsewhere a file URI, so the location is taken.
+            string s = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             return s + "\\dalvonor.log";
         }
 

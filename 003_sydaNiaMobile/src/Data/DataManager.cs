@@ -854,7 +854,8 @@ namespace sydaNia.Mobile.Data
 
     /// <summary>
     /// Records a changed file for the next sync. The AppDataPath prefix is cut off so the entry is
-    /// relative. Example: "&lt;AppDataPath&gt;\db_1\catalog.cag" becomes "\db_1\catalog.cag".
+    /// relative. Example: "&lt;AppDataPath&gt;\db_1\catalog.cag" becomes "\db_1\catalog.cag"; the
+    /// entry keeps "\" as separator, whatever the system's is (the list reads rows by it).
     /// </summary>
     public void AddSyncFileInfo( string aID, string aFileName, SyncFileTypes aSyncFileType, DateTime aModifyDate )
     {
@@ -862,7 +863,7 @@ namespace sydaNia.Mobile.Data
       {
         NewSyncFiles = new SyncFileCollection();
       }
-      string relSyncFileName = aFileName.Replace( App.Instance.AppDataPath, "" );
+      string relSyncFileName = aFileName.Replace( App.Instance.AppDataPath, "" ).Replace( Path.DirectorySeparatorChar, '\\' );
       NewSyncFiles.AddNewSyncFileItem( aID, relSyncFileName, aSyncFileType, aModifyDate );
       if ( App.DebugModeOn )
       {

@@ -16,6 +16,7 @@ namespace OpenNETCF.IO
 		#region Private Field Members
 		private long available;
 		private string root;
+		private string folder;
 		private long size;
 		private long total;
 		string m_description;
@@ -36,12 +37,23 @@ namespace OpenNETCF.IO
 			// The path is stored before the query, so ToString and RootDirectory work even if the
 			// size query fails.
 			this.root = driveName;
+			// The device's file system is the folder Storage.DeviceRoot: a storage name "\" or
+			// "\<card>" is its folder there, and a folder there is known by its storage name.
+			string deviceRoot = sydaNia.MobileLib.Storage.DeviceRoot.TrimEnd(Path.DirectorySeparatorChar);
+			if (driveName.StartsWith("\\"))
+				this.folder = Path.Combine(deviceRoot, driveName.TrimStart('\\'));
+			else
+			{
+				this.folder = driveName;
+				if ((driveName + Path.DirectorySeparatorChar).StartsWith(deviceRoot + Path.DirectorySeparatorChar))
+					this.root = "\\" + driveName.Substring(deviceRoot.Length).Trim(Path.DirectorySeparatorChar);
+			}
 
 			try
 			{
 				// On failure the Win32Exception is swallowed below, leaving available, size and
 				// total at zero.
-				if (!PInvoke.GetDiskFreeSpaceEx(driveName, ref available, ref size, ref total))
+				if (!PInvoke.GetDiskFreeSpaceEx(this.folder, ref available, ref size, ref total))
 					throw new Win32Exception(Marshal.GetLastWin32Error(), "Error retrieving free disk space");
 			}
 			catch (Win32Exception) { }
@@ -147,7 +159,7 @@ namespace OpenNETCF.IO
 		public DirectoryInfo RootDirectory
 		{
 			// A new DirectoryInfo is created on every access.
-			get { return new DirectoryInfo(root); }
+			get { return new DirectoryInfo(folder); }
 		}
 
 		/// <summary>

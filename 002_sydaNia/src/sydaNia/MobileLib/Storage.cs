@@ -19,14 +19,25 @@ namespace sydaNia.MobileLib
         }
 
         /// <summary>
+        /// The folder that is the device's file system: the storage "\" is this folder, the card
+        /// "\&lt;name&gt;" its subfolder &lt;name&gt; (OpenNETCF.IO.DriveInfo maps them so).
+        /// </summary>
+        public static string DeviceRoot
+        {
+            get
+            {
+                string root = Environment.GetEnvironmentVariable("SYDANIA_DEVICE_ROOT");
+                return string.IsNullOrEmpty(root) ? Path.Combine(Path.GetTempPath(), "sydania-device") : root;
+            }
+        }
+
+        /// <summary>
         /// Names of the storage cards without a leading backslash, e.g. "Storage Card"; an empty
         /// array when there is none.
         /// </summary>
         public static string[] GetFlashCardNames()
         {
-            string root = Environment.GetEnvironmentVariable("SYDANIA_DEVICE_ROOT");
-            if (string.IsNullOrEmpty(root))
-                root = Path.Combine(Path.GetTempPath(), "sydania-device");
+            string root = DeviceRoot;
             if (!Directory.Exists(root))
                 return new string[0];
             List<string> names = new List<string>();

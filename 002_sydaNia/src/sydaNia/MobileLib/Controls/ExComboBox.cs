@@ -180,7 +180,9 @@ namespace sydaNia.MobileLib.Controls
 		{
 		
             m_ddwidth = -1;
-			
+			// Windows Forms reports the user's choice through the base event (no CBN_SELENDOK
+			// reaches the hook there).
+			base.SelectionChangeCommitted += delegate(object sender, EventArgs e) { OnSelectionChangeCommittedInternal(e); };
 		}
 		#endregion
 

@@ -140,6 +140,29 @@ namespace sydaNia.MobileLib.Controls
             NotifyEvent(this, e);
         }
 
+        /// <summary>
+        /// Windows Forms announces a change of tab through Selecting (no TCN_SELCHANGING reaches
+        /// the hook there): raised as SelectedIndexChanging, whose Cancel keeps the current tab.
+        /// </summary>
+        protected override void OnSelecting(TabControlCancelEventArgs e)
+        {
+            TabPageChangeEventArgs eArg = new TabPageChangeEventArgs(this.SelectedTab, e.TabPage);
+            this.OnSelectedIndexChanging(eArg);
+            e.Cancel = eArg.Cancel;
+            base.OnSelecting(e);
+        }
+
+        /// <summary>
+        /// Only the selected page stays shown: Mono shows a page again that was selected when the
+        /// (cached) dialog last closed, over the newly selected one.
+        /// </summary>
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            foreach (TabPage page in this.TabPages)
+                ((Control)page).Visible = page == this.SelectedTab;
+            base.OnSelectedIndexChanged(e);
+        }
+
         protected void OnSelectedIndexChanging(TabPageChangeEventArgs e)
         {
             if (SelectedIndexChanging != null)
