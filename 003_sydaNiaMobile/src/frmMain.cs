@@ -333,6 +333,7 @@ namespace sydaNia.Mobile
 		private void frmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			App.ApplicationCloseRequest = true;
+			DestroyAutoHideInfoLabelTimer();
 			try
 			{
 				EnableDisable_FSWGlobalMedia(false);
@@ -364,7 +365,7 @@ namespace sydaNia.Mobile
 		/// </summary>
 		private void UIThread(MethodInvoker aCode)
 		{
-			if (this.IsDisposed)
+			if (this.IsDisposed || !this.IsHandleCreated)
 				return;
 			if (this.InvokeRequired)
 			{

@@ -11,7 +11,10 @@ namespace sydaNia.MobileLib
     /// </summary>
     public static class Storage
     {
-        /// <summary>The folder that stands for the device's root "\".</summary>
+        /// <summary>
+        /// The folder that is the device's file system: the storage "\" is this folder, the card
+        /// "\&lt;name&gt;" its subfolder &lt;name&gt; (OpenNETCF.IO.DriveInfo maps them so).
+        /// </summary>
         public static string DeviceRoot
         {
             get
@@ -26,19 +29,6 @@ namespace sydaNia.MobileLib
             public int FolderCount = 0;
             public long DirSize = 0;
             public int FileCount = 0;
-        }
-
-        /// <summary>
-        /// The folder that is the device's file system: the storage "\" is this folder, the card
-        /// "\&lt;name&gt;" its subfolder &lt;name&gt; (OpenNETCF.IO.DriveInfo maps them so).
-        /// </summary>
-        public static string DeviceRoot
-        {
-            get
-            {
-                string root = Environment.GetEnvironmentVariable("SYDANIA_DEVICE_ROOT");
-                return string.IsNullOrEmpty(root) ? Path.Combine(Path.GetTempPath(), "sydania-device") : root;
-            }
         }
 
         /// <summary>
