@@ -159,6 +159,8 @@ namespace sydaNia.Mobile
             List<KeyValueItem> kvIList = App.Instance.DataMan.GetLookupCBOItems(BusinessItemTypes.MDataProtType);
             if (kvIList != null)
             {
+              // A copy: the lookup is the master data's own list, which the insert below must not change.
+              kvIList = new List<KeyValueItem>(kvIList);
               string curDesc = App.Instance.DataMan.CurrentProtocol.Description;
               int index = kvIList.FindIndex(subjItem => subjItem.ToString() == curDesc);
               KeyValueItem kvItem;
@@ -1360,9 +1362,9 @@ namespace sydaNia.Mobile
             if (sourceProtocolID != null)
             {
               DebugLog.Instance.REPORT("Protocol Source: " + string.Format("[ID: {0}, Date: {1}]", sourceProtocolID, lastProtocolDateTime));
-              // Loads the reports and pictures of the previous protocol into the current report
-              // collection, which then belongs to the new protocol.
-              if (!App.Instance.DataMan.LoadProtocolDetailDataByID(true, sourceProtocolID, BusinessItemTypes.ProtocolReport | BusinessItemTypes.ProtocolPicture, false))
+              // Loads the reports of the previous protocol into the current report collection,
+              // which then belongs to the new protocol (their pictures belong to the report IDs).
+              if (!App.Instance.DataMan.LoadProtocolDetailDataByID(true, sourceProtocolID, BusinessItemTypes.ProtocolReport, false))
               {
                 MsgBox.ShowWarning("Die Reportdaten des letzten Protokolls konnten nicht übernommen werden.");
               }
@@ -1409,7 +1411,7 @@ namespace sydaNia.Mobile
           else
           {
             //The new Protocol is the first one (no data to load from before)
-            App.Instance.DataMan.Protocols.SetLoadInfo(true, sydaNia.MobileLib.BusinessItemTypes.ProtocolReport | sydaNia.MobileLib.BusinessItemTypes.ProtocolProcess | sydaNia.MobileLib.BusinessItemTypes.ProtocolPicture);
+            App.Instance.DataMan.Protocols.SetLoadInfo(true, sydaNia.MobileLib.BusinessItemTypes.ProtocolDetails);
           }
         }
         else

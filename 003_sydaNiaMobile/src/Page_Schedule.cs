@@ -807,8 +807,7 @@ namespace sydaNia.Mobile
             bool checkSystem = (((int)m_currentCondition & (int)ScheduleCondition.System) != 0);
             bool checkCompany = (((int)m_currentCondition & (int)ScheduleCondition.Company) != 0);
 
-            // Null when no company condition is active. Comparisons against companyID below then
-            // compare with null.
+            // Null when no company condition is active; the company comparisons apply only with it.
             string companyID = (checkCompany && m_currentCondition_Company != null ?
                 m_currentCondition_Company.ID : null);
 
@@ -860,14 +859,14 @@ namespace sydaNia.Mobile
                                 {
                                     case MediaOwnerTypes.mpc_:
                                     case MediaOwnerTypes.mad_:
-                                        curSchedule.ConditionsComplied = (!checkPlace && pmi.Owner_ID == companyID);
+                                        curSchedule.ConditionsComplied = (!checkPlace && (!checkCompany || pmi.Owner_ID == companyID));
                                         break;
                                     case MediaOwnerTypes.mpp_:
                                         if (!checkPlace)
                                         {
                                             ProjectProcessItem ppi = App.Instance.DataMan.ProjectProcesses.GetProjectProcessByID(pmi.Owner_ID);
                                             if (ppi != null)
-                                                curSchedule.ConditionsComplied = (ppi.Address_ID == companyID);
+                                                curSchedule.ConditionsComplied = (!checkCompany || ppi.Address_ID == companyID);
                                         }
                                         else
                                             curSchedule.ConditionsComplied = false;
@@ -895,12 +894,12 @@ namespace sydaNia.Mobile
                                             // The member is looked up among project members first,
                                             // then among protocol members.
                                             if (pmei != null)
-                                                curSchedule.ConditionsComplied = (pmei.Address_ID == companyID);
+                                                curSchedule.ConditionsComplied = (!checkCompany || pmei.Address_ID == companyID);
                                             else
                                             {
                                                 ProtocolMemberItem prmi = App.Instance.DataMan.Protocols.GetProtocolMemberByID(pmi.Owner_ID);
                                                 if (prmi != null)
-                                                    curSchedule.ConditionsComplied = (prmi.Address_ID == companyID);
+                                                    curSchedule.ConditionsComplied = (!checkCompany || prmi.Address_ID == companyID);
                                             }
                                          }
                                         else

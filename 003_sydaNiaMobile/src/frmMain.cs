@@ -264,6 +264,8 @@ namespace sydaNia.Mobile
 				}
 				Populate_ProjectList(null);
 				SetCurrentProjectState(false);
+				// The bar starts on the Project tab (m_curSelTabType); a tap on the bar reads its item.
+				toolbarMain.SelectedIndex = (int)TabControlPages.Project;
 
 				bInitialized = true;
 				CloseSplashOnce();

@@ -84,17 +84,20 @@ namespace Resco.Controls.AdvancedList
         public int ActiveRowIndex
         {
             get { return m_active; }
-            set
-            {
-                int v = value >= 0 && value < m_rows.Count ? value : -1;
-                if (v == m_active)
-                    return;
-                m_active = v;
-                m_selectedCell = null;
-                RowsChanged();
-                if (v >= 0)
-                    RowSelect?.Invoke(this, new RowEventArgs(m_rows[v], v));
-            }
+            set { Activate(value, true); }
+        }
+
+        /// <summary>Makes a row active; Row.Selected does so without RowSelect.</summary>
+        internal void Activate(int value, bool raiseRowSelect)
+        {
+            int v = value >= 0 && value < m_rows.Count ? value : -1;
+            if (v == m_active)
+                return;
+            m_active = v;
+            m_selectedCell = null;
+            RowsChanged();
+            if (v >= 0 && raiseRowSelect)
+                RowSelect?.Invoke(this, new RowEventArgs(m_rows[v], v));
         }
 
         public Row SelectedRow => m_active >= 0 ? m_rows[m_active] : null;

@@ -39,9 +39,10 @@ namespace Resco.Controls.AdvancedList
             m_names = row.m_names;
         }
 
+        /// <summary>A field beyond the row's field count reads as null (callers probe field 0 of empty rows).</summary>
         public object this[int index]
         {
-            get { return m_data[index]; }
+            get { return index < m_data.Length ? m_data[index] : null; }
             set
             {
                 m_data[index] = value;
@@ -95,7 +96,7 @@ namespace Resco.Controls.AdvancedList
         /// <summary>Index in the owning list's DataRows, or -1.</summary>
         public int Index => m_owner == null ? -1 : m_owner.DataRows.IndexOf(this);
 
-        /// <summary>True while the row is the active row of its list; setting it makes it so.</summary>
+        /// <summary>True while the row is the active row of its list; setting it makes it so (without RowSelect).</summary>
         public bool Selected
         {
             get { return m_owner != null && m_owner.IsActive(this); }
@@ -104,9 +105,9 @@ namespace Resco.Controls.AdvancedList
                 if (m_owner == null)
                     return;
                 if (value)
-                    m_owner.ActiveRowIndex = Index;
+                    m_owner.Activate(Index, false);
                 else if (Selected)
-                    m_owner.ActiveRowIndex = -1;
+                    m_owner.Activate(-1, false);
             }
         }
 
