@@ -266,8 +266,6 @@ namespace sydaNia.Mobile
 				// The tab bar starts on the project tab; its handlers read the selected tab.
 				this.toolbarMain.SelectedIndex = (int)TabControlPages.Project;
 				SetCurrentProjectState(false);
-				// The bar starts on the Project tab (m_curSelTabType); a tap on the bar reads its item.
-				toolbarMain.SelectedIndex = (int)TabControlPages.Project;
 
 				bInitialized = true;
 				CloseSplashOnce();
