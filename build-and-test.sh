@@ -9,5 +9,7 @@ DEVICE=$(mktemp -d)
 trap 'rm -rf "$DEVICE"' EXIT
 # Its own temp folder too: the named event of the single-instance check lives there.
 mkdir -p "$DEVICE/tmp"
-export HOME="$DEVICE" MONO_REGISTRY_PATH="$DEVICE/registry" SYDANIA_DEVICE_ROOT="$DEVICE/device" TMPDIR="$DEVICE/tmp" LANG=C.UTF-8 MONO_IOMAP=all
+# The device programs (stubs/device) are found by name in PATH; ole32 (libole32.so) in LD_LIBRARY_PATH.
+export HOME="$DEVICE" MONO_REGISTRY_PATH="$DEVICE/registry" SYDANIA_DEVICE_ROOT="$DEVICE/device" TMPDIR="$DEVICE/tmp" LANG=C.UTF-8 MONO_IOMAP=all \
+       PATH="$PWD/stubs/device:$PATH" LD_LIBRARY_PATH="$PWD/tests/sydaNia.Tests/bin/Release/net48"
 xvfb-run -a -s "-screen 0 1024x768x24" mono "$RUNNER" tests/sydaNia.Tests/bin/Release/net48/sydaNia.Tests.dll -parallel none -noshadow "$@"

@@ -13,12 +13,14 @@ dotnet build sydaNia.sln -c Release -nologo -v q >/dev/null
 if [ ! -d "$RUN/registry" ]; then
   bash stubs/pc/layout.sh "$RUN/device/Storage Card" "$RUN/registry" "$PORT" >/dev/null
 fi
-mkdir -p "$RUN/ftp/in" "$RUN/ftp/out" "$RUN/outbox" "$RUN/pim"
+mkdir -p "$RUN/ftp/in" "$RUN/ftp/out" "$RUN/outbox" "$RUN/pim" "$RUN/device/Storage Card/My Documents/My Pictures"
 /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$PORT" -u sydania -P sydania -d "$RUN/ftp" -w >"$RUN/ftp.log" 2>&1 &
 FTP=$!
 trap 'kill $FTP 2>/dev/null || true' EXIT
+# The device programs (stubs/device) are found by name in PATH; ole32 (libole32.so) in LD_LIBRARY_PATH.
 export HOME="$RUN/registry" MONO_REGISTRY_PATH="$RUN/registry" SYDANIA_DEVICE_ROOT="$RUN/device" \
-       SYDANIA_OUTBOX="$RUN/outbox" SYDANIA_PIM_CONTACTS="$RUN/pim/contacts.txt" LANG=C.UTF-8 MONO_IOMAP=all
+       SYDANIA_OUTBOX="$RUN/outbox" SYDANIA_PIM_CONTACTS="$RUN/pim/contacts.txt" LANG=C.UTF-8 MONO_IOMAP=all \
+       PATH="$PWD/stubs/device:$PATH" LD_LIBRARY_PATH="$PWD/003_sydaNiaMobile/bin/Release/net48"
 echo "run folder: $RUN"
 EXE=003_sydaNiaMobile/bin/Release/net48/sydaNiaMobile.exe
 if [ -n "${DISPLAY:-}" ]; then mono "$EXE"; else xvfb-run -a -s "-screen 0 480x640x24" mono "$EXE"; fi

@@ -919,8 +919,10 @@ public static class Global
             var p = new Process();
             switch (aMediaType)
             {
-                // Sounds are played through sndplay.exe with the path as its argument. All other
-                // media types are opened by starting the path itself.
+                // Sounds are played through sndplay.exe and pictures shown by the picture viewer
+                // pimg.exe (the program the device opens them with; Mono's Process.Start opens no
+                // documents), each with the path as its argument. All other media types are
+                // opened by starting the path itself.
                 case MediaTypes.Sound:
                     // Sonderbehandlung wegen DLLNotFoundException bei dynamischer Verwendung von 'PlaySound'
                     var psi1 = new ProcessStartInfo();
@@ -928,6 +930,9 @@ public static class Global
                     psi1.Arguments = aPath;
                     p.StartInfo = psi1;
                     p.Start();
+                    return;
+                case MediaTypes.Image:
+                    Process.Start("pimg.exe", aPath);
                     return;
                 default:
                     p = Process.Start(aPath, "");

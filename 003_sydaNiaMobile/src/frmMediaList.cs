@@ -875,8 +875,8 @@ namespace sydaNia.Mobile
                         case ".jpg":
                             // A prebuilt .tnp file next to the image, with the same base name, is
                             // loaded instead of decoding the full JPEG.
-                            string tnpPath = Path.GetDirectoryName(aImagePath) + "\\" +
-                                             Path.GetFileNameWithoutExtension(aImagePath) + ".tnp";
+                            string tnpPath = Path.Combine(Path.GetDirectoryName(aImagePath),
+                                             Path.GetFileNameWithoutExtension(aImagePath) + ".tnp");
                             if (File.Exists(tnpPath) == true)
                             {
                                 return new System.Drawing.Bitmap(tnpPath);
@@ -884,8 +884,8 @@ namespace sydaNia.Mobile
                             return Global.CreateThumbnail(aImagePath, ImageFormat.Jpeg, aThumbSize, 90);
                         case ".png":
 
-                            string tnpPath2 = Path.GetDirectoryName(aImagePath) + "\\" +
-                                              Path.GetFileNameWithoutExtension(aImagePath) + ".tnp";
+                            string tnpPath2 = Path.Combine(Path.GetDirectoryName(aImagePath),
+                                              Path.GetFileNameWithoutExtension(aImagePath) + ".tnp");
                             
                             if (File.Exists(tnpPath2) == true)
                             {

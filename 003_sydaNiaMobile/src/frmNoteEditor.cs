@@ -105,9 +105,9 @@ namespace sydaNia.Mobile {
         this.richTextBox.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom | AnchorStyles.Top;
 
         // The rich text box sits in the form's own Controls, not in m_content, so the ink box
-        // bounds (relative to m_content) are converted to screen coordinates to lay the text box
-        // over the same area.
-        this.richTextBox.Bounds = this.m_content.RectangleToScreen(this.inkBox1.Bounds);
+        // bounds (relative to m_content) are converted through the screen to the form's
+        // coordinates to lay the text box over the same area.
+        this.richTextBox.Bounds = this.RectangleToClient(this.m_content.RectangleToScreen(this.inkBox1.Bounds));
 
         base.Controls.Add(this.richTextBox);
         this.richTextBox.BringToFront();

@@ -7,6 +7,12 @@
  *
  * Named events (CreateEvent) really exist across processes: each name is a lock file
  * <TMPDIR or /tmp>/sydania-events/<name>.lock, held with flock() by the handle that created it.
+ *
+ * It also stands in for ole32's CoCreateInstance with the one COM class the code creates, the
+ * Windows CE imaging factory (IImaging/IImaging.cs): images are decoded, scaled and drawn by
+ * libgdiplus, the library Mono's System.Drawing draws with. Mono's own COM interop calls
+ * CoCreateInstance from mscorlib, which no <dllmap> of the project reaches: it finds this library
+ * as libole32.so (a link the build puts next to it) through LD_LIBRARY_PATH.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -259,4 +265,223 @@ int InternetGetConnectedState(uint32_t *flags, uint32_t reserved)
     }
     if (flags) *flags = up ? 0x02 : 0;  /* INTERNET_CONNECTION_LAN */
     return up;
+}
+
+/* ---- imaging (ole32 CoCreateInstance, IImagingFactory, IImage) ------------------------- */
+
+typedef int32_t HRESULT;
+typedef struct { uint32_t d1; uint16_t d2, d3; uint8_t d4[8]; } GUID;
+
+#define E_NOTIMPL           ((HRESULT)0x80004001)
+#define E_NOINTERFACE       ((HRESULT)0x80004002)
+#define E_FAIL              ((HRESULT)0x80004005)
+#define E_OUTOFMEMORY       ((HRESULT)0x8007000E)
+#define REGDB_E_CLASSNOTREG ((HRESULT)0x80040154)
+
+/* The imaging GUIDs differ only in d1: 327ABDA8 the factory class, ...A7 IImagingFactory,
+ * ...A9 IImage (all -072B-11D3-9D7B-0000F81EF32E). */
+static int imaging_guid(const GUID *g, uint32_t d1)
+{
+    static const uint8_t d4[8] = { 0x9D, 0x7B, 0x00, 0x00, 0xF8, 0x1E, 0xF3, 0x2E };
+    return g->d1 == d1 && g->d2 == 0x072B && g->d3 == 0x11D3 && memcmp(g->d4, d4, 8) == 0;
+}
+
+static int iunknown_guid(const GUID *g)
+{
+    static const uint8_t d4[8] = { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 };
+    return g->d1 == 0 && g->d2 == 0 && g->d3 == 0 && memcmp(g->d4, d4, 8) == 0;
+}
+
+/* libgdiplus, already loaded by System.Drawing. Mono's Graphics.GetHdc hands out the GDI+
+ * graphics itself as the HDC, and GdipCreateFromHDC gives a graphics on the same bitmap. */
+static struct {
+    int (*LoadImageFromFile)(const uint16_t *, void **);
+    int (*LoadImageFromDelegate)(void *, void *, void *, void *, void *, void *, void **);
+    int (*GetImageThumbnail)(void *, unsigned, unsigned, void **, void *, void *);
+    int (*CreateFromHDC)(void *, void **);
+    int (*DrawImageRectI)(void *, void *, int, int, int, int);
+    int (*DeleteGraphics)(void *);
+    int (*DisposeImage)(void *);
+} gdip;
+
+static int gdip_load(void)
+{
+    void *lib;
+
+    if (gdip.DisposeImage)
+        return 1;
+    lib = dlopen("libgdiplus.so.0", RTLD_LAZY);
+    if (!lib)
+        return 0;
+    gdip.LoadImageFromFile = dlsym(lib, "GdipLoadImageFromFile");
+    gdip.LoadImageFromDelegate = dlsym(lib, "GdipLoadImageFromDelegate_linux");
+    gdip.GetImageThumbnail = dlsym(lib, "GdipGetImageThumbnail");
+    gdip.CreateFromHDC = dlsym(lib, "GdipCreateFromHDC");
+    gdip.DrawImageRectI = dlsym(lib, "GdipDrawImageRectI");
+    gdip.DeleteGraphics = dlsym(lib, "GdipDeleteGraphics");
+    gdip.DisposeImage = dlsym(lib, "GdipDisposeImage");
+    return gdip.LoadImageFromFile && gdip.LoadImageFromDelegate && gdip.GetImageThumbnail
+        && gdip.CreateFromHDC && gdip.DrawImageRectI && gdip.DeleteGraphics && gdip.DisposeImage;
+}
+
+/* A COM object: the factory (image NULL) or an image holding a GDI+ image. */
+typedef struct { void **vtbl; int refs; void *image; } ComObject;
+
+static HRESULT QueryInterface(ComObject *self, const GUID *iid, void **out)
+{
+    if (iunknown_guid(iid) || imaging_guid(iid, self->image ? 0x327ABDA9 : 0x327ABDA7)) {
+        __sync_add_and_fetch(&self->refs, 1);
+        *out = self;
+        return 0;
+    }
+    *out = NULL;
+    return E_NOINTERFACE;
+}
+
+static uint32_t AddRef(ComObject *self) { return __sync_add_and_fetch(&self->refs, 1); }
+
+static uint32_t Release(ComObject *self)
+{
+    int refs = __sync_sub_and_fetch(&self->refs, 1);
+    if (refs == 0) {
+        if (self->image)
+            gdip.DisposeImage(self->image);
+        free(self);
+    }
+    return refs;
+}
+
+static void *image_vtbl[9];
+
+static HRESULT new_image(void *gpImage, ComObject **out)
+{
+    ComObject *o = calloc(1, sizeof *o);
+
+    if (!o) {
+        gdip.DisposeImage(gpImage);
+        return E_OUTOFMEMORY;
+    }
+    o->vtbl = image_vtbl;
+    o->refs = 1;
+    o->image = gpImage;
+    *out = o;
+    return 0;
+}
+
+static HRESULT CreateImageFromFile(ComObject *self, const uint16_t *fileName, ComObject **image)
+{
+    void *gpImage = NULL;
+
+    *image = NULL;
+    if (!gdip_load() || gdip.LoadImageFromFile(fileName, &gpImage) != 0)
+        return E_FAIL;
+    return new_image(gpImage, image);
+}
+
+/* The bytes of the stream being decoded, read by libgdiplus through these callbacks. */
+static __thread struct { uint8_t *data; long size, pos; } mem;
+
+static int mem_bytes(uint8_t *buf, int len, int peek)
+{
+    int n = (int)(mem.size - mem.pos < len ? mem.size - mem.pos : len);
+    memcpy(buf, mem.data + mem.pos, n);
+    if (!peek)
+        mem.pos += n;
+    return n;
+}
+static int mem_header(uint8_t *buf, int len) { return mem_bytes(buf, len, 1); }
+static int mem_put(uint8_t *buf, int len) { return -1; }
+static void mem_close(void) { }
+static long mem_size(void) { return mem.size; }
+static long mem_seek(int offset, int whence)
+{
+    long pos = (whence == 1 ? mem.pos : whence == 2 ? mem.size : 0) + offset;
+    if (pos < 0 || pos > mem.size)
+        return -1;
+    return mem.pos = pos;
+}
+
+/* Reads the COM IStream to its end (slot 3: Read(buffer, count, &read)), then decodes it. */
+static HRESULT CreateImageFromStream(ComObject *self, void **stream, ComObject **image)
+{
+    HRESULT (*read)(void *, void *, uint32_t, uint32_t *) = ((void **)*stream)[3];
+    long capacity = 0;
+    uint32_t got;
+    void *gpImage = NULL;
+    int status;
+
+    *image = NULL;
+    if (!gdip_load())
+        return E_FAIL;
+    mem.data = NULL;
+    mem.size = mem.pos = 0;
+    do {
+        if (mem.size + 65536 > capacity) {
+            uint8_t *grown = realloc(mem.data, capacity += 65536);
+            if (!grown) {
+                free(mem.data);
+                return E_OUTOFMEMORY;
+            }
+            mem.data = grown;
+        }
+        got = 0;
+        if (read(stream, mem.data + mem.size, 65536, &got) < 0) {
+            free(mem.data);
+            return E_FAIL;
+        }
+        mem.size += got;
+    } while (got > 0);
+    status = gdip.LoadImageFromDelegate(mem_header, mem_bytes, mem_put, mem_seek, mem_close, mem_size, &gpImage);
+    free(mem.data);
+    mem.data = NULL;
+    return status == 0 ? new_image(gpImage, image) : E_FAIL;
+}
+
+static HRESULT GetThumbnail(ComObject *self, uint32_t width, uint32_t height, ComObject **thumb)
+{
+    void *gpThumb = NULL;
+
+    *thumb = NULL;
+    if (gdip.GetImageThumbnail(self->image, width, height, &gpThumb, NULL, NULL) != 0)
+        return E_FAIL;
+    return new_image(gpThumb, thumb);
+}
+
+/* Stretches the image into the destination RECT of the device context (srcRect: all of it). */
+static HRESULT Draw(ComObject *self, void *hdc, const RECT *dst, const RECT *src)
+{
+    void *graphics;
+    int status;
+
+    if (gdip.CreateFromHDC(hdc, &graphics) != 0)
+        return E_FAIL;
+    status = gdip.DrawImageRectI(graphics, self->image, dst->left, dst->top,
+                                 dst->right - dst->left, dst->bottom - dst->top);
+    gdip.DeleteGraphics(graphics);
+    return status == 0 ? 0 : E_FAIL;
+}
+
+static HRESULT NotImplemented(void) { return E_NOTIMPL; }
+
+static void *factory_vtbl[] = { QueryInterface, AddRef, Release, CreateImageFromStream, CreateImageFromFile };
+/* GetPhysicalDimension, GetImageInfo, SetImageFlags, Draw, PushIntoSink, GetThumbnail */
+static void *image_vtbl[] = { QueryInterface, AddRef, Release, NotImplemented, NotImplemented,
+                              NotImplemented, Draw, NotImplemented, GetThumbnail };
+
+HRESULT CoCreateInstance(const GUID *clsid, void *outer, uint32_t context, const GUID *iid, void **out)
+{
+    ComObject *factory;
+    HRESULT result;
+
+    *out = NULL;
+    if (!imaging_guid(clsid, 0x327ABDA8))
+        return REGDB_E_CLASSNOTREG;
+    factory = calloc(1, sizeof *factory);
+    if (!factory)
+        return E_OUTOFMEMORY;
+    factory->vtbl = factory_vtbl;
+    factory->refs = 1;
+    result = QueryInterface(factory, iid, out);
+    Release(factory);
+    return result;
 }

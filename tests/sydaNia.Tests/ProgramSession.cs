@@ -145,6 +145,14 @@ namespace sydaNia.Tests
         {
             try { if (Main != null && !Main.IsDisposed) Main.BeginInvoke(new MethodInvoker(Main.Close)); } catch (InvalidOperationException) { }
             m_ui.Join(TimeSpan.FromSeconds(30));
+            // The imaging factory (COM) goes with the program as with its process; left to the
+            // finalizer, it would post its release to the ended UI thread.
+            FieldInfo factory = typeof(IImaging.ImageUtils).GetField("factory", Any);
+            if (factory.GetValue(null) != null)
+            {
+                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(factory.GetValue(null));
+                factory.SetValue(null, null);
+            }
             try { Directory.Delete(Root, true); } catch { }
         }
     }

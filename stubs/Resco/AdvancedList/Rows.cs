@@ -39,9 +39,10 @@ namespace Resco.Controls.AdvancedList
             m_names = row.m_names;
         }
 
+        /// <summary>A field past the row's fields reads as null (a separator row has none).</summary>
         public object this[int index]
         {
-            get { return m_data[index]; }
+            get { return index < m_data.Length ? m_data[index] : null; }
             set
             {
                 m_data[index] = value;

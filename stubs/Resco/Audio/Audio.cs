@@ -2,11 +2,15 @@
 // written from the callers in this repo. There is no sound device here: the recorder writes a
 // real PCM WAV file with the parameters given, holding silence for the time recorded, and the
 // player reads a WAV file's header and runs its position over the file's duration.
+// The player posts its events through a hidden window (a Control) of the thread that plays, as a
+// native player posts them to a window: Mono's WindowsFormsSynchronizationContext posts all to
+// the thread that first made one (in the program the splash screen's, which has ended).
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace Resco.Audio
 {
@@ -156,8 +160,8 @@ namespace Resco.Audio
     {
         private readonly bool m_postEvents;
         private readonly object m_lock = new object();
-        private SynchronizationContext m_context;
-        private Timer m_timer;
+        private Control m_window;
+        private System.Threading.Timer m_timer;
         private readonly Stopwatch m_clock = new Stopwatch();
         private int m_durationMs;
         private int m_startMs;
@@ -166,7 +170,7 @@ namespace Resco.Audio
 
         public event AsynCompletedEventHandler AsyncCompleted;
 
-        /// <param name="postEvents">Raise events on the synchronization context of the thread that calls Play.</param>
+        /// <param name="postEvents">Raise events on the thread that calls Play (through its message loop).</param>
         public AudioPlayer(bool postEvents)
         {
             m_postEvents = postEvents;
@@ -210,11 +214,15 @@ namespace Resco.Audio
                     return;
                 if (m_startMs >= m_durationMs)
                     m_startMs = 0;
-                m_context = SynchronizationContext.Current;
+                if (m_postEvents && m_window == null)
+                {
+                    m_window = new Control();
+                    m_window.CreateControl();
+                }
                 m_state = AudioState.Playing;
                 int run = ++m_run;
                 m_clock.Restart();
-                m_timer = new Timer(_ => Tick(run), null, 50, 50);
+                m_timer = new System.Threading.Timer(_ => Tick(run), null, 50, 50);
             }
         }
 
@@ -232,6 +240,8 @@ namespace Resco.Audio
         public void Dispose()
         {
             Close();
+            if (m_window != null)
+                m_window.Dispose();
         }
 
         private void StopTimer()
@@ -246,7 +256,13 @@ namespace Resco.Audio
 
         private void Tick(int run)
         {
-            SynchronizationContext context;
+            MethodInvoker raise = () =>
+            {
+                lock (m_lock)
+                    if (run != m_run) return; // closed or restarted meanwhile
+                if (AsyncCompleted != null)
+                    AsyncCompleted(this, new AsyncCompletedEventArgs(AudioState.Paused));
+            };
             lock (m_lock)
             {
                 if (run != m_run || m_state != AudioState.Playing || m_clock.ElapsedMilliseconds + m_startMs < m_durationMs)
@@ -254,19 +270,14 @@ namespace Resco.Audio
                 StopTimer();
                 m_startMs = m_durationMs;
                 m_state = AudioState.Paused;
-                context = m_context;
+                // Posted under the lock, so Dispose (after Close) never meets a posting tick.
+                if (m_postEvents)
+                {
+                    m_window.BeginInvoke(raise);
+                    return;
+                }
             }
-            SendOrPostCallback raise = _ =>
-            {
-                lock (m_lock)
-                    if (run != m_run) return; // closed or restarted meanwhile
-                if (AsyncCompleted != null)
-                    AsyncCompleted(this, new AsyncCompletedEventArgs(AudioState.Paused));
-            };
-            if (m_postEvents && context != null)
-                context.Post(raise, null);
-            else
-                raise(null);
+            raise();
         }
     }
 
