@@ -19,7 +19,7 @@ namespace sydaNia.Tests
         private static ProgramSession OpenProject1()
         {
             var s = new ProgramSession();
-            s.Run(m => ((AdvancedListEx)ProgramSession.Get(m, "advListEx_Projects")).DataRows[0].Selected = true);
+            s.Run(m => ((AdvancedListEx)ProgramSession.Get(m, "advListEx_Projects")).ActiveRowIndex = 0);
             ProgramSession.WaitFor(() => s.Run(m => App.Instance.CurrentMediaOwnerInfo.MediaOwnerID == ProgramSession.Project1), "project 1");
             return s;
         }
