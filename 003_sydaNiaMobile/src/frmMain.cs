@@ -263,6 +263,8 @@ namespace sydaNia.Mobile
 					MsgBox.ShowWarning(App.Instance.LastError);
 				}
 				Populate_ProjectList(null);
+				// The tab bar starts on the project tab; its handlers read the selected tab.
+				this.toolbarMain.SelectedIndex = (int)TabControlPages.Project;
 				SetCurrentProjectState(false);
 
 				bInitialized = true;
@@ -331,6 +333,7 @@ namespace sydaNia.Mobile
 		private void frmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			App.ApplicationCloseRequest = true;
+			DestroyAutoHideInfoLabelTimer();
 			try
 			{
 				EnableDisable_FSWGlobalMedia(false);
@@ -362,7 +365,7 @@ namespace sydaNia.Mobile
 		/// </summary>
 		private void UIThread(MethodInvoker aCode)
 		{
-			if (this.IsDisposed)
+			if (this.IsDisposed || !this.IsHandleCreated)
 				return;
 			if (this.InvokeRequired)
 			{
@@ -507,7 +510,7 @@ namespace sydaNia.Mobile
 				delegate { return dm.LoadCatalogDataFromDB(dm.CurrentProject_DB_ID, false); },
 				delegate { return dm.LoadDeviceAutoIncData(dm.CurrentProject_DB_ID, false); },
 				delegate { return dm.LoadSyncLogInfosFromFile_Temp(dm.CurrentProject_DB_ID, false); },
-				delegate { return dm.LoadProjectMembersOfCurProject(false); },
+				delegate { return dm.LoadProjectMembersOfCurProject(false) && dm.LoadProjectProcessesOfCurProject(false); },
 				delegate { return dm.LoadProjectMediasOfCurProject(false); },
 				delegate { return dm.LoadUserFieldDataOfCurProject(false); },
 			};

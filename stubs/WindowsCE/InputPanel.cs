@@ -1,10 +1,9 @@
 // Stand-in for Microsoft.WindowsCE.Forms.InputPanel, the soft input panel (SIP). There is no
-// panel to show here: Enabled only records the state and raises EnabledChanged. The program's
-// forms keep their device size on the larger X screen, so the visible desktop is the client area
-// of the form shown last (the screen's working area while no form is shown).
+// panel to show here: Enabled only records the state and raises EnabledChanged; the visible
+// desktop is the device's: the 240x320 screen below the 26-pixel task bar (the X screen the
+// program runs on is larger than the device).
 using System;
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace Microsoft.WindowsCE.Forms
 {
@@ -29,14 +28,7 @@ namespace Microsoft.WindowsCE.Forms
 
         public Rectangle VisibleDesktop
         {
-            get
-            {
-                Form shown = null;
-                foreach (Form form in Application.OpenForms)
-                    if (form.Visible)
-                        shown = form;
-                return shown != null ? new Rectangle(Point.Empty, shown.ClientSize) : Screen.PrimaryScreen.WorkingArea;
-            }
+            get { return new Rectangle(0, 26, 240, 294); }
         }
     }
 }

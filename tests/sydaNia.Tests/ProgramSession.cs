@@ -26,7 +26,8 @@ namespace sydaNia.Tests
         public frmMain Main { get; private set; }
         private readonly Thread m_ui;
 
-        public ProgramSession(bool aWithData = true, int aOptions = 0xF8, bool aWaitForStart = true)
+        /// <param name="aPrepare">Runs on the laid-out data folder and registry before the start.</param>
+        public ProgramSession(bool aWithData = true, int aOptions = 0xF8, bool aWaitForStart = true, Action<string> aPrepare = null)
         {
             string card = Path.Combine(Root, "Storage Card");
             DataPath = Path.Combine(card, "rentanor", "sydaNia2");
@@ -40,6 +41,7 @@ namespace sydaNia.Tests
             using (RegistryKey cu = Registry.CurrentUser.CreateSubKey(Key))
                 cu.SetValue("Options", aOptions, RegistryValueKind.DWord);
             ResetProgramState();
+            aPrepare?.Invoke(DataPath);
 
             m_ui = new Thread(delegate () { typeof(App).GetMethod("Main", Any).Invoke(null, null); });
             m_ui.SetApartmentState(ApartmentState.STA);
@@ -143,26 +145,19 @@ namespace sydaNia.Tests
 
         public void Dispose()
         {
-            // A window change starts frmMain's media check 500 ms later on a pool thread
-            // (CheckTrackedMedia); with the window watcher off and a started check done, none is
-            // left to reach the closed form.
-            try
-            {
-                if (Main != null && !Main.IsDisposed)
-                {
-                    Run(m => { object w = Get(m, "m_WindowWatcher"); if (w != null) w.GetType().GetProperty("Enabled").SetValue(w, false, null); });
-                    WaitFor(() => !Run(m => (bool)Get(m, "_mediaCheckInProgress")), "the media check");
-                }
-            }
-            catch (InvalidOperationException) { }
+            // A window change schedules the tracked-media check 500 ms ahead (frmMain.5); it must
+            // run while the form still exists.
+            Thread.Sleep(700);
             try { if (Main != null && !Main.IsDisposed) Main.BeginInvoke(new MethodInvoker(Main.Close)); } catch (InvalidOperationException) { }
             m_ui.Join(TimeSpan.FromSeconds(30));
-            // Mono's wrapper of the imaging factory (a static of the library) would release itself
-            // through the ended UI thread when the test domain unloads; a new process has none.
+            // The imaging factory (COM) goes with the program as with its process; left to the
+            // finalizer, it would post its release to the ended UI thread.
             FieldInfo factory = typeof(IImaging.ImageUtils).GetField("factory", Any);
             if (factory.GetValue(null) != null)
+            {
                 System.Runtime.InteropServices.Marshal.FinalReleaseComObject(factory.GetValue(null));
-            factory.SetValue(null, null);
+                factory.SetValue(null, null);
+            }
             try { Directory.Delete(Root, true); } catch { }
         }
     }

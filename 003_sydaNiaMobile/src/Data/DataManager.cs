@@ -854,7 +854,8 @@ namespace sydaNia.Mobile.Data
 
     /// <summary>
     /// Records a changed file for the next sync. The AppDataPath prefix is cut off so the entry is
-    /// relative. Example: "&lt;AppDataPath&gt;\db_1\catalog.cag" becomes "\db_1\catalog.cag".
+    /// relative. Example: "&lt;AppDataPath&gt;\db_1\catalog.cag" becomes "\db_1\catalog.cag"; the
+    /// entry keeps "\" as separator, whatever the system's is (the list reads rows by it).
     /// </summary>
     public void AddSyncFileInfo( string aID, string aFileName, SyncFileTypes aSyncFileType, DateTime aModifyDate )
     {
@@ -862,7 +863,7 @@ namespace sydaNia.Mobile.Data
       {
         NewSyncFiles = new SyncFileCollection();
       }
-      string relSyncFileName = aFileName.Replace( App.Instance.AppDataPath, "" );
+      string relSyncFileName = aFileName.Replace( App.Instance.AppDataPath, "" ).Replace( Path.DirectorySeparatorChar, '\\' );
       NewSyncFiles.AddNewSyncFileItem( aID, relSyncFileName, aSyncFileType, aModifyDate );
       if ( App.DebugModeOn )
       {
@@ -2686,14 +2687,15 @@ namespace sydaNia.Mobile.Data
 
     /// <summary>
     /// Reads every project folder, a name of exactly 32 characters, that contains
-    /// pj_&lt;folder&gt;.pjt. The result reflects only the last project file tried: one failing
-    /// file after a good one gives false.
+    /// pj_&lt;folder&gt;.pjt. False when none loaded or a project file failed (its message is then
+    /// in LastError); the others are loaded all the same.
     /// </summary>
     public bool LoadProjects()
     {
       bool result = false;
       if ( App.DebugModeOn ) sw = Stopwatch.StartNew();
       int projs_found = 0;
+      bool projs_failed = false;
 
       try
       {
@@ -2713,10 +2715,12 @@ namespace sydaNia.Mobile.Data
               DebugLog.Instance.REPORT( App.Instance.LastError );
               App.Instance.LastError = string.Format( "Projekt\r\n{0}\r\nkann nicht geladen werden!", fileName );
               result = false;
+              projs_failed = true;
             }
             else
             {
-              result = true;
+              // A project that failed before keeps the result false.
+              result = !projs_failed;
               projs_found++;
             }
           }
@@ -3548,7 +3552,10 @@ namespace sydaNia.Mobile.Data
         thisResult = SaveUserFieldDataToDB( projFolderPath, curProjID );
         if ( thisResult == SaveResults.Error )
         {
-          sris.Items.Add( thisResult, "ZusatzInfos: " + App.Instance.LastError );
+          // A media error may stand under the same key already: both are kept.
+          string mediaError;
+          sris.Items.TryGetValue( thisResult, out mediaError );
+          sris.Items[thisResult] = ( mediaError != null ? mediaError + "\r\n" : null ) + "ZusatzInfos: " + App.Instance.LastError;
         }
 
         App.Instance.LastError = null;

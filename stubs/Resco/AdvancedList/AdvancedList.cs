@@ -84,17 +84,20 @@ namespace Resco.Controls.AdvancedList
         public int ActiveRowIndex
         {
             get { return m_active; }
-            set
-            {
-                int v = value >= 0 && value < m_rows.Count ? value : -1;
-                if (v == m_active)
-                    return;
-                m_active = v;
-                m_selectedCell = null;
-                RowsChanged();
-                if (v >= 0)
-                    RowSelect?.Invoke(this, new RowEventArgs(m_rows[v], v));
-            }
+            set { Activate(value, true); }
+        }
+
+        /// <summary>Makes a row active; Row.Selected does so without RowSelect.</summary>
+        internal void Activate(int value, bool raiseRowSelect)
+        {
+            int v = value >= 0 && value < m_rows.Count ? value : -1;
+            if (v == m_active)
+                return;
+            m_active = v;
+            m_selectedCell = null;
+            RowsChanged();
+            if (v >= 0 && raiseRowSelect)
+                RowSelect?.Invoke(this, new RowEventArgs(m_rows[v], v));
         }
 
         public Row SelectedRow => m_active >= 0 ? m_rows[m_active] : null;
@@ -613,7 +616,8 @@ namespace Resco.Controls.AdvancedList
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            if (m_mouseDown && TouchScrolling)
+            // Only a move with the button held drags: a dialog opened on the press takes the release.
+            if (m_mouseDown && TouchScrolling && e.Button == MouseButtons.Left)
             {
                 if (!m_dragging && Math.Abs(e.Y - m_downY) > DragThreshold)
                 {
