@@ -264,9 +264,7 @@ namespace sydaNia.Mobile
 			string loadID = m_curLoadID;
 			if(!forceRebuild)
 			{
-				// The rows read the project's places and processes (place rows, "PCY" catalog entries).
-				if (!App.Instance.DataMan.LoadProjectPlacesOfCurProject(false) || !App.Instance.DataMan.LoadProjectProcessesOfCurProject(false) ||
-					!App.Instance.DataMan.LoadProtocolDetailDataByID(false, App.Instance.DataMan.CurrentProtocolID, BusinessItemTypes.ProtocolReport, true))
+				if (!App.Instance.DataMan.LoadProtocolDetailDataByID(false, App.Instance.DataMan.CurrentProtocolID, BusinessItemTypes.ProtocolReport, true))
 				{
 					ResetIfError();
 					MsgBox.ShowWarning(App.Instance.LastError);

@@ -510,7 +510,7 @@ namespace sydaNia.Mobile
 				delegate { return dm.LoadCatalogDataFromDB(dm.CurrentProject_DB_ID, false); },
 				delegate { return dm.LoadDeviceAutoIncData(dm.CurrentProject_DB_ID, false); },
 				delegate { return dm.LoadSyncLogInfosFromFile_Temp(dm.CurrentProject_DB_ID, false); },
-				delegate { return dm.LoadProjectMembersOfCurProject(false) && dm.LoadProjectProcessesOfCurProject(false); },
+				delegate { return dm.LoadProjectMembersOfCurProject(false) && dm.LoadProjectProcessesOfCurProject(false) && dm.LoadProjectPlacesOfCurProject(false); },
 				delegate { return dm.LoadProjectMediasOfCurProject(false); },
 				delegate { return dm.LoadUserFieldDataOfCurProject(false); },
 			};

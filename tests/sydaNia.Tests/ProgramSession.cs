@@ -146,10 +146,21 @@ namespace sydaNia.Tests
         public void Dispose()
         {
             // A window change schedules the tracked-media check 500 ms ahead (frmMain.5); it must
-            // run while the form still exists.
-            Thread.Sleep(700);
+            // run while the form still exists, and no new one may start (the program stops its
+            // window watcher on closing too).
+            try
+            {
+                Run(m => ((OpenNETCF.Windows.Forms.WindowWatcher)Get(m, "m_WindowWatcher")).Enabled = false);
+                WaitFor(() => !Run(m => (bool)Get(m, "_mediaCheckInProgress")), "the media check", 5);
+            }
+            catch (Exception) { } // no program (start refused) or a check left waiting on a popup
             try { if (Main != null && !Main.IsDisposed) Main.BeginInvoke(new MethodInvoker(Main.Close)); } catch (InvalidOperationException) { }
             m_ui.Join(TimeSpan.FromSeconds(30));
+            // The file watchers end with the process on the device; here the next session goes on.
+            if (Main != null)
+                foreach (FieldInfo f in typeof(frmMain).GetFields(Any))
+                    if (f.FieldType == typeof(OpenNETCF.IO.FileSystemWatcher))
+                        ((IDisposable)f.GetValue(Main))?.Dispose();
             // The imaging factory (COM) goes with the program as with its process; left to the
             // finalizer, it would post its release to the ended UI thread.
             FieldInfo factory = typeof(IImaging.ImageUtils).GetField("factory", Any);
