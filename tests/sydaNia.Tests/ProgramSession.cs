@@ -49,6 +49,17 @@ namespace sydaNia.Tests
             if (!aWaitForStart) return;
             Main = WaitFor(delegate { return FindMain(); }, "frmMain");
             WaitFor(delegate { return Run(m => (bool)Get(m, "bInitialized")); }, "start-up");
+            SplashClosed();
+        }
+
+        /// <summary>
+        /// The splash closes on a thread of its own (App.CloseSplash); a splash thread left running
+        /// shares the X connection and takes the other threads' events.
+        /// </summary>
+        private static void SplashClosed()
+        {
+            try { WaitFor(() => typeof(App).GetField("splash", Any).GetValue(null) == null, "the splash to close", 5); }
+            catch (TimeoutException) { }
         }
 
         public static string RepoDir
@@ -150,12 +161,13 @@ namespace sydaNia.Tests
             // window watcher on closing too).
             try
             {
-                Run(m => ((OpenNETCF.Windows.Forms.WindowWatcher)Get(m, "m_WindowWatcher")).Enabled = false);
-                WaitFor(() => !Run(m => (bool)Get(m, "_mediaCheckInProgress")), "the media check", 5);
+                Run(m => { ((OpenNETCF.Windows.Forms.WindowWatcher)Get(m, "m_WindowWatcher")).Enabled = false; Call(m, "DestroyAutoHideInfoLabelTimer"); });
+                WaitFor(() => !Run(m => (bool)Get(m, "_mediaCheckInProgress")), "the media check");
             }
             catch (Exception) { } // no program (start refused) or a check left waiting on a popup
             try { if (Main != null && !Main.IsDisposed) Main.BeginInvoke(new MethodInvoker(Main.Close)); } catch (InvalidOperationException) { }
             m_ui.Join(TimeSpan.FromSeconds(30));
+            SplashClosed();
             // The file watchers end with the process on the device; here the next session goes on.
             if (Main != null)
                 foreach (FieldInfo f in typeof(frmMain).GetFields(Any))
