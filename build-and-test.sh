@@ -14,4 +14,13 @@ mkdir -p "$DEVICE/device/Windows" && touch "$DEVICE/device/Windows/phone.dll"
 ln -s "$PWD"/stubs/device/* "$DEVICE/device/Windows/"
 export HOME="$DEVICE" MONO_REGISTRY_PATH="$DEVICE/registry" SYDANIA_DEVICE_ROOT="$DEVICE/device" TMPDIR="$DEVICE/tmp" LANG=C.UTF-8 MONO_IOMAP=all \
        PATH="$DEVICE/device/Windows:$PATH" LD_LIBRARY_PATH="$PWD/tests/sydaNia.Tests/bin/Release/net48"
-xvfb-run -a -s "-screen 0 1024x768x24" mono "$RUNNER" tests/sydaNia.Tests/bin/Release/net48/sydaNia.Tests.dll -parallel none -noshadow "$@"
+TESTS=tests/sydaNia.Tests/bin/Release/net48/sydaNia.Tests.dll
+run() { xvfb-run -a -s "-screen 0 1024x768x24" mono "$RUNNER" "$TESTS" -parallel none -noshadow "$@"; }
+if [ $# -gt 0 ]; then run "$@"; exit; fi
+# The program keeps its state in statics and threads as on the device, where each start is a new
+# process: each test class runs in a process of its own.
+failed=0
+for class in $(grep -ho 'public class [A-Za-z0-9]*Tests' tests/sydaNia.Tests/*.cs | cut -d' ' -f3 | sort); do
+  run -class "sydaNia.Tests.$class" || failed=1
+done
+exit $failed

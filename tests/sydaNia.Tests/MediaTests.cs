@@ -60,8 +60,8 @@ namespace sydaNia.Tests
                 Assert.Matches(@"^P\d\d-\d{4}-\d{12}\.jpg$", moved);
                 string path = Path.Combine(s.DataPath, ProgramSession.Project1, "mpj_" + ProgramSession.Project1, moved);
                 Assert.True(File.Exists(path));
-                string sync = File.ReadAllText(Directory.GetFiles(s.DataPath, "syncfiles.sfs", SearchOption.AllDirectories).Single(), System.Text.Encoding.Default);
-                Assert.Contains(moved + "\u00FE", sync);
+                ProgramSession.WaitFor(() => Directory.GetFiles(s.DataPath, "syncfiles.sfs", SearchOption.AllDirectories)
+                    .Any(f => File.ReadAllText(f, System.Text.Encoding.Default).Contains(moved + "\u00FE")), "the sync list");
 
                 string id = s.Run(m => App.Instance.DataMan.ProjectMedias.GetAllProjectMedia(ProgramSession.Project1, "mpj_", null).Single(i => i.Filename == moved).ID);
                 var rows = (AdvancedListEx)ProgramSession.Get(list, "advListEx_MediaList");

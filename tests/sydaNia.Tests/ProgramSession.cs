@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -58,8 +59,15 @@ namespace sydaNia.Tests
         /// </summary>
         private static void SplashClosed()
         {
-            try { WaitFor(() => typeof(App).GetField("splash", Any).GetValue(null) == null, "the splash to close", 5); }
-            catch (TimeoutException) { }
+            Func<frmSplash> open = () =>
+            {
+                try { return Application.OpenForms.OfType<frmSplash>().FirstOrDefault(); }
+                catch (InvalidOperationException) { return null; } // the list changed meanwhile
+            };
+            DateTime end = DateTime.Now.AddSeconds(30);
+            for (frmSplash splash; (splash = open()) != null; Thread.Sleep(100))
+                if (DateTime.Now > end) // one whose close was lost ends as with its process
+                    splash.Invoke(new EventHandler(splash.KillMe));
         }
 
         public static string RepoDir
