@@ -44,16 +44,6 @@ namespace sydaNia.Tests
             return ProgramSession.Call(m, aGetter, false);
         }
 
-        /// <summary>A tap on a cell (press and release at its centre), on the UI thread.</summary>
-        private static void Tap(AdvancedList aList, int aRow, int aCell)
-        {
-            aList.EnsureVisible(aRow);
-            System.Drawing.Rectangle b = aList.GetCellBounds(aRow, aCell);
-            var e = new MouseEventArgs(MouseButtons.Left, 1, b.X + b.Width / 2, b.Y + b.Height / 2, 0);
-            ProgramSession.Call(aList, "OnMouseDown", e);
-            ProgramSession.Call(aList, "OnMouseUp", e);
-        }
-
         private static int RowOf(AdvancedList aList, Func<Row, bool> aMatch)
         {
             for (int i = 0; i < aList.DataRows.Count; i++)
@@ -91,16 +81,6 @@ namespace sydaNia.Tests
             return null;
         }
 
-        /// <summary>
-        /// Back in front after a dialog, the main form checks tracked media 500 ms later (window
-        /// watcher); the session ends only after that check, which needs the form.
-        /// </summary>
-        private static void AfterDialogs(ProgramSession s)
-        {
-            Thread.Sleep(400);
-            ProgramSession.WaitFor(() => !s.Run(m => (bool)ProgramSession.Get(m, "_mediaCheckInProgress")), "media check");
-        }
-
         private static string Ptl(ProgramSession s)
         {
             return Path.Combine(s.DataPath, ProgramSession.Project1, "pt_" + Protocol + ".ptl");
@@ -116,7 +96,7 @@ namespace sydaNia.Tests
                 s.Run(m =>
                 {
                     var list = (AdvancedList)ProgramSession.Get(Page(m, "GetPageMember"), "advListEx_Member");
-                    Tap(list, RowOf(list, r => r.StringData[0] == Berger), 0);
+                    ProtocolTests.Tap(list, RowOf(list, r => r.StringData[0] == Berger), 0);
                     m.I_PerformSave(false);
                 });
                 Assert.Equal("True", SavedRow(Ptl(s), "ProjectMember", "ProjectMember_GUID", Berger)["OnSite"]);
@@ -140,7 +120,7 @@ namespace sydaNia.Tests
                         for (int i = 0; i < aSet.Length; i++) ups[i].Value = aSet[i];
                         ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Right);
                     });
-                    Tap(list, RowOf(list, r => r.StringData[0] == Electrics), 0);
+                    ProtocolTests.Tap(list, RowOf(list, r => r.StringData[0] == Electrics), 0);
                 });
                 open(new decimal[] { 1, 3 });     // Polier, Facharbeiter (master table Employee order)
                 Dictionary<string, string> row = SavedRow(Ptl(s), "ProjectCraft", "ProjectCompany_GUID", Electrics);
@@ -153,7 +133,6 @@ namespace sydaNia.Tests
                 counts.Clear();
                 open(new decimal[0]);
                 Assert.Equal(new decimal[] { 1, 3, 0 }, counts);
-                AfterDialogs(s);
             }
         }
 
@@ -191,7 +170,6 @@ namespace sydaNia.Tests
                         bool added = File.ReadAllText(ads, Encoding.Default).Contains("k.schulz@geruest.example");
                         Assert.Equal(answer == DialogResult.Yes, added);
                     }
-                    AfterDialogs(s);
                 }
                 finally
                 {
@@ -204,7 +182,7 @@ namespace sydaNia.Tests
         {
             object page = Page(m, "GetPageProcess");
             var list = (AdvancedList)ProgramSession.Get(page, "advListEx_ProcessList");
-            Tap(list, RowOf(list, r => r.StringData[0] == aProcess), 2);
+            ProtocolTests.Tap(list, RowOf(list, r => r.StringData[0] == aProcess), 2);
             return (AdvancedList)ProgramSession.Get(page, "advListEx_ProcessDetail");
         }
 
@@ -222,9 +200,9 @@ namespace sydaNia.Tests
                 s.Run(m =>
                 {
                     AdvancedList detail = ProcessDetail(m, Electrics);
-                    Tap(detail, EditRow(detail, "RealProgress"), 2);
+                    ProtocolTests.Tap(detail, EditRow(detail, "RealProgress"), 2);
                     var popup = m.Controls.OfType<sydaNia.MobileLib.RescoEx.PopupComboList>().Single(p => p.Visible);
-                    Tap(popup, 6, 0);     // "-", 0, 10, ... : 50 %
+                    ProtocolTests.Tap(popup, 6, 0);     // "-", 0, 10, ... : 50 %
                     m.I_PerformSave(false);
                 });
                 Assert.Equal("50", SavedRow(Ptl(s), "ProjectCraft", "ProjectCompany_GUID", Electrics)["RealProgress"]);
@@ -265,13 +243,12 @@ namespace sydaNia.Tests
                 DateTime start = s.Run(m =>
                 {
                     AdvancedList detail = ProcessDetail(m, Electrics);
-                    Tap(detail, EditRow(detail, "RealStart"), 2);
+                    ProtocolTests.Tap(detail, EditRow(detail, "RealStart"), 2);
                     return App.Instance.DataMan.Protocols.GetProtocolProcessByPJPID(Electrics).RealStartDate;
                 });
                 Assert.Contains("darf nicht nach dem", refused.Text);
                 Assert.True(stillOpen);
                 Assert.Equal(new DateTime(2026, 11, 23), start);
-                AfterDialogs(s);
             }
         }
     }
