@@ -174,7 +174,9 @@ namespace sydaNia.Mobile {
         // 
         new Thread(new ThreadStart(StartSplash))
           {
-            Priority = ThreadPriority.AboveNormal
+            Priority = ThreadPriority.AboveNormal,
+            // The splash ends with the program, also when the program exits before its close arrives.
+            IsBackground = true
           }.Start();
 
         do

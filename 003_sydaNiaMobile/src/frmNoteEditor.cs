@@ -113,6 +113,7 @@ namespace sydaNia.Mobile {
         this.richTextBox.BringToFront();
 
         this.m_content.Resize += new EventHandler(m_content_Resize);
+        m_content_Resize(this.m_content, EventArgs.Empty);
 
         bool textLoaded = false;
         string fullpath;

@@ -1,7 +1,7 @@
 // Stand-in for Microsoft.WindowsCE.Forms.InputPanel, the soft input panel (SIP). There is no
 // panel to show here: Enabled only records the state and raises EnabledChanged; the visible
 // desktop is the device's: the 240x320 screen below the 26-pixel task bar (the X screen the
-// program runs on is larger than the device).
+// program runs on is larger than the device), less the 80-pixel panel while it is enabled.
 using System;
 using System.Drawing;
 
@@ -28,7 +28,7 @@ namespace Microsoft.WindowsCE.Forms
 
         public Rectangle VisibleDesktop
         {
-            get { return new Rectangle(0, 26, 240, 294); }
+            get { return new Rectangle(0, 26, 240, enabled ? 214 : 294); }
         }
     }
 }

@@ -69,6 +69,11 @@ namespace sydaNia.Tests
                 ProgramSession.WaitFor(() => File.Exists(Path.ChangeExtension(path, ".tnp")), "the thumbnail");
                 list.Invoke(new MethodInvoker(() => list.DialogResult = DialogResult.Cancel));
                 ProgramSession.WaitFor(() => s.Run(m => m.Enabled && !list.Visible), "the media list to close");
+                // A second opening shows the kept list again.
+                s.Main.BeginInvoke(new MethodInvoker(() => ProgramSession.Call(s.Main, "OnFooterButton", BaseForm.FooterButton.Middle)));
+                ProgramSession.WaitFor(() => list.Visible && s.Run(m => m.Visible), "the media list again");
+                list.Invoke(new MethodInvoker(() => list.DialogResult = DialogResult.Cancel));
+                ProgramSession.WaitFor(() => s.Run(m => m.Enabled && !list.Visible), "the media list to close again");
             }
         }
 

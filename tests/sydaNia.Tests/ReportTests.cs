@@ -103,29 +103,33 @@ namespace sydaNia.Tests
             using (var s = new ProgramSession())
             {
                 Page_Report page = OpenReports(s);
-                OnForm<frmPlaceSystem>(f =>
+                for (int i = 0; i < 2; i++) // the second one in the session shows the kept forms again
                 {
-                    var tree = (TreeView)ProgramSession.Get(f, "tvPlace");
-                    tree.SelectedNode = Node(tree.Nodes, "Bürogebäude Isarpark", "Erdgeschoss");
-                    Footer(f, BaseForm.FooterButton.Right);
-                });
-                OnForm<frmCatalog>(f =>
-                {
-                    var tree = (TreeView)ProgramSession.Get(f, "tvCatalog");
-                    tree.SelectedNode = Node(tree.Nodes, "Mängelkatalog", "Rohbau", "Riss im Beton");
-                    Footer(f, BaseForm.FooterButton.Right);
-                });
-                Answer(DialogResult.No); // "Neuer Report ist": OK / Mangel / Anweisung
-                s.Run(m => page.BeginNewReport());
+                    OnForm<frmPlaceSystem>(f =>
+                    {
+                        var tree = (TreeView)ProgramSession.Get(f, "tvPlace");
+                        tree.SelectedNode = Node(tree.Nodes, "Bürogebäude Isarpark", "Erdgeschoss");
+                        Footer(f, BaseForm.FooterButton.Right);
+                    });
+                    OnForm<frmCatalog>(f =>
+                    {
+                        var tree = (TreeView)ProgramSession.Get(f, "tvCatalog");
+                        tree.SelectedNode = Node(tree.Nodes, "Mängelkatalog", "Rohbau", "Riss im Beton");
+                        Footer(f, BaseForm.FooterButton.Right);
+                    });
+                    Answer(DialogResult.No); // "Neuer Report ist": OK / Mangel / Anweisung
+                    s.Run(m => page.BeginNewReport());
+                }
 
+                Assert.Equal("2", ReportRow(ProtocolFile(s), "P00-000006")["ObjType"]);
                 Dictionary<string, string> row = ReportRow(ProtocolFile(s), "P00-000005");
                 Assert.Equal("9D5C3F3F8344AFBD88422C4069319036", row["Place_GUID"]);
                 Assert.Equal("372DEAA736C6E98A4EB6296AFFBDE0FF", row["Catalog_GUID"]);
                 Assert.Equal("CAG", row["Catalog_Type"]);
                 Assert.Equal("2", row["ObjType"]); // Fault
-                Assert.Contains(ProgramSession.Project1 + "\u00fe2\u00fe5\u00fe",
+                Assert.Contains(ProgramSession.Project1 + "\u00fe2\u00fe6\u00fe",
                     File.ReadAllText(Path.Combine(s.DataPath, "db_3709028AF11C0D4A6D5FBE49F5DDB70B", "deviceinc.aiv")));
-                Assert.Equal("P00-000005", s.Run(m => ((AdvancedListEx)ProgramSession.Get(page, "advListEx_ReportList")).DataRows[0].StringData[4]));
+                Assert.Equal("P00-000006", s.Run(m => ((AdvancedListEx)ProgramSession.Get(page, "advListEx_ReportList")).DataRows[0].StringData[4]));
             }
         }
 

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using Microsoft.Win32;
 using Resco.Controls.AdvancedList;
+using sydaNia.Mobile;
 using sydaNia.MobileLib.RescoEx;
 using Xunit;
 
@@ -32,9 +34,14 @@ namespace sydaNia.Tests
         [Fact]
         public void WithoutDataTheFirstStartHintEndsTheProgram()
         {
-            using (var answer = new DialogAnswer(System.Windows.Forms.DialogResult.Yes))
             using (new ProgramSession(false, 0xFFFF, false))
-                Assert.Contains("zum ersten Mal", ProgramSession.WaitFor(() => answer.Text, "the hint"));
+            {
+                // The process ends after the hint, the splash's thread with it.
+                var splash = ProgramSession.WaitFor(() => ProgramSession.Get(typeof(App), "splash") is frmSplash f && f.splashReady ? f : null, "the splash");
+                Assert.True((bool)splash.Invoke(new Func<bool>(() => System.Threading.Thread.CurrentThread.IsBackground)));
+                using (var answer = new DialogAnswer(System.Windows.Forms.DialogResult.Yes))
+                    Assert.Contains("zum ersten Mal", ProgramSession.WaitFor(() => answer.Text, "the hint"));
+            }
         }
     }
 }

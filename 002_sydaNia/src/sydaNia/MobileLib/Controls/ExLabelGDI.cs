@@ -530,6 +530,7 @@ namespace sydaNia.MobileLib.Controls
 				m_MEMDC.Dispose();
 			if (m_FontEx != null)
 				m_FontEx.Dispose();
+			m_FontEx = null;
 			if (m_BorderPen != null)
 				m_BorderPen.Dispose();
 		}
