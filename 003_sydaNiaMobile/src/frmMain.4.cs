@@ -784,7 +784,7 @@ namespace sydaNia.Mobile
         switch (ext)
         {
           case ".wav":
-            if (NewMediaFileTracked(new FileInfo(e.OldName), MediaTypes.Sound))
+            if (NewMediaFileTracked(new FileInfo(e.FullPath), MediaTypes.Sound))
             {
               if (App.IsActiveApplication)
               {

@@ -229,6 +229,9 @@ int GetWindowRect(intptr_t hwnd, RECT *rect)
     return 0;
 }
 
+/* MessageBeep queues the tone and returns at once; there is no sound device to play it on. */
+int MessageBeep(unsigned type) { return 1; }
+
 /* ---- shell ----------------------------------------------------------------------------- */
 
 int SipShowIM(int flags) { return 1; }

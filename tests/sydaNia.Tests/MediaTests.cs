@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -69,6 +70,14 @@ namespace sydaNia.Tests
                 ProgramSession.WaitFor(() => File.Exists(Path.ChangeExtension(path, ".tnp")), "the thumbnail");
                 list.Invoke(new MethodInvoker(() => list.DialogResult = DialogResult.Cancel));
                 ProgramSession.WaitFor(() => s.Run(m => m.Enabled && !list.Visible), "the media list to close");
+
+                // A voice note is recorded as ~rec2.wav and renamed when done (by rename(2), as mv
+                // does; Mono's File.Move links and unlinks).
+                string note = Path.Combine(Environment.GetEnvironmentVariable("SYDANIA_DEVICE_ROOT"), "~rec2.wav");
+                File.WriteAllBytes(note, new byte[44]);
+                ProgramSession.WaitFor(() => ((OpenNETCF.IO.FileSystemWatcher)ProgramSession.Get(s.Main, "m_fswTempCreatedWavMedia"))?.EnableRaisingEvents == true, "the watchers of the voice note");
+                Process.Start("mv", string.Format("\"{0}\" \"{1}\"", note, Path.Combine(Path.GetDirectoryName(note), "Rec2.wav"))).WaitForExit();
+                ProgramSession.WaitFor(() => MediaRows(s).Select(l => l.Split('\u00FE')).Any(f => f.Length > 4 && f[4] == "1"), "the filed voice note");
             }
         }
 

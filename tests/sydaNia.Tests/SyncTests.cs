@@ -20,6 +20,7 @@ namespace sydaNia.Tests
     public class SyncTests
     {
         const string DB = "3709028AF11C0D4A6D5FBE49F5DDB70B";
+        const string Binary = "crlf.bin";
 
         /// <summary>
         /// pyftpdlib on a free loopback port with the user sydania, a folder with in/ and out/.
@@ -66,18 +67,24 @@ namespace sydaNia.Tests
         }
 
         /// <summary>
-        /// The program starts on the sample data with the host's port and a saved change of the
-        /// second project's file in its sync list.
+        /// The program starts on the sample data with the host's port and saved changes in its sync
+        /// list: the second project's file and Binary, random bytes with 40 CRLF pairs, which the
+        /// zip stores as they are.
         /// </summary>
         private static ProgramSession StartWithChange(FtpHost aHost)
         {
             var s = new ProgramSession();
+            byte[] binary = new byte[4096];
+            new Random(26).NextBytes(binary);
+            for (int i = 0; i < 40; i++) { binary[i * 100] = 13; binary[i * 100 + 1] = 10; }
+            File.WriteAllBytes(Path.Combine(s.DataPath, ProgramSession.Project2, Binary), binary);
             s.Run(m =>
             {
                 Mobile.Data.DataManager dm = App.Instance.DataMan;
                 dm.DBInfos.Items[0].HostFTPPort = aHost.Port;
                 string project = ProgramSession.Project2;
                 dm.AddSyncFileInfo(project, Path.Combine(s.DataPath, project, "pj_" + project + ".pjt"), SyncFileTypes.DataFile, DateTime.Now);
+                dm.AddSyncFileInfo(project, Path.Combine(s.DataPath, project, Binary), SyncFileTypes.DataFile, DateTime.Now);
                 ProgramSession.Call(dm, "SaveSyncFileInfo", DB);
             });
             return s;
@@ -128,10 +135,16 @@ namespace sydaNia.Tests
                 Assert.Equal(MobileLib.Const.FileExt_SYNCDATA, Path.GetExtension(package));
                 using (ZipArchive zip = ZipFile.OpenRead(package))
                 {
-                    ZipArchiveEntry entry = Assert.Single(zip.Entries);
+                    Assert.Equal(2, zip.Entries.Count);
+                    ZipArchiveEntry entry = zip.Entries[0];
                     Assert.Equal(ProgramSession.Project2 + "/pj_" + ProgramSession.Project2 + ".pjt", entry.FullName);
                     using (var reader = new StreamReader(entry.Open()))
                         Assert.Equal(File.ReadAllText(Path.Combine(s.DataPath, ProgramSession.Project2, "pj_" + ProgramSession.Project2 + ".pjt")), reader.ReadToEnd());
+                    using (var bytes = new MemoryStream())
+                    {
+                        zip.GetEntry(ProgramSession.Project2 + "/" + Binary).Open().CopyTo(bytes);
+                        Assert.Equal(File.ReadAllBytes(Path.Combine(s.DataPath, ProgramSession.Project2, Binary)), bytes.ToArray());
+                    }
                 }
                 Assert.Equal(SyncLogStates.Sent, LastSent(s).SyncLogState);
             }

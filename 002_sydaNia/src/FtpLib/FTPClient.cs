@@ -136,7 +136,9 @@ namespace FtpLib
         return false;
       }
 
-      // The data connection is opened before the upload command is sent.
+      // Binary type, so the server keeps the bytes as they are; the data connection is opened
+      // before the upload command is sent.
+      connection.SendCommand(new FtpCommand(FtpCommandType.TransferType, "I"));
       NetworkStream dataStream = connection.getDataStream(mode);
       if (dataStream == null)
       {

@@ -1,9 +1,10 @@
-using System.Media;
+using System.Runtime.InteropServices;
 
 namespace sydaNia.MobileLib
 {
   /// <summary>
-  /// Plays the system sound that belongs to a message-box tone.
+  /// Plays the system sound that belongs to a message-box tone: the tones are MessageBeep's types,
+  /// and the system plays the sound while the call returns at once.
   /// </summary>
   public static class Speaker
   {
@@ -16,16 +17,12 @@ namespace sydaNia.MobileLib
       MB_ICONASTERISK = 0x40
     }
 
+    [DllImport("coredll.dll")]
+    private static extern bool MessageBeep(Tones uType);
+
     public static void Beep(Tones aTone)
     {
-      switch (aTone)
-      {
-        case Tones.MB_ICONHAND: SystemSounds.Hand.Play(); break;
-        case Tones.MB_ICONQUESTION: SystemSounds.Question.Play(); break;
-        case Tones.MB_ICONEXCLAMATION: SystemSounds.Exclamation.Play(); break;
-        case Tones.MB_ICONASTERISK: SystemSounds.Asterisk.Play(); break;
-        default: SystemSounds.Beep.Play(); break;
-      }
+      MessageBeep(aTone);
     }
   }
 }
