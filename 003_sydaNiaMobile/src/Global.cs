@@ -435,6 +435,8 @@ public static class Global
             frmContactInfo dlg = FormFactory.Create<frmContactInfo>();
 
             dlg.IParent = aParent;
+            // The footer's middle button opens the contact's media and shows whether there are any.
+            dlg.ShowFooterMedia = true;
             if (aOnlyShow)
             {
                 App.Instance.CurrentMediaOwnerInfo = new MediaOwnerInfo { MediaOwnerType = MediaOwnerTypes.mad_ };

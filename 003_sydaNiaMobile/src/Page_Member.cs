@@ -79,12 +79,13 @@ namespace sydaNia.Mobile
             // Every selection, by touch or keyboard, sets MediaOwnerID to the row's ID column.
             // That is a project member ID, or a protocol member ID for added participants.
             App.Instance.CurrentMediaOwnerInfo.MediaOwnerID = e.DataRow.StringData[(int)MemberDataCells.ID];
-            // This lets pending messages run, so the selection change is processed before the
-            // contact info opens. A release already pending clears the flag, and its CellClick
-            // opens the contact info instead.
-            Application.DoEvents();
             if (m_touchSelection)
+            {
+                // This lets pending messages run, so the selection change is processed before the
+                // contact info opens.
+                Application.DoEvents();
                 ShowSelectedContactInfo(AddressIDTypes.AddressID);
+            }
         }
 
         private void advListEx_Member_CellClick(object sender, CellEventArgs e)

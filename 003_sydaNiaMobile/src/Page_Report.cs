@@ -356,10 +356,12 @@ namespace sydaNia.Mobile
 				if(string.IsNullOrEmpty(this.searchPanel.SearchText) || this.searchPanel.SearchText.Length < 2)
 				{
 					aList = App.Instance.DataMan.Protocols.CurrentProtocolReports;
+					UpdateReportListFilterState(false);
 				}
 				else
 				{
 					aList = App.Instance.DataMan.Protocols.FilterReportItems(this.searchPanel.SearchText);
+					UpdateReportListFilterState(true);
 				}
 
 				if(aList != null)

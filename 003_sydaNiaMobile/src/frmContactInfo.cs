@@ -181,6 +181,7 @@ namespace sydaNia.Mobile
           // without one the button does nothing.
           Global.ShowMediaList(m_parent, MediaOwnerTypes.mad_,
                           contactInfo1.CurrentContact.ID, null);
+          CheckMediaExist();
 
         }
       }
@@ -261,6 +262,7 @@ namespace sydaNia.Mobile
         // current data.
         contactInfo1.CurrentContact = aContactItem;
         contactInfo1.RefreshList(true);
+        CheckMediaExist();
 
         // The wait cursor is hidden first, because ShowDialog blocks until the form closes.
         WaitCursor.Show(false);

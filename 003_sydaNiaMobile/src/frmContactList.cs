@@ -354,6 +354,7 @@ namespace sydaNia.Mobile
         private void mItemContSource_PRP_Click(object sender, System.EventArgs e)
         {
             ChangeToContactSource(ContactSourceTypes.PRP_All, true, false);
+            UpdateFilterButtons();
         }
         private void mItemContSource_PIM_Click(object sender, System.EventArgs e)
         {
@@ -466,7 +467,6 @@ namespace sydaNia.Mobile
         {
             try
             {
-                this.UpdateFilterButtons();
                 this.UpdateContactListStyle();
 
                 // The stored ints are cast back to enums. An out-of-range value matches no case
@@ -476,6 +476,7 @@ namespace sydaNia.Mobile
                 // Passing false for refresh avoids building the list twice. LoadData below fills
                 // it once.
                 this.ChangeToContactSource(this.ContactSource, false, false);
+                this.UpdateFilterButtons();
 
                 this.contactList1.LoadData(true, true, aSelectContactID);
 
@@ -746,8 +747,12 @@ namespace sydaNia.Mobile
             UpdateFilterButtons();
         }
         
+        /// <summary>
+        /// "Nur projektbezog. Adressen" is checked while the list shows the project-related view.
+        /// </summary>
         private void UpdateFilterButtons()
         {
+            this.mItemProjUsed.Checked = this.contactList1 != null && this.contactList1.CurrentContactSource == ContactSourceTypes.PRP_Project;
         }
 
         public void SetButtonClickTone(bool aDoClickTone)

@@ -82,7 +82,9 @@ namespace sydaNia.Mobile
         int total = 0;
         for ( int i = 0; i < m_counts.Count; i++ )
         {
-          int value = (int)m_counts[i].Value;
+          // The typed text counts: the Value keeps its old number until the text is validated.
+          decimal typed;
+          int value = (int)( decimal.TryParse( m_counts[i].Text, out typed ) ? Math.Min( Math.Max( typed, m_counts[i].Minimum ), m_counts[i].Maximum ) : m_counts[i].Value );
           if ( !value.Equals( Employees[i].Value ) ) EmployeeChanged = true;
           Employees[i].Value = value;
           total += value;
@@ -137,6 +139,7 @@ namespace sydaNia.Mobile
       this.exlGDIHeader.DrawStyle = ExLabelGDI.LabelDrawStyle.Normal;
       this.exlGDIHeader.ForeColor = System.Drawing.Color.White;
       this.exlGDIHeader.Name = "exlGDIHeader";
+      this.exlGDIHeader.PartSeparator = '|';
       this.exlGDIHeader.PaddingLeft = 6;
       this.exlGDIHeader.Size = new System.Drawing.Size(240, 18);
       this.exlGDIHeader.TabIndex = 0;

@@ -151,12 +151,15 @@ namespace sydaNia.Tests
                     Assert.Equal("Anrufen", f.LeftButtonLabel);
                     answering.Start();
                     ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Left);
+                    // One tap on another line runs its action once.
+                    ProtocolTests.Tap(lines, lines.DataRows.First(r => r.StringData[1] == "SMS senden").Index, 1);
                 });
             }
             answering.Join();
             Assert.Equal("0171 4402201\r\nanrufen?", question);
             string call = Directory.GetFiles(outbox, "*-call.txt").Except(before).Single();
             Assert.Contains("To: 0171 4402201", File.ReadAllText(call));
+            Assert.Single(Directory.GetFiles(outbox, "*-sms.txt").Except(before));
         }
     }
 }

@@ -110,7 +110,7 @@ namespace sydaNia.Tests
             {
                 OpenProtocolAndTab(s, 4);
                 var counts = new List<decimal>();
-                Action<decimal[]> open = aSet => s.Run(m =>
+                Action<decimal[], string> open = (aSet, aTyped) => s.Run(m =>
                 {
                     var list = (AdvancedList)ProgramSession.Get(Page(m, "GetPageCompany"), "advListEx_Company");
                     OnDialog<frmEmployee>(f =>
@@ -118,11 +118,13 @@ namespace sydaNia.Tests
                         var ups = (List<NumericUpDown>)ProgramSession.Get(f, "m_counts");
                         counts.AddRange(ups.Select(u => u.Value));
                         for (int i = 0; i < aSet.Length; i++) ups[i].Value = aSet[i];
+                        // Typed into Helfer's box: its text changes, not yet its Value.
+                        if (aTyped != null) ups[2].Controls.OfType<TextBox>().Single().Text = aTyped;
                         ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Right);
                     });
                     ProtocolTests.Tap(list, RowOf(list, r => r.StringData[0] == Electrics), 0);
                 });
-                open(new decimal[] { 1, 3 });     // Polier, Facharbeiter (master table Employee order)
+                open(new decimal[] { 1, 3 }, null);     // Polier, Facharbeiter (master table Employee order)
                 Dictionary<string, string> row = SavedRow(Ptl(s), "ProjectCraft", "ProjectCompany_GUID", Electrics);
                 Assert.Equal("4", row["EmployeeTotal"]);
                 Assert.Equal("Polierý1\\nFacharbeiterý3", row["EmployeeDetail"]);
@@ -131,8 +133,11 @@ namespace sydaNia.Tests
                     .DataRows.Cast<Row>().First(r => r.StringData[0] == Electrics).StringData[1]));
 
                 counts.Clear();
-                open(new decimal[0]);
+                open(new decimal[0], "2");
                 Assert.Equal(new decimal[] { 1, 3, 0 }, counts);
+                row = SavedRow(Ptl(s), "ProjectCraft", "ProjectCompany_GUID", Electrics);
+                Assert.Equal("6", row["EmployeeTotal"]);
+                Assert.Equal("Polierý1\\nFacharbeiterý3\\nHelferý2", row["EmployeeDetail"]);
             }
         }
 

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Resco.Controls.AdvancedList;
+using Resco.Controls.CommonControls;
 using sydaNia.Mobile;
 using sydaNia.MobileLib;
 using sydaNia.MobileLib.BusinessObjects;
@@ -66,6 +67,15 @@ namespace sydaNia.Tests
                     return list.ActiveRowIndex;
                 });
                 Assert.Equal(today, selected);
+
+                // A tap on a row not yet selected only selects it; a tap on the selected row opens it.
+                Func<int> tap = () => s.Run(m =>
+                {
+                    ProtocolTests.Tap((AdvancedListEx)ProgramSession.Get(page, "advListEx_Schedule"), rows.IndexOf(expected[0]), 1);
+                    return ((ToolbarControl)ProgramSession.Get(m, "toolbarMain")).SelectedIndex;
+                });
+                Assert.Equal((int)TabControlPages.Schedule, tap());
+                Assert.Equal((int)TabControlPages.Process, tap());
             }
         }
 

@@ -14,7 +14,10 @@ namespace Resco.Controls.AdvancedList
     /// Rows are drawn one below the other, each with Templates[row.TemplateIndex], the active row
     /// with its SelectedTemplateIndex. A press on a row makes it active (RowSelect); releasing it
     /// on the same row raises CellClick (ButtonClick for a button cell), enters a selectable cell
-    /// and raises RowEntered.
+    /// and raises RowEntered. One tap acts once: the release of a press that raised RowSelect to a
+    /// handler is no click (on the device the RowSelect handlers that act on a touch show a form,
+    /// which takes the release; the others do what their CellClick does); a list without
+    /// RowSelect handlers gets its CellClick.
     /// </summary>
     public class AdvancedList : Control
     {
@@ -52,6 +55,13 @@ namespace Resco.Controls.AdvancedList
         private int m_downScroll;
         private Cell m_pressedCell;
         private Row m_pressedRow;
+        /// <summary>The press raised RowSelect to a handler: its release is no click.</summary>
+        private bool m_pressSelected;
+        /// <summary>The press's handlers are running; a release meanwhile waits for them in m_release.</summary>
+        private bool m_inPress;
+        private MouseEventArgs m_release;
+        /// <summary>The row whose RowSelect runs; it shows its template of before until the handlers are done.</summary>
+        private Row m_selecting;
         private ToolTip m_tip;
 
         public AdvancedList()
@@ -97,7 +107,12 @@ namespace Resco.Controls.AdvancedList
             m_selectedCell = null;
             RowsChanged();
             if (v >= 0 && raiseRowSelect)
+            {
+                m_selecting = m_rows[v];
                 RowSelect?.Invoke(this, new RowEventArgs(m_rows[v], v));
+                m_selecting = null;
+                RowsChanged();
+            }
         }
 
         public Row SelectedRow => m_active >= 0 ? m_rows[m_active] : null;
@@ -368,6 +383,9 @@ namespace Resco.Controls.AdvancedList
 
         internal bool IsActive(Row row) => m_active >= 0 && m_rows[m_active] == row;
 
+        /// <summary>The row is active and drawn so: not while its RowSelect runs.</summary>
+        internal bool ShowsSelected(Row row) => IsActive(row) && row != m_selecting;
+
         internal bool IsPressed(Cell cell, Row row) => cell == m_pressedCell && row == m_pressedRow;
 
         /// <summary>Rows, templates or settings changed: lay out again and repaint.</summary>
@@ -584,7 +602,22 @@ namespace Resco.Controls.AdvancedList
 
         // ---- input ----
 
+        /// <summary>
+        /// A release that comes while the press's handlers run (in a DoEvents of theirs) is taken
+        /// after them, as a person's release comes after the press has been handled.
+        /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
+        {
+            m_inPress = true;
+            Press(e);
+            m_inPress = false;
+            MouseEventArgs up = m_release;
+            m_release = null;
+            if (up != null)
+                OnMouseUp(up);
+        }
+
+        private void Press(MouseEventArgs e)
         {
             base.OnMouseDown(e);
             if (e.Button != MouseButtons.Left)
@@ -595,12 +628,14 @@ namespace Resco.Controls.AdvancedList
             m_dragging = false;
             m_downY = e.Y;
             m_downScroll = m_scroll;
+            m_pressSelected = false;
             CellEventArgs hit = GetCellAtPoint(e.Location);
             m_downRow = hit.RowIndex;
             if (hit.RowIndex < 0)
                 return;
             if (SelectionMode != SelectionMode.None)
             {
+                m_pressSelected = hit.RowIndex != m_active && RowSelect != null;
                 ActiveRowIndex = hit.RowIndex;
                 // The active row may now use another template.
                 hit = GetCellAtPoint(e.Location);
@@ -632,7 +667,12 @@ namespace Resco.Controls.AdvancedList
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            bool click = m_mouseDown && !m_dragging && e.Button == MouseButtons.Left;
+            if (m_inPress)
+            {
+                m_release = e;
+                return;
+            }
+            bool click = m_mouseDown && !m_dragging && !m_pressSelected && e.Button == MouseButtons.Left;
             m_mouseDown = false;
             EndPress();
             if (click)

@@ -88,8 +88,8 @@ namespace Resco.Controls.AdvancedList
             }
         }
 
-        /// <summary>The template the row is drawn with now: the selected one while it is active.</summary>
-        public int CurrentTemplateIndex => Selected && m_selectedTemplateIndex >= 0 ? m_selectedTemplateIndex : m_templateIndex;
+        /// <summary>The template the row is drawn with now: the selected one while it is active (not yet during its RowSelect).</summary>
+        public int CurrentTemplateIndex => m_owner != null && m_owner.ShowsSelected(this) && m_selectedTemplateIndex >= 0 ? m_selectedTemplateIndex : m_templateIndex;
 
         public RowTemplate Template => m_owner?.Templates[CurrentTemplateIndex];
 
