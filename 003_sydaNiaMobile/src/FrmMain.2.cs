@@ -384,6 +384,9 @@ namespace sydaNia.Mobile
                 {
                     if (App.DebugModeOn)
                         DebugLog.Instance.DEBUG3 (string.Format ("ChangeWLoad to Project [{0}]", tmpProjectID));
+                    // The open protocol is saved before another project's data replaces it.
+                    if (App.Instance.DataMan.CurrentProtocolIsEditable)
+                        this.PerformSave (false, false);
 
                     //Show LoadingPanel
                     if (this.m_loadPanel == null)
@@ -498,6 +501,13 @@ namespace sydaNia.Mobile
             App.Instance.DataMan.ProjectAutoIncs.RejectChanges ();
             App.Instance.LastVisitedPlaceID = null;
             App.Instance.LastUsedExecuterID = null;
+            // The pages load the project's protocols and processes again.
+            Page_Protocol pageProtocol = this.GetPageProtocol (false);
+            if (pageProtocol != null)
+                pageProtocol.ResetProjectLoadID ();
+            Page_Process pageProcess = this.GetPageProcess (false);
+            if (pageProcess != null)
+                pageProcess.ResetProjectLoadID ();
         }
 
         /// <summary>

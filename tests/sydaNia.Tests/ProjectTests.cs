@@ -78,11 +78,15 @@ namespace sydaNia.Tests
             using (var s = new ProgramSession())
             {
                 OpenProject(s, 0);
-                s.Run(m => m.I_SelectTabPage(TabControlPages.Protocol));
-                // The newest protocol is the top row; it loads in a worker.
-                s.Run(m => Tap(List(ProgramSession.Call(m, "GetPageProtocol", false), "advListEx_Protocols"), 0));
-                ProgramSession.WaitFor(() => s.Run(m => App.Instance.DataMan.Protocols.ProtocolReportsOfCurProtocolLoaded
-                    && !((BackgroundWorker)ProgramSession.Get(m, "m_BW_LoadOtherPTLData")).WorkerInUse), "the protocol");
+                Action openNewest = () =>
+                {
+                    s.Run(m => m.I_SelectTabPage(TabControlPages.Protocol));
+                    // The newest protocol is the top row; it loads in a worker.
+                    s.Run(m => Tap(List(ProgramSession.Call(m, "GetPageProtocol", false), "advListEx_Protocols"), 0));
+                    ProgramSession.WaitFor(() => s.Run(m => App.Instance.DataMan.Protocols.ProtocolReportsOfCurProtocolLoaded
+                        && !((BackgroundWorker)ProgramSession.Get(m, "m_BW_LoadOtherPTLData")).WorkerInUse), "the protocol");
+                };
+                openNewest();
 
                 string sfs = Path.Combine(s.DataPath, "db_" + s.Run(m => App.Instance.DataMan.CurrentProject_DB_ID), "syncfiles.sfs");
                 int syncLines = File.Exists(sfs) ? File.ReadAllLines(sfs).Length : 0;
@@ -92,9 +96,15 @@ namespace sydaNia.Tests
                     Assert.True(dm.CurrentProtocolIsEditable);
                     dm.CurrentProtocol.InfoText = "Gerüst bis Freitag abbauen";
                     dm.CurrentProtocol.Modified(DateTime.Now);
-                    m.PerformSave(false, true);
+                    m.I_SelectTabPage(TabControlPages.Project);
+                    ProgramSession.Call(m, "exibtnProjectsList_Click", null, EventArgs.Empty);
                     return ProtocolRows(dm);
                 });
+                // Opening the other project saves the edit; back on this one, its protocols open again.
+                ProtocolTests.OpenProject(s, ProgramSession.Project2);
+                s.Run(m => ProgramSession.Call(m, "exibtnProjectsList_Click", null, EventArgs.Empty));
+                ProtocolTests.OpenProject(s, ProgramSession.Project1);
+                openNewest();
 
                 string ptl = Path.Combine(s.DataPath, ProgramSession.Project1, "pt_" + s.Run(m => App.Instance.DataMan.CurrentProtocolID) + ".ptl");
                 Assert.Contains("Gerüst bis Freitag abbauen", File.ReadAllText(ptl, Encoding.Default));
