@@ -261,9 +261,13 @@ namespace sydaNia.Mobile {
 				List<ProjectProcessItem> pfilteredProcesses;
 				// With fewer than two search characters, all normal processes are shown
 				// unfiltered; searchPanel_SearchTextChanged uses the same threshold.
-				if (string.IsNullOrEmpty(searchPanel.SearchText) || searchPanel.SearchText.Length < 2)
+				if (string.IsNullOrEmpty(searchPanel.SearchText) || searchPanel.SearchText.Length < 2) {
 					pfilteredProcesses = App.Instance.DataMan.ProjectProcesses.OnlyNormalProjectProcesses;
-				else pfilteredProcesses = App.Instance.DataMan.ProjectProcesses.FilterProcessItems(searchPanel.SearchText, true);
+					UpdateProcessListFilterState(false);
+				} else {
+					pfilteredProcesses = App.Instance.DataMan.ProjectProcesses.FilterProcessItems(searchPanel.SearchText, true);
+					UpdateProcessListFilterState(true);
+				}
 
 				if (pfilteredProcesses != null) {
 					bool pProtIsEdit = App.Instance.DataMan.CurrentProtocolIsEditable;

@@ -359,6 +359,7 @@ namespace sydaNia.Mobile
         private void mItemContSource_PIM_Click(object sender, System.EventArgs e)
         {
             ChangeToContactSource(ContactSourceTypes.PIM, true, false);
+            UpdateFilterButtons();
         }
         
         private void mItemDelete_Click(object sender, System.EventArgs e)
@@ -427,8 +428,9 @@ namespace sydaNia.Mobile
                         this.contactList1.AllowChoice = false;
                         this.contactList1.TitleEnable = false;
                         // Without a choice mode the Select menu entry is meaningless and is
-                        // removed outright, not just disabled.
-                        this.mnuMenu.MenuItems.Remove(this.mItemSelect);
+                        // removed outright, not just disabled (once: the list is shown again).
+                        if (this.mnuMenu.MenuItems.Contains(this.mItemSelect))
+                            this.mnuMenu.MenuItems.Remove(this.mItemSelect);
                         this.RightButtonLabel = "Schließen";
 
                         break;
@@ -536,8 +538,7 @@ namespace sydaNia.Mobile
         }
 
         /// <summary>
-        /// Unknown IDs are ignored. Filter buttons are only updated for the PRP-based views, where
-        /// the project filter applies.
+        /// Unknown IDs are ignored. The filter buttons follow the chosen source.
         /// </summary>
         private void SourcePopupMenu_MenuClick(object sender, PopupMenu.ClickEventArgs e)
         {
@@ -555,6 +556,7 @@ namespace sydaNia.Mobile
 
                 case ContactSourceTypes.PIM:
                     this.ChangeToContactSource(ContactSourceTypes.PIM, true, false);
+                    UpdateFilterButtons();
                     break;
 
                 default:

@@ -136,7 +136,7 @@ namespace sydaNia.Mobile
       // 
       this.exlGDIHeader.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(51)))), ((int)(((byte)(51)))));
       this.exlGDIHeader.Dock = System.Windows.Forms.DockStyle.Top;
-      this.exlGDIHeader.DrawStyle = ExLabelGDI.LabelDrawStyle.Normal;
+      this.exlGDIHeader.DrawStyle = ExLabelGDI.LabelDrawStyle.Autoshort;
       this.exlGDIHeader.ForeColor = System.Drawing.Color.White;
       this.exlGDIHeader.Name = "exlGDIHeader";
       this.exlGDIHeader.PartSeparator = '|';

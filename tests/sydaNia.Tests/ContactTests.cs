@@ -81,6 +81,16 @@ namespace sydaNia.Tests
                     Assert.StartsWith("S", names[at]);
                     Assert.DoesNotContain(names.Take(at), n => n.StartsWith("S"));
                 });
+                // The same form shows again; the filter's check mark follows the source.
+                WithDialog<frmContactList>(s, OpenAddresses, f =>
+                {
+                    Assert.Equal(pool, Contacts(f).DataRows.Count);
+                    var projUsed = (MenuItem)ProgramSession.Get(f, "mItemProjUsed");
+                    ProgramSession.Call(f, "mItemProjUsed_Click", null, EventArgs.Empty);
+                    Assert.True(projUsed.Checked);
+                    ProgramSession.Call(f, "mItemContSource_PIM_Click", null, EventArgs.Empty);
+                    Assert.False(projUsed.Checked);
+                });
             }
         }
 

@@ -215,7 +215,7 @@ namespace sydaNia.Tests
         }
 
         [Fact]
-        public void AStartAfterTodayIsRefusedAndOneCharacterDoesNotFilter()
+        public void AStartAfterTodayIsRefusedAndOneCharacterDoesNotFilterAndNoHitIsSaid()
         {
             using (var s = new ProgramSession())
             {
@@ -254,6 +254,9 @@ namespace sydaNia.Tests
                 Assert.Contains("darf nicht nach dem", refused.Text);
                 Assert.True(stillOpen);
                 Assert.Equal(new DateTime(2026, 11, 23), start);
+                Assert.Equal(0, search("zzq"));
+                Assert.Equal("Keine Einträge entsprechen den Suchkriterien.", s.Run(m =>
+                    ProgramSession.Get(ProgramSession.Get(Page(m, "GetPageProcess"), "curEmptyListHandler"), "m_emptyMessage")));
             }
         }
     }
