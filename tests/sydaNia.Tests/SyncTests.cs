@@ -147,6 +147,28 @@ namespace sydaNia.Tests
                     }
                 }
                 Assert.Equal(SyncLogStates.Sent, LastSent(s).SyncLogState);
+
+                // In active mode the server connects to the port the program announces (the DB
+                // infos were read again after the sync).
+                s.Run(m =>
+                {
+                    Mobile.Data.DataManager dm = App.Instance.DataMan;
+                    dm.DBInfos.Items[0].HostFTPPort = ftp.Port;
+                    dm.DBInfos.Items[0].HostFTPMode = FTPModes.Active;
+                    dm.AddSyncFileInfo(ProgramSession.Project2, Path.Combine(s.DataPath, ProgramSession.Project2, Binary), SyncFileTypes.DataFile, DateTime.Now.AddMinutes(1));
+                    ProgramSession.Call(dm, "SaveSyncFileInfo", DB);
+                });
+                Assert.True(Sync(s, new ModalForm<frmDBSync>(f =>
+                {
+                    ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Left);
+                    ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Right);
+                })));
+                using (ZipArchive zip = ZipFile.OpenRead(Assert.Single(ftp.InFolder.Except(new[] { package }))))
+                using (var bytes = new MemoryStream())
+                {
+                    Assert.Single(zip.Entries).Open().CopyTo(bytes);
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(s.DataPath, ProgramSession.Project2, Binary)), bytes.ToArray());
+                }
             }
         }
 

@@ -136,11 +136,12 @@ namespace FtpLib
         return false;
       }
 
-      // Binary type, so the server keeps the bytes as they are; the data connection is opened
-      // before the upload command is sent.
+      // Binary type, so the server keeps the bytes as they are. In passive mode the data
+      // connection is opened before the upload command is sent; in active mode only the data port
+      // is announced before it, and the server connects once it is answered.
       connection.SendCommand(new FtpCommand(FtpCommandType.TransferType, "I"));
-      NetworkStream dataStream = connection.getDataStream(mode);
-      if (dataStream == null)
+      NetworkStream dataStream = (mode == FTPMode.Passive) ? connection.getDataStream(mode) : null;
+      if (mode == FTPMode.Passive ? dataStream == null : !connection.openDataPort())
       {
         return false;
       }
@@ -152,6 +153,8 @@ namespace FtpLib
       {
         return false;
       }
+      if (dataStream == null)
+        dataStream = connection.getDataStream(mode);
 
       FileStream fs = File.OpenRead(localFilePath);
       byte [] buffer = new byte[connection.BufferSize];

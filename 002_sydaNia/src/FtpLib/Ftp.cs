@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Net.Sockets;
 using System.Text;
 
@@ -16,6 +17,7 @@ namespace FtpLib
     public class FtpConnection
     {
         private TcpClient controlSocket;
+        private TcpListener dataListener;
         private int bufferSize = 512;
         private string host = "";
         private FtpResponse lastResponse = new FtpResponse(FtpResponseCode.CouldNotReadResponse, "");
@@ -106,9 +108,27 @@ namespace FtpLib
             }
             else
             {
-                //active isn't supported cant connect to the phone behind the router
+                // The server connects to the port announced by openDataPort once the transfer
+                // command is answered.
+                dataStream = dataListener.AcceptTcpClient().GetStream();
+                dataListener.Stop();
             }
             return dataStream;
+        }
+
+        /// <summary>
+        /// Active mode: listens on the control connection's local address and announces it with
+        /// PORT, as four address numbers and the port's high and low byte. Returns false when the
+        /// server refuses it.
+        /// </summary>
+        public bool openDataPort()
+        {
+            dataListener = new TcpListener(((IPEndPoint)controlSocket.Client.LocalEndPoint).Address, 0);
+            dataListener.Start();
+            IPEndPoint local = (IPEndPoint)dataListener.LocalEndpoint;
+            FtpResponse portResp = SendCommand(new FtpCommand(FtpCommandType.OpenDataPort,
+                local.Address.ToString().Replace('.', ',') + "," + (local.Port / 256) + "," + (local.Port % 256)));
+            return portResp.ResponseCode == FtpResponseCode.CommandOkay;
         }
 
         // Read response from server

@@ -8,6 +8,7 @@ namespace FtpLib
         CouldNotReadResponse = 0,
         DataConnectionAlreadyOpen = 125,
         OpeningDataConnection = 150,
+        CommandOkay = 200,
         UsernameRequired = 220,
         DisconnectSuccess = 221,
         ClosingDataConnection = 226,
