@@ -428,7 +428,8 @@ namespace sydaNia.Mobile
                         this.contactList1.AllowChoice = false;
                         this.contactList1.TitleEnable = false;
                         // Without a choice mode the Select menu entry is meaningless and is
-                        // removed outright, not just disabled (once: the list is shown again).
+                        // removed outright, not just disabled; a list shown again has it removed
+                        // already.
                         if (this.mnuMenu.MenuItems.Contains(this.mItemSelect))
                             this.mnuMenu.MenuItems.Remove(this.mItemSelect);
                         this.RightButtonLabel = "Schließen";

@@ -112,6 +112,26 @@ namespace sydaNia.Tests
             return (bool)aSession.Main.EndInvoke(sync);
         }
 
+        /// <summary>The sync form as a person sends with it: Senden, then Schließen.</summary>
+        private static ModalForm<frmDBSync> SendAndClose()
+        {
+            return new ModalForm<frmDBSync>(f =>
+            {
+                ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Left);  // Senden
+                ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Right); // Schließen
+            });
+        }
+
+        /// <summary>The package's entry holds Binary byte for byte as the device has it.</summary>
+        private static void AssertBinary(ProgramSession aSession, ZipArchiveEntry aEntry)
+        {
+            using (var bytes = new MemoryStream())
+            {
+                aEntry.Open().CopyTo(bytes);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(aSession.DataPath, ProgramSession.Project2, Binary)), bytes.ToArray());
+            }
+        }
+
         private static string Text(MessageBoxEx aBox)
         {
             return (string)ProgramSession.Get(ProgramSession.Get(aBox, "m_title"), "Text");
@@ -123,14 +143,7 @@ namespace sydaNia.Tests
             using (var ftp = new FtpHost("sydania"))
             using (var s = StartWithChange(ftp))
             {
-                var sync = new ModalForm<frmDBSync>(f =>
-                {
-                    ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Left);  // Senden
-                    ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Right); // Schließen
-                });
-                bool changed = Sync(s, sync);
-
-                Assert.True(changed);
+                Assert.True(Sync(s, SendAndClose()));
                 string package = Assert.Single(ftp.InFolder);
                 Assert.Equal(MobileLib.Const.FileExt_SYNCDATA, Path.GetExtension(package));
                 using (ZipArchive zip = ZipFile.OpenRead(package))
@@ -140,11 +153,7 @@ namespace sydaNia.Tests
                     Assert.Equal(ProgramSession.Project2 + "/pj_" + ProgramSession.Project2 + ".pjt", entry.FullName);
                     using (var reader = new StreamReader(entry.Open()))
                         Assert.Equal(File.ReadAllText(Path.Combine(s.DataPath, ProgramSession.Project2, "pj_" + ProgramSession.Project2 + ".pjt")), reader.ReadToEnd());
-                    using (var bytes = new MemoryStream())
-                    {
-                        zip.GetEntry(ProgramSession.Project2 + "/" + Binary).Open().CopyTo(bytes);
-                        Assert.Equal(File.ReadAllBytes(Path.Combine(s.DataPath, ProgramSession.Project2, Binary)), bytes.ToArray());
-                    }
+                    AssertBinary(s, zip.GetEntry(ProgramSession.Project2 + "/" + Binary));
                 }
                 Assert.Equal(SyncLogStates.Sent, LastSent(s).SyncLogState);
 
@@ -158,17 +167,9 @@ namespace sydaNia.Tests
                     dm.AddSyncFileInfo(ProgramSession.Project2, Path.Combine(s.DataPath, ProgramSession.Project2, Binary), SyncFileTypes.DataFile, DateTime.Now.AddMinutes(1));
                     ProgramSession.Call(dm, "SaveSyncFileInfo", DB);
                 });
-                Assert.True(Sync(s, new ModalForm<frmDBSync>(f =>
-                {
-                    ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Left);
-                    ProgramSession.Call(f, "OnFooterButton", BaseForm.FooterButton.Right);
-                })));
+                Assert.True(Sync(s, SendAndClose()));
                 using (ZipArchive zip = ZipFile.OpenRead(Assert.Single(ftp.InFolder.Except(new[] { package }))))
-                using (var bytes = new MemoryStream())
-                {
-                    Assert.Single(zip.Entries).Open().CopyTo(bytes);
-                    Assert.Equal(File.ReadAllBytes(Path.Combine(s.DataPath, ProgramSession.Project2, Binary)), bytes.ToArray());
-                }
+                    AssertBinary(s, Assert.Single(zip.Entries));
             }
         }
 
