@@ -14,9 +14,8 @@ namespace OpenNETCF.Win32
         /// failing call, before any other API call overwrites that error.
         /// </summary>
         public WinAPIException(string Message)
-            : base(Message + " " + GetErrorMessage(MarshalEx.GetLastWin32Error()))
+            : this(Message, MarshalEx.GetLastWin32Error())
         {
-            win32Error = MarshalEx.GetLastWin32Error();
         }
 
         /// <summary>
