@@ -444,7 +444,7 @@ namespace sydaNia.Mobile.API
     public enum WS
     {
         /// <summary>
-        /// Several names share one value: CHILD and CHILDWINDOW, GROUP and MAXIMIZEBOX, MINIMIZEBOX
+        /// Several names share one value: CHILD and CHILDWINDOW, GROUP and MINIMIZEBOX, MAXIMIZEBOX
         /// and TABSTOP, SIZEBOX and THICKFRAME, and CAPTION, OVERLAPPED, OVERLAPPEDWINDOW and
         /// TILED. ToString on such a value may return any of those names, but bit tests such as
         /// (style &amp; X) == X behave the same either way.
@@ -463,9 +463,9 @@ namespace sydaNia.Mobile.API
         HSCROLL = 0x00100000,
         ICONIC = 0x00100001,
         MAXIMIZE = 0x00100002,
-        MAXIMIZEBOX = 0x00020000,
+        MAXIMIZEBOX = 0x00010000,
         MINIMIZE = 0x00020001,
-        MINIMIZEBOX = 0x00010000,
+        MINIMIZEBOX = 0x00020000,
         OVERLAPPED = 0x00C00000,
         OVERLAPPEDWINDOW = 0x00C00000,
         /// <summary>
