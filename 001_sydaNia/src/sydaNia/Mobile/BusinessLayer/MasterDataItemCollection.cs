@@ -291,14 +291,19 @@ namespace sydaNia.Mobile.BusinessLayer
         {
             try
             {
-                return m_InstructState.Find(delegate(KeyValuePair<string, InstructStateItem> kvp)
+                KeyValuePair<string, InstructStateItem> is_pair = m_InstructState.Find(delegate(KeyValuePair<string, InstructStateItem> kvp)
                 {
                     // Null and empty keys both match the placeholder, and keys compare
                     // case-insensitively. An unknown ID makes Find return the default pair (null
-                    // key, null value), not entry 0. Entry 0 is only returned if the search
+                    // key, null value), so entry 0 is returned instead, as it is when the search
                     // throws.
                     return (string.IsNullOrEmpty(kvp.Key) && string.IsNullOrEmpty(aID)) || string.Compare(kvp.Key, aID, true) == 0;
                 });
+
+                if (is_pair.Value != null)
+                {
+                    return is_pair;
+                }
             }
             catch (Exception)
             {
@@ -316,7 +321,7 @@ namespace sydaNia.Mobile.BusinessLayer
                 });
 
                 // An unknown ID gives a default pair with a null Value, so this method falls back
-                // to the placeholder item, unlike GetInstructStateByID.
+                // to the placeholder item, like GetInstructStateByID.
                 if (is_item.Value != null)
                 {
                     return is_item.Value;
