@@ -65,9 +65,11 @@ namespace FtpLib
       if (this.connection.LastResponse.ResponseCode == FtpResponseCode.UsernameRequired)
       {
         FtpResponse response = connection.SendCommand(new FtpCommand(FtpCommandType.SendUsername, username));
-        // A server that accepts the username without asking for a password is reported as a failed
+        // A server that accepts the username without asking for a password is reported as a successful
         // login.
-        if (response.ResponseCode == FtpResponseCode.PasswordRequired)
+        if (response.ResponseCode == FtpResponseCode.LoggedIn)
+          success = true;
+        else if (response.ResponseCode == FtpResponseCode.PasswordRequired)
         {
           FtpResponse response2 = connection.SendCommand(new FtpCommand(FtpCommandType.SendPassword, password));
           if (response2.ResponseCode == FtpResponseCode.LoggedIn)
