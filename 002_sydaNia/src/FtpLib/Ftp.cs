@@ -21,6 +21,7 @@ namespace FtpLib
         private int bufferSize = 512;
         private string host = "";
         private FtpResponse lastResponse = new FtpResponse(FtpResponseCode.CouldNotReadResponse, "");
+        private string pendingData = "";
         private int port = 21;
         const string CLASS = "zenrizo.Business.Upload.FtpConnection";
 
@@ -52,6 +53,7 @@ namespace FtpLib
             try
             {
                 controlSocket = new TcpClient(host, port);
+                pendingData = "";
                 response = readResponse();
                 if (response.ResponseCode != FtpResponseCode.UsernameRequired)
                 {
@@ -134,17 +136,29 @@ namespace FtpLib
         // Read response from server
         public FtpResponse readResponse()
         {
-            // A single Read takes at most bufferSize bytes, and only the first non-empty line
-            // becomes the response. The code is its first three characters, or 0 if they are not
+            // Reads until one whole reply has arrived and keeps any data after it for the next
+            // call. The first non-empty line of that reply becomes the response. The code is its
+            // first three characters, or 0 if they are not
             // numeric. The message starts after the fourth character.
             FtpResponse response = new FtpResponse();
             lock (controlSocket)
             {
-                string buffer = "";
+                string buffer = pendingData;
+                pendingData = "";
                 int curRead = 0;
                 byte[] temp = new byte[bufferSize];
-                curRead = controlSocket.GetStream().Read(temp, 0, temp.Length);
-                buffer += System.Text.Encoding.ASCII.GetString(temp, 0, curRead);
+                int replyEnd;
+                while ((replyEnd = findReplyEnd(buffer)) < 0)
+                {
+                    curRead = controlSocket.GetStream().Read(temp, 0, temp.Length);
+                    if (curRead <= 0) break;
+                    buffer += System.Text.Encoding.ASCII.GetString(temp, 0, curRead);
+                }
+                if (replyEnd >= 0)
+                {
+                    pendingData = buffer.Substring(replyEnd);
+                    buffer = buffer.Substring(0, replyEnd);
+                }
                 if (buffer.Length == 0)
                 {
                     response = new FtpResponse(FtpResponseCode.CouldNotReadResponse, "");
@@ -178,6 +192,30 @@ namespace FtpLib
             // LastResponse is updated on every read, including an empty read.
             lastResponse = response;
             return response;
+        }
+
+        // Returns the index just past the last line of the first complete reply, or -1.
+        private static int findReplyEnd(string data)
+        {
+            int pos = 0;
+            string first = null;
+            while (true)
+            {
+                int nl = data.IndexOf('\n', pos);
+                if (nl < 0) return -1;
+                string line = data.Substring(pos, nl - pos).TrimEnd('\r');
+                pos = nl + 1;
+                if (first == null)
+                {
+                    if (line.Length == 0) continue;
+                    first = line;
+                    if (line.Length < 4 || line[3] != '-') return pos;
+                }
+                else if (line.Length >= 4 && line[3] == ' ' && line.StartsWith(first.Substring(0, 3)))
+                {
+                    return pos;
+                }
+            }
         }
 
         public FtpResponse SendCommand(FtpCommand command)
