@@ -50,9 +50,8 @@ namespace sydaNia.MobileLib.BusinessObjects
     /// </summary>
     public void Reset() 
     {
-      // The dictionary is only replaced when data was loaded, so items added without a prior load
-      // survive a Reset.
-      if (DataLoaded)
+      // The dictionary is replaced whenever data was loaded or items are present.
+      if (DataLoaded || m_Items.Count > 0)
       {
         m_Items = new Dictionary<String, CatalogItem>();
       }
@@ -155,8 +154,7 @@ namespace sydaNia.MobileLib.BusinessObjects
         if (CSVFile.FillTagFile_BeginSection(SingleItemFileStruct, ref sBuilder))
         {
           sBuilder.Append("\r\n");//Datentitelzeile abschließen
-          // success is only set per item, so with no items the file is not written and false is
-          // returned.
+          // success is set per item; with no items the file is written with the section only.
           foreach (CatalogItem catI in m_Items.Values)
           {
             // Picks the dirty item with the greatest ModifyDateString by case-insensitive text
@@ -179,7 +177,7 @@ namespace sydaNia.MobileLib.BusinessObjects
               break;
             }
           }
-          if (success && CSVFile.FillTagFile_EndSection(SingleItemFileStruct, ref sBuilder))
+          if ((success || m_Items.Count == 0) && CSVFile.FillTagFile_EndSection(SingleItemFileStruct, ref sBuilder))
           {
             // Overwrites the file and uses the device's default ANSI encoding.
             using (StreamWriter sw = new StreamWriter(aFilePath, false, Encoding.Default, sBuilder.Length))
