@@ -113,7 +113,7 @@ namespace sydaNia.MobileLib.BusinessObjects
 			result += string.IsNullOrEmpty(this.Title) ? null : this.Title + " ";
 			result += string.IsNullOrEmpty(this.FirstName) ? null : this.FirstName + " ";
 			result += this.Name1;
-			return result ?? aNullText;
+			return string.IsNullOrEmpty(result) ? aNullText : result;
 		}
 		/// <summary>
 		/// Combines the properties Company and Name2
