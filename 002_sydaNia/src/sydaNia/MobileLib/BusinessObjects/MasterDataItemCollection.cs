@@ -67,15 +67,11 @@ namespace sydaNia.MobileLib.BusinessObjects
 
 
         /// <summary>
-        /// Lists are rebuilt only after a successful load, so a failed load leaves whatever the
-        /// earlier calls had added.
+        /// Lists are always rebuilt, so nothing added by an earlier load, complete or not, is kept.
         /// </summary>
         public void Reset()
         {
-            if (DataLoaded)
-            {
-                InitItemCollections();
-            }
+            InitItemCollections();
 
             DataLoaded = false;
         } // Reset
@@ -199,10 +195,10 @@ namespace sydaNia.MobileLib.BusinessObjects
                     {
                         ufd.Type = UserFieldTypes.Time;
                     }
-                    // TypeIndex is parsed from the first three characters, so "A001" gives "A00";
-                    // names shorter than three characters throw, and the catch below then ends the
+                    // TypeIndex is parsed from the characters after the leading letter, so "A001"
+                    // gives 1; an empty name throws, and the catch below then ends the
                     // whole loop, dropping all labels after it.
-                    ufd.TypeIndex = Utility.GetINTPartFromString(ufd.Name.Substring(0, 3), -1);
+                    ufd.TypeIndex = Utility.GetINTPartFromString(ufd.Name.Substring(1), -1);
 
                     // Only labels whose prefix yields a number are kept; a name with another
                     // leading letter keeps the default Type.
