@@ -423,6 +423,7 @@ namespace sydaNia.MobileLib.BusinessObjects
                 if (CSVFile.FillTagFile_BeginSection(SingleItemFileStruct, ref strBuilder))
                 {
                     strBuilder.Append("\r\n");
+                    bOK = true;
 
                     foreach (ProjectProcessItem projectProcessItem in Items)
                     {
