@@ -39,7 +39,7 @@ namespace sydaNia.MobileLib.BusinessObjects
                 {
                     // Newlines are stored as the two characters backslash and n, so the text stays
                     // on one line in the file; the getter turns them back into "\r\n" and trims.
-                    m_InfoText = value.Replace("\n", @"\n");
+                    m_InfoText = value.Replace("\r\n", "\n").Replace("\n", @"\n");
                 }
             }
         }
