@@ -99,8 +99,8 @@ namespace sydaNia.MobileLib.Contacts
                 aTemplate.ForeColor = SystemColors.HighlightText;
                 aTemplate.GradientBackColor = new GradientColor(Color.FromArgb(0, 0, 0), Color.Transparent, Color.Transparent, Color.FromArgb(128, 128, 128), FillDirection.Vertical);
 
-                // In the selected DetailFull layout the fixed label cells are made transparent, so
-                // only the name, company, function and craft text show on the highlight.
+                // In the selected DetailFull layout the green function and craft cells are set to
+                // Transparent, which takes the template's highlight text colour.
                 if (aTemplate.Name == "DetailFull")
                 {
                     aTemplate[3].ForeColor = Color.Transparent;
@@ -466,7 +466,8 @@ namespace sydaNia.MobileLib.Contacts
 
             set
             {
-                InitFilter();
+                if (!bFilterActive)
+                    InitFilter();
                 searchPanel.SetSearchText(value, false);
             }
         }
@@ -672,12 +673,11 @@ namespace sydaNia.MobileLib.Contacts
                 aRow[2] = aContactItem.GetCombinedCompany("-");
             }
 
-            // A null project list falls back to the contact's own field. With several entries the
-            // count is shown instead, e.g. 3 functions becomes "3 Funktionen". An empty non-null
-            // list reaches index [0].
-            aRow[3] = aContactItem.ProjectFunctions == null ? aContactItem.Position : aContactItem.ProjectFunctions.Count > 1 ? string.Format("{0} Funktionen", aContactItem.ProjectFunctions.Count) : aContactItem.ProjectFunctions[0];
+            // A null or empty project list falls back to the contact's own field. With several entries the
+            // count is shown instead, e.g. 3 functions becomes "3 Funktionen".
+            aRow[3] = aContactItem.ProjectFunctions == null || aContactItem.ProjectFunctions.Count == 0 ? aContactItem.Position : aContactItem.ProjectFunctions.Count > 1 ? string.Format("{0} Funktionen", aContactItem.ProjectFunctions.Count) : aContactItem.ProjectFunctions[0];
 
-            aRow[4] = aContactItem.ProjectCrafts == null ? aContactItem.Craft : aContactItem.ProjectCrafts.Count > 1 ? string.Format("{0} Vorgänge", aContactItem.ProjectCrafts.Count) : aContactItem.ProjectCrafts[0];
+            aRow[4] = aContactItem.ProjectCrafts == null || aContactItem.ProjectCrafts.Count == 0 ? aContactItem.Craft : aContactItem.ProjectCrafts.Count > 1 ? string.Format("{0} Vorgänge", aContactItem.ProjectCrafts.Count) : aContactItem.ProjectCrafts[0];
         }
 
         private void AddNewContactToList(Contact aNewContact)
