@@ -228,6 +228,7 @@ namespace sydaNia.MobileLib.Controls {
 			base.OnLoad(e);
 			if (!InDesignMode() && !m_staticLoaded) {
 				m_staticLoaded = true;
+				FixRescoControlsScaling();
 			}
 		}
 
