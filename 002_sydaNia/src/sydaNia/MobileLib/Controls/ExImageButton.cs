@@ -296,7 +296,7 @@ namespace sydaNia.MobileLib.Controls
 
 		protected virtual bool ShouldSerializeHandleImageDispose()
 		{
-			return !HandleImageDispose;
+			return HandleImageDispose;
 		}
 
 		protected virtual bool ShouldSerializeClickTone()
@@ -321,7 +321,7 @@ namespace sydaNia.MobileLib.Controls
 
 		protected virtual bool ShouldSerializeToolTipText()
 		{
-			return m_ToolTip != null;
+			return !string.IsNullOrEmpty(m_ToolTipText);
 		}
 		#endregion
 
@@ -452,6 +452,49 @@ namespace sydaNia.MobileLib.Controls
 			// Captured only when the parent changes; later BackColor changes on the parent are not
 			// seen.
 			m_parentBackColor = Parent == null ? Color.Empty : Parent.BackColor;
+		}
+		#endregion
+
+		#region Appearance overrides
+		public override string Text
+		{
+			get { return base.Text; }
+			set
+			{
+				base.Text = value;
+				m_ForceDrawing = true;
+				Invalidate();
+			}
+		}
+
+		public override Font Font
+		{
+			get { return base.Font; }
+			set
+			{
+				base.Font = value;
+				m_ForceDrawing = true;
+				Invalidate();
+			}
+		}
+
+		public override Color ForeColor
+		{
+			get { return base.ForeColor; }
+			set
+			{
+				base.ForeColor = value;
+				m_ForceDrawing = true;
+				Invalidate();
+			}
+		}
+
+		protected override void OnResize(System.EventArgs e)
+		{
+			base.OnResize(e);
+			DisposeDoubleBuffer();
+			m_ForceDrawing = true;
+			Invalidate();
 		}
 		#endregion
 
@@ -731,7 +774,7 @@ namespace sydaNia.MobileLib.Controls
 		#region CreateMemoryBitmap
 		private void CreateMemoryBitmap()
 		{
-			if (m_ForceDrawing)
+			if (m_ForceDrawing || m_BmpOffscreen == null)
 			{
 				// Create a buffer bitmap the size of the control
 				// so that the control contents are first drawn
@@ -758,6 +801,11 @@ namespace sydaNia.MobileLib.Controls
 					{
 						DrawBorder(g, pen, ref rectImage);
 					}
+				}
+				// Draw Focus
+				using (Pen pen = new Pen(Color.Black, m_ScaleFactor))
+				{
+					DrawFocusRect(g, pen, ClientRectangle);
 				}
 				if (!string.IsNullOrEmpty(this.Text))
 				{
