@@ -130,7 +130,7 @@ namespace sydaNia.MobileLib.Controls
             m_list.Focus();
 
             this.BringToFront();
-            this.Show();
+            Visible = true;
 
             m_list.Capture = true;
         }
