@@ -39,7 +39,11 @@ namespace sydaNia.MobileLib.Controls
                                                 Int32 lParam)
         {
             if (msg == (uint)MessageId.WM_DESTROY)
+            {
+                IntPtr lWndprocReal = m_wndprocReal;
                 UnhackControl();
+                return PInvoke.CallWindowProc(lWndprocReal, hwnd, msg, wParam, lParam);
+            }
             else if (msg == (uint)MessageId.WM_LBUTTONDOWN)
             {
                 MouseEventArgs laMouseEvent = new MouseEventArgs(
