@@ -36,9 +36,8 @@ namespace sydaNia.MobileLib
 
         public override int GetHashCode()
         {
-            // Throws if File is null; the hash matches Equals only as long as FileInfo hashes by
-            // path.
-            return File.GetHashCode();
+            // Throws if File is null; the hash is taken from the full path, matching Equals.
+            return File.FullName.GetHashCode();
         }
         public bool Equals(MediaTrackedInfo other)
         {
