@@ -45,6 +45,9 @@ namespace sydaNia.MobileLib.RescoEx
         public ComboBoxTextCell(ComboBoxTextCell cboTxtCell) :
             base(cboTxtCell)
         {
+            m_itemComboBox = cboTxtCell.m_itemComboBox;
+            ReadOnly = cboTxtCell.ReadOnly;
+            FormatString = cboTxtCell.FormatString;
         }
 
         public override Cell Clone()
