@@ -54,7 +54,7 @@ namespace sydaNia.MobileLib.RescoEx
       {
          // Closes before the base handler runs, so the drop-down never stays open after focus
          // leaves.
-         Close();
+         base.DropDownVisible = false;
          base.OnLostFocus(e);
       }
    }
