@@ -272,11 +272,11 @@ namespace sydaNia.MobileLib
         public static Color GetThemeColor(ThemeColors aThemeColor)
         {
             // HKEY_LOCAL_MACHINE\Software\Microsoft\Color\13
-            string colorValue = GetRegistryValueAsString(Registry.LocalMachine, @"Software\Microsoft\Color", ((int)aThemeColor).ToString());
+            string colorValue = GetRegistryValueAsString2(Registry.LocalMachine, @"Software\Microsoft\Color", ((int)aThemeColor).ToString());
 
             if (!String.IsNullOrEmpty(colorValue))
             {
-                // Assumes the value is a binary value that GetRegistryValueAsString turns into a
+                // Assumes the value is a binary value that GetRegistryValueAsString2 turns into a
                 // hex string. The first six hex digits are then read as RRGGBB, and a shorter
                 // string throws here.
                 colorValue = colorValue.Replace(" ", "").Substring(0, 6);
@@ -559,7 +559,7 @@ namespace sydaNia.MobileLib
                 }
             }
 
-            return new SizeF(desWidth, lineCounter * lineHeight + a.Height);
+            return new SizeF(desWidth, Math.Max(lineCounter - 1, 0) * lineHeight + a.Height);
         }
 
         public static int GetTextHeight(Graphics g, string text, Font font, int width)
@@ -1064,7 +1064,7 @@ namespace sydaNia.MobileLib
             {
                 // Throws NullReferenceException when a node has a null Tag. The search is
                 // depth-first and returns the first match.
-                if (oNode.Tag.GetType() == typeof(string) && oNode.Tag.ToString() == Tag)
+                if (oNode.Tag != null && oNode.Tag.GetType() == typeof(string) && oNode.Tag.ToString() == Tag)
                     return oNode;
                 TreeNode resultsNode = TreeNodeFindTag(oNode, Tag);
                 if (resultsNode != null)
@@ -1214,9 +1214,10 @@ namespace sydaNia.MobileLib
 
         public static int WeekendDays(DateTime aStart, DateTime aEnd)
         {
-            // Counts two weekend days for each week boundary between the dates. A range that
-            // starts or ends on a weekend day is therefore counted by whole weeks only.
-            return (WeeksBetween(aStart, aEnd) << 1); // multiplied by 2
+            // Counts the Saturdays and Sundays from aStart to aEnd, both dates included.
+            int saturdays, sundays;
+            Weekend.GetWeekendDaysBetween(aStart.Date, aEnd.Date.AddDays(1), out saturdays, out sundays);
+            return saturdays + sundays;
         }
 
         public static int DaysNeeded(DateTime aStart, DateTime aEnd, int aProgress)
