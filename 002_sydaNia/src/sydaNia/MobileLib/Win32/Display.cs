@@ -204,9 +204,9 @@ namespace sydaNia.MobileLib.Win32 {
 
         public bool SetWindowTopMost() {
             if (mhWnd != IntPtr.Zero) {
-                // Position and size are all zero and the last argument is the fixed flag 0x40, so
-                // only the z-order changes.
-                return PInvoke.SetWindowPos(this.mhWnd, ENUMs.HWND.TOPMOST, 0, 0, 0, 0, 0x40);
+                // Position and size are all zero and the last argument adds no-move and no-size
+                // (0x1 | 0x2) to 0x40, so only the z-order changes.
+                return PInvoke.SetWindowPos(this.mhWnd, ENUMs.HWND.TOPMOST, 0, 0, 0, 0, 0x40 | 0x2 | 0x1);
             }
             return false;
         }
