@@ -3802,6 +3802,7 @@ namespace sydaNia.Mobile.Data
         foreach ( var dbInfo in DBInfos.Items )
         {
           if ( !dbInfo.IsDirty ) continue;
+          sbDataRows.Length = 0;
           if ( FillTagFile_BeginSection( tableFields, ref sbDataRows ) )
           {
             sbDataRows.Append( "\r\n" );
