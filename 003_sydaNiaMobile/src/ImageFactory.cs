@@ -152,6 +152,7 @@ namespace sydaNia.Mobile
                 // 96x96 gives 64x64 (96 * 0.667 = 64.03, truncated).
                 CompactImage image = new CompactImage();
                 image.Load(stream, ImageFormat.BMP);
+                stream.Position = 0;
                 return MobileLib.Utility.GetThumbnail_Native(stream,
                         new Size((int)(image.Size.Width * 0.667f), (int)(image.Size.Height * 0.667f)));
             }
@@ -182,6 +183,7 @@ namespace sydaNia.Mobile
                 // Saved at quality 100 so the rotation adds no further loss where the format is
                 // lossy.
                 image.Save(mstream, aImageFormat, 100);
+                mstream.Position = 0;
                 return new Bitmap(mstream);
             }
             catch (NullReferenceException) { }
