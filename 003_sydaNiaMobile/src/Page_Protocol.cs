@@ -659,7 +659,7 @@ namespace sydaNia.Mobile
         else
         {
           // In title-pick mode the title list is kept. Only the full list is rebuilt here.
-          if (!m_inProtSelectionMode)
+          if (m_inProtSelectionMode)
           {
             if (this.Build_ProtocolList(true) == 0)
             {

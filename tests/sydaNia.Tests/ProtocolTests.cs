@@ -100,6 +100,10 @@ namespace sydaNia.Tests
                 // Cancel leaves nothing behind.
                 s.Run(m => ProgramSession.Call(page, "exibtnAddProtocol_Click", null, EventArgs.Empty));
                 Assert.Equal(new[] { "Baubesprechung", "Begehung", "Abnahme" }, s.Run(m => list.DataRows.Cast<Row>().Select(r => r.StringData[1]).ToArray()));
+                // Another tab and back keeps the title list.
+                s.Run(m => TapTab(m, TabControlPages.Project));
+                OpenProtocol(s, -1);
+                Assert.Equal(new[] { "Baubesprechung", "Begehung", "Abnahme" }, s.Run(m => list.DataRows.Cast<Row>().Select(r => r.StringData[1]).ToArray()));
                 s.Run(m => ProgramSession.Call(page, "exibtnAddAbort_Click", null, EventArgs.Empty));
                 Assert.Equal(new[] { "P01-0002", "P01-0001" }, s.Run(m => list.DataRows.Cast<Row>().Select(r => r.StringData[3]).ToArray()));
                 Assert.Equal(2, Directory.GetFiles(projDir, "pt_*.ptl").Length);
