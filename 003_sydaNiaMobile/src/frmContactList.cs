@@ -261,6 +261,8 @@ namespace sydaNia.Mobile
 		{
 			if (this.DialogResult == DialogResult.OK) 
 				this.SelectCurrentContact(false);
+			else
+				this.SelectedContact = null;
 		}
 		
 		/// <summary>
