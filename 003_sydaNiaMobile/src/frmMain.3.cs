@@ -954,13 +954,13 @@ namespace sydaNia.Mobile
                             if (string.IsNullOrEmpty(rtfNoteInfo.NoteFileName))
                             {
                                 // Filename is empty, so it's a new file
-                                fileName = Global.CreateMediaFileName(null);
+                                fileName = (string.IsNullOrEmpty(bmpNoteInfo.NoteFileName) ? Global.CreateMediaFileName(null) : bmpNoteInfo.NoteFileName.Split('.')[0]);
                                 // Both files of a new pair get the same base name, which the
                                 // pairing search relies on when the note is opened again. For
                                 // example, base "x" gives "x.rtf" and "x.bmp".
                                 rtfNoteInfo.NoteFileName = fileName + ".rtf";
 
-                                if (bmpNoteInfo.Changed)
+                                if (bmpNoteInfo.Changed && string.IsNullOrEmpty(bmpNoteInfo.NoteFileName))
                                 {
                                     // Save/Update other Filename, too....
                                     bmpNoteInfo.NoteFileName = fileName + ".bmp";
@@ -1032,7 +1032,7 @@ namespace sydaNia.Mobile
                             if (string.IsNullOrEmpty(bmpNoteInfo.NoteFileName))
                             {
                                 // no changes yet
-                                fileName = Global.CreateMediaFileName(null) + ".bmp";
+                                fileName = (string.IsNullOrEmpty(rtfNoteInfo.NoteFileName) ? Global.CreateMediaFileName(null) : rtfNoteInfo.NoteFileName.Split('.')[0]) + ".bmp";
                                 bmpNoteInfo.NoteFileName = fileName;
                             }
 

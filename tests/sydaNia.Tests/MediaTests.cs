@@ -46,6 +46,25 @@ namespace sydaNia.Tests
                 .Select(f => f[3]).ToArray();
         }
 
+        /// <summary>Opens the note editor (a new note for a null ID), edits and saves as the Save button does.</summary>
+        private static void EditNote(ProgramSession s, string aNoteID, Action<frmNoteEditor> aEdit)
+        {
+            s.Main.BeginInvoke(new MethodInvoker(() => ProgramSession.Call(s.Main, "ShowNoteEditorForm", new object[] { aNoteID })));
+            var editor = ProgramSession.WaitFor(() => Application.OpenForms.OfType<frmNoteEditor>().FirstOrDefault(f => f.Visible), "the editor");
+            editor.Invoke(new MethodInvoker(() =>
+            {
+                aEdit(editor);
+                ProgramSession.Call(editor, "OnFooterButton", BaseForm.FooterButton.Right);
+            }));
+            ProgramSession.WaitFor(() => s.Run(m => m.Enabled && !editor.Visible), "the editor to close");
+        }
+
+        private static ProjectMediaItem TextNote(ProgramSession s, string aText)
+        {
+            return ProgramSession.WaitFor(() => s.Run(m => App.Instance.DataMan.ProjectMedias.GetAllRTFAndINKNotes(false)
+                .FirstOrDefault(i => i.Filetype == MediaFileTypes.RTF_Note && ("" + i.MediaText).Contains(aText))), "the note");
+        }
+
         [Fact]
         public void APictureTakenWhileTheMediaListIsOpenIsMovedToTheProjectAndListed()
         {
@@ -116,20 +135,16 @@ namespace sydaNia.Tests
         {
             using (var s = OpenProject1())
             {
-                s.Main.BeginInvoke(new MethodInvoker(() => ProgramSession.Call(s.Main, "ShowNoteEditorForm", new object[] { null })));
-                var editor = ProgramSession.WaitFor(() => Application.OpenForms.OfType<frmNoteEditor>().FirstOrDefault(f => f.Visible), "the editor");
                 DateTime followUp = DateTime.Today.AddDays(3);
-                editor.Invoke(new MethodInvoker(() =>
+                EditNote(s, null, editor =>
                 {
                     editor.richTextBox.Text = "Statiker anrufen";
                     editor.richTextBox.Modified = true;
                     editor.inkBox1.Lines.Add(new[] { new Point(10, 10), new Point(60, 40) });
                     editor.PerformDateTimePickerChanging(new DateTimePickerInfo { Source = DateTimePickerSource.Note, DateTime = followUp }, false);
-                    ProgramSession.Call(editor, "OnFooterButton", BaseForm.FooterButton.Right);
-                }));
+                });
 
-                ProjectMediaItem note = ProgramSession.WaitFor(() => s.Run(m => App.Instance.DataMan.ProjectMedias.GetAllRTFAndINKNotes(false)
-                    .FirstOrDefault(i => i.Filetype == MediaFileTypes.RTF_Note && ("" + i.MediaText).Contains("Statiker anrufen"))), "the note");
+                ProjectMediaItem note = TextNote(s, "Statiker anrufen");
                 Assert.Equal(followUp, note.MediaDate.Date);
                 Assert.True(File.Exists(Path.Combine(s.DataPath, ProgramSession.Project1, "mpj_" + ProgramSession.Project1, note.Filename)));
                 Assert.Contains(MediaRows(s), l => l.StartsWith(note.ID + "\u00FE") && l.Contains(note.Filename));
@@ -138,6 +153,21 @@ namespace sydaNia.Tests
                 Assert.True(File.Exists(Path.Combine(s.DataPath, ProgramSession.Project1, "mpj_" + ProgramSession.Project1, sketch)));
                 var schedule = (ScheduleItemCollection)ProgramSession.Get(App.Instance.DataMan, "ProjectSchedule");
                 Assert.Contains(s.Run(m => schedule.Items.ToList()), i => i.ID == note.ID && i.ScheduleItemType == ScheduleItemTypes.Note && i.Date == note.MediaDate);
+
+                // A sketch drawn later on a text-only note takes the text's name, so the two stay a pair.
+                // Each step comes a moment later, as a user's does: names are stamped to the second.
+                System.Threading.Thread.Sleep(1100);
+                EditNote(s, null, editor =>
+                {
+                    editor.richTextBox.Text = "Plan pr\u00fcfen";
+                    editor.richTextBox.Modified = true;
+                });
+                ProjectMediaItem textOnly = TextNote(s, "Plan pr\u00fcfen");
+                Func<ProjectMediaItem[]> sketches = () => s.Run(m => App.Instance.DataMan.ProjectMedias.GetAllRTFAndINKNotes(false).Where(i => i.Filetype == MediaFileTypes.INK_Note).ToArray());
+                ProjectMediaItem[] before = sketches();
+                System.Threading.Thread.Sleep(1100);
+                EditNote(s, textOnly.ID, editor => editor.inkBox1.Lines.Add(new[] { new Point(5, 5), new Point(30, 20) }));
+                Assert.Equal(Path.ChangeExtension(textOnly.Filename, ".bmp"), sketches().Except(before).Single().Filename);
             }
         }
     }
