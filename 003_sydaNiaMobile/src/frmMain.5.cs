@@ -200,6 +200,9 @@ namespace sydaNia.Mobile
 			return retVal;
 		}
 
+		// Holds the pending one-shot check timer so it stays referenced until it fires.
+		private System.Threading.Timer _mediaCheckTimer;
+
 		private void CheckTrackedMedia()
 		{
 			if (App.DebugModeOn)
@@ -213,7 +216,9 @@ namespace sydaNia.Mobile
 			_mediaCheckInProgress = true;
 			// One-shot timer: fires once after 500 ms, and the period of -1 means it never
 			// repeats.
-			System.Threading.Timer timer = new System.Threading.Timer(CheckTrackedMedia_Callback, null, 500, -1); //500 ms
+			if (_mediaCheckTimer != null)
+				_mediaCheckTimer.Dispose();
+			_mediaCheckTimer = new System.Threading.Timer(CheckTrackedMedia_Callback, null, 500, -1); //500 ms
 		}
 
 		private void CheckTrackedMedia_Callback(Object stateInfo)
