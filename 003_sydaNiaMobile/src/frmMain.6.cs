@@ -28,6 +28,8 @@ namespace sydaNia.Mobile
 			public DriveInfoEx DestDrive { get; set; }
 		}
 
+		private System.Threading.Timer m_ignoreMouseDownTabTimer;
+
 		#endregion // Fields
 
 		#region Enumerations
@@ -95,7 +97,10 @@ namespace sydaNia.Mobile
 			// Timeout.Infinite) and its callback runs on a pool thread, where it only clears the
 			// flag.
 			m_ignoreMouseDownAfterTabChange = true;
-			new System.Threading.Timer(new TimerCallback(IgnoreMouseDown_Callback), null, 500, Timeout.Infinite);
+			if (m_ignoreMouseDownTabTimer == null)
+				m_ignoreMouseDownTabTimer = new System.Threading.Timer(new TimerCallback(IgnoreMouseDown_Callback), null, 500, Timeout.Infinite);
+			else
+				m_ignoreMouseDownTabTimer.Change(500, Timeout.Infinite);
 		}
 
 		private void IgnoreMouseDown_Callback(object stateInfo)
