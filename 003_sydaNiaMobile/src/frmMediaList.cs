@@ -71,8 +71,7 @@ namespace sydaNia.Mobile
 
         /// <summary>
         /// This is the queue of media IDs waiting for a thumbnail. GetCachedThumbnail adds an ID
-        /// only if it is not already queued. DoWork removes the head entry after a successful or
-        /// cached build.
+        /// only if it is not already queued. DoWork removes the ID it was started with.
         /// </summary>
         private List<string> m_listThumbWorker;
         private BackgroundWorker m_BW_CreateThumbnail;
@@ -227,6 +226,7 @@ namespace sydaNia.Mobile
                             row.TemplateIndex = 0;
                             row.SelectedTemplateIndex = 2;
                             Global.SetRowData(row, new RowDataAction(1, 4));
+                            StartNextThumbnail();
                         }
                     }
                     return;
@@ -245,9 +245,23 @@ namespace sydaNia.Mobile
                         GC.Collect();
                     }
                 }
+                StartNextThumbnail();
             }
             catch (Exception)
             {
+            }
+        }
+
+        private void StartNextThumbnail()
+        {
+            lock (m_Mutex)
+            {
+                if (m_listThumbWorker != null && m_listThumbWorker.Count > 0
+                    && m_BW_CreateThumbnail.CancellationPending == false
+                    && m_BW_CreateThumbnail.WorkerInUse == false)
+                {
+                    m_BW_CreateThumbnail.RunWorkerAsync(m_listThumbWorker[0]);
+                }
             }
         }
 
@@ -269,12 +283,20 @@ namespace sydaNia.Mobile
                     lock (m_Mutex)
                     {
                         photoID = (string)e.Argument;
-                        if (ImageCache.Contains(photoID) == false)
+                        if (m_listThumbWorker != null)
+                        {
+                            m_listThumbWorker.Remove(photoID);
+                        }
+                        if (ImageCache.Contains(photoID) == false && m_mediaItems_filtered != null)
                         {
                             // The index is looked up in the filtered list, which matches the row
                             // order, so the result can be used directly as a DataRows index.
                             Int32 i = ProjectMediaItemCollection.GetProjectMediaIdxByID(m_mediaItems_filtered,
                                                                                         photoID);
+                            if (i < 0)
+                            {
+                                return;
+                            }
                             ProjectMediaItem m = m_mediaItems_filtered[i];
                             
                             DrawingImage img = CreateThumbnailImage(m_mediaFolder, m.Filename, m_ImgCellSize);
@@ -285,8 +307,7 @@ namespace sydaNia.Mobile
                             }
                             else
                             {
-                                // The failed ID stays in the queue, because the early return skips
-                                // RemoveAt.
+                                // The failed ID has already been removed from the queue above.
                                 e.ErrorOccured = true;
                                 e.Result = i;
                                 return;
@@ -296,9 +317,6 @@ namespace sydaNia.Mobile
                         {
                             e.Result = null;
                         }
-                        
-                        // The head entry is assumed to be the ID this run was started with.
-                        m_listThumbWorker.RemoveAt(0);
                     }
 
                 }
@@ -619,9 +637,12 @@ namespace sydaNia.Mobile
 
             // Any queued thumbnail requests are dropped. A new queue is created on the next
             // request.
-            m_listThumbWorker = null; // BGW wartet ggf noch auf Stack
-            m_mediaItems_all = null;
-            m_mediaItems_filtered = null;
+            lock (m_Mutex)
+            {
+                m_listThumbWorker = null; // BGW wartet ggf noch auf Stack
+                m_mediaItems_all = null;
+                m_mediaItems_filtered = null;
+            }
             m_mediaFolder = null;
             m_headerText = null;
             exlHeaderSourcePath.Text = exlHeaderSourcePath.ToolTipText = null;
@@ -674,7 +695,10 @@ namespace sydaNia.Mobile
 
                 // The filtered list is rebuilt together with the rows, so the two stay
                 // index-aligned.
-                m_mediaItems_filtered = ProjectMediaItemCollection.GetFilteredMedia(m_mediaItems_all, m_currentFilter);
+                lock (m_Mutex)
+                {
+                    m_mediaItems_filtered = ProjectMediaItemCollection.GetFilteredMedia(m_mediaItems_all, m_currentFilter);
+                }
                 foreach (ProjectMediaItem item in m_mediaItems_filtered)
                 {
                     Row row = null;
@@ -955,23 +979,26 @@ namespace sydaNia.Mobile
                     return null;
                 }
 
-                // Stack einieren
-                if (m_listThumbWorker == null)
+                lock (m_Mutex)
                 {
-                    // The queue is created lazily, because ResetMediaListInfo sets it to null.
-                    m_listThumbWorker = new List<string>(10);
-                }
+                    // Stack einieren
+                    if (m_listThumbWorker == null)
+                    {
+                        // The queue is created lazily, because ResetMediaListInfo sets it to null.
+                        m_listThumbWorker = new List<string>(10);
+                    }
 
-                // Wenn noch nicht vorhanden hinzu fügen
-                if (m_listThumbWorker.Contains(aPhotoID) == false)
-                {
-                    m_listThumbWorker.Add(aPhotoID);
-                }
+                    // Wenn noch nicht vorhanden hinzu fügen
+                    if (m_listThumbWorker.Contains(aPhotoID) == false)
+                    {
+                        m_listThumbWorker.Add(aPhotoID);
+                    }
 
-                // BW starten damit das Bild geladen wird
-                if (m_BW_CreateThumbnail.WorkerInUse == false)
-                {
-                    m_BW_CreateThumbnail.RunWorkerAsync(aPhotoID);
+                    // BW starten damit das Bild geladen wird
+                    if (m_BW_CreateThumbnail.WorkerInUse == false)
+                    {
+                        m_BW_CreateThumbnail.RunWorkerAsync(aPhotoID);
+                    }
                 }
                 // Until the thumbnail is ready, the cell shows this image from imgListMedia.
                 return imgListMedia.Images[6];
