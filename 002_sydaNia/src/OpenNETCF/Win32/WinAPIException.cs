@@ -15,9 +15,8 @@ namespace OpenNETCF.Win32
         /// </summary>
         /// <param name="Message">The message that describes the error.</param>
         public WinAPIException(string Message)
-            : base(Message + " " + GetErrorMessage(MarshalEx.GetLastWin32Error()))
+            : this(Message, MarshalEx.GetLastWin32Error())
         {
-            win32Error = MarshalEx.GetLastWin32Error();
         }
 
         public WinAPIException(Exception ex)
