@@ -329,6 +329,7 @@ namespace sydaNia.MobileLib.BusinessObjects
                 if (CSVFile.FillTagFile_BeginSection(this.SingleItemFileStruct, ref sb))
                 {
                     sb.Append("\r\n");
+                    result = true;
 
                     foreach (ProjectPlaceItem pjPI in this.Items)
                     {
@@ -362,8 +363,8 @@ namespace sydaNia.MobileLib.BusinessObjects
                         sb.Append("\r\n");
                     }
 
-                    // With no items, result is still false from its start value, so an empty
-                    // collection does not write a file either.
+                    // With no items, result stays true, so an empty collection writes the section
+                    // alone.
                     if (result)
                     {
                         if (CSVFile.FillTagFile_EndSection(this.SingleItemFileStruct, ref sb))
