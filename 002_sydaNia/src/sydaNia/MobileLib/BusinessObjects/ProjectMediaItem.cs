@@ -167,7 +167,7 @@ namespace sydaNia.MobileLib.BusinessObjects
             {
                 // Newlines are escaped as a literal backslash-n so the text stays on a single line
                 // in storage; TrimAndReplaceFormatChars reverses this.
-                MediaTextFile = sMediaDate.Trim().Replace("\n", "\\n");
+                MediaTextFile = sMediaDate.Trim().Replace("\r\n", "\n").Replace("\n", "\\n");
             }
             else
             {
