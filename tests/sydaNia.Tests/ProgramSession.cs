@@ -164,7 +164,7 @@ namespace sydaNia.Tests
 
         public void Dispose()
         {
-            // A window change schedules the tracked-media check 500 ms ahead (frmMain.5); it must
+            // A window change schedules the tracked-media check 500 ms ahead (frmMain.MediaAndMenus); it must
             // run while the form still exists, and no new one may start (the program stops its
             // window watcher on closing too).
             try
