@@ -6,6 +6,6 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 RUN=$(cd "$1" && pwd); shift
-dotnet build 004_ResetSettings/ResetSettings.csproj -c Release -nologo -v q >/dev/null
+dotnet build ResetSettings/ResetSettings.csproj -c Release -nologo -v q >/dev/null
 HOME="$RUN/registry" MONO_REGISTRY_PATH="$RUN/registry" LANG=C.UTF-8 \
-  mono 004_ResetSettings/bin/Release/net48/ResetSettings.exe "$@"
+  mono ResetSettings/bin/Release/net48/ResetSettings.exe "$@"

@@ -25,7 +25,7 @@ trap 'kill $FTP 2>/dev/null || true' EXIT
 # ole32 (libole32.so, the imaging stand-in) is found in LD_LIBRARY_PATH.
 export HOME="$RUN/registry" MONO_REGISTRY_PATH="$RUN/registry" SYDANIA_DEVICE_ROOT="$RUN/device" \
        SYDANIA_OUTBOX="$RUN/outbox" SYDANIA_PIM_CONTACTS="$RUN/pim/contacts.txt" LANG=C.UTF-8 MONO_IOMAP=all \
-       PATH="$RUN/device/Windows:$PATH" LD_LIBRARY_PATH="$PWD/003_sydaNiaMobile/bin/Release/net48"
+       PATH="$RUN/device/Windows:$PATH" LD_LIBRARY_PATH="$PWD/sydaNiaMobile/bin/Release/net48"
 echo "run folder: $RUN"
-EXE=003_sydaNiaMobile/bin/Release/net48/sydaNiaMobile.exe
+EXE=sydaNiaMobile/bin/Release/net48/sydaNiaMobile.exe
 if [ -n "${DISPLAY:-}" ]; then mono "$EXE"; else xvfb-run -a -s "-screen 0 480x640x24" mono "$EXE"; fi

@@ -1,5 +1,5 @@
 // Stand-in for Resco.Controls.OutlookControls.ToolTip (Resco OutlookControls library), written
-// from its callers in this repo (002 Controls/MyTooltip.cs, 003 frmMain.Designer.cs): a box with an
+// from its callers in this repo (sydaNia.MobileLib Controls/MyTooltip.cs, sydaNiaMobile frmMain.Designer.cs): a box with an
 // optional title bar and word-wrapped text that the program places and shows itself.
 using System;
 using System.Drawing;
