@@ -1,4 +1,4 @@
-// Job 3, protocols: list and select, new protocol, header edits (Page_Protocol through frmMain).
+// Protocols: list and select, new protocol, header edits (Page_Protocol through frmMain).
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 4, schedule: Page_Schedule's entries through ScheduleItemCollection, the today button,
+// Schedule: Page_Schedule's entries through ScheduleItemCollection, the today button,
 // the forecast rule and the filter through frmFilter.
 using System;
 using System.Collections.Generic;
