@@ -703,7 +703,7 @@ namespace sydaNia.Mobile
           {
             // The ternary always yields 0 here, because this branch only runs when
             // inFillCurProtocols is true.
-            var newRow = new Row((int)(inFillCurProtocols ? 0 : 2), 1, 4);
+            var newRow = new Row(inFillCurProtocols ? 0 : 2, 1, 4);
             Global.SetRowData(newRow, new RowDataAction((int)ProtocolDataCells.ID, pti.ID));
             Global.SetRowData(newRow, new RowDataAction((int)ProtocolDataCells.ProtocolName, pti.Description));
             // Shows, for example, "Mo., 03. Jun. 2024  14:30" with a German culture.
@@ -722,7 +722,7 @@ namespace sydaNia.Mobile
             {
               // Title rows carry the lookup key in column 0 and the title text in column 1.
               // AddNewProtocol takes the title from column 1 of the selected row.
-              var newRow = new Row((int)(2), 3, 2);
+              var newRow = new Row(2, 3, 2);
               Global.SetRowData(newRow, new RowDataAction((int)ProtocolDataCells.ID, kvItem.Key));
               Global.SetRowData(newRow, new RowDataAction((int)ProtocolDataCells.ProtocolName, kvItem.ToString()));
               advListEx_Protocols.DataRows.Add(newRow);
