@@ -1352,19 +1352,6 @@ namespace sydaNia.MobileLib
 
             return date.AddDays(-1);
         }
-        /// <summary>
-        /// Get the numbers of whole weeks between two dates
-        /// </summary>
-        public static int WeeksBetween(DateTime date1, DateTime date2)
-        {
-            // Moves both dates back to the Sunday on or before them, so the result counts week
-            // boundaries crossed and not elapsed days. The order of the dates does not matter
-            // because of Math.Abs.
-            date1 = date1.AddDays(-(int)date1.DayOfWeek);
-            date2 = date2.AddDays(-(int)date2.DayOfWeek);
-            return Math.Abs((date1 - date2).Days) / 7;
-        }
-
         #region "Network"
         public class Net
         {

@@ -50,11 +50,7 @@ namespace sydaNia.MobileLib.BusinessObjects
     /// </summary>
     public void Reset() 
     {
-      // The dictionary is replaced whenever data was loaded or items are present.
-      if (DataLoaded || m_Items.Count > 0)
-      {
-        m_Items = new Dictionary<String, CatalogItem>();
-      }
+      m_Items = new Dictionary<String, CatalogItem>();
       DataLoaded = false;
     }
     /// <summary>
