@@ -100,6 +100,19 @@ namespace sydaNia.Tests
         }
 
         [Fact]
+        public void ExLabelGDI_AnAutoshortLabelNarrowerThanTheEllipsisPaints()
+        {
+            using (var form = new Form())
+            {
+                var label = new ExLabelGDI { DrawStyle = ExLabelGDI.LabelDrawStyle.Autoshort, Bounds = new Rectangle(0, 0, 1, 16), Text = "Baustelle Nord" };
+                form.Controls.Add(label);
+                form.Show();
+                using (var bmp = new Bitmap(1, 16))
+                    label.DrawToBitmap(bmp, new Rectangle(0, 0, 1, 16));
+            }
+        }
+
+        [Fact]
         public void ContactList_FiltersBySearchText()
         {
             var contacts = new List<ContactItem>

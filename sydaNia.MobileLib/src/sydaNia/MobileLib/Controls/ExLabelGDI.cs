@@ -486,7 +486,7 @@ namespace sydaNia.MobileLib.Controls
 
 		protected virtual bool ShouldSerializeToolTipText()
 		{
-			return m_ToolTip != null;
+			return !string.IsNullOrEmpty(m_ToolTipText);
 		}
 
 
@@ -528,11 +528,14 @@ namespace sydaNia.MobileLib.Controls
 			base.OnHandleDestroyed(e);
 			if (m_MEMDC != null)
 				m_MEMDC.Dispose();
+			m_MEMDC = null;
 			if (m_FontEx != null)
 				m_FontEx.Dispose();
 			m_FontEx = null;
+			m_FontInfo = null;
 			if (m_BorderPen != null)
 				m_BorderPen.Dispose();
+			m_BorderPen = null;
 		}
 
 		private void CreateBorderPen()
@@ -996,7 +999,8 @@ namespace sydaNia.MobileLib.Controls
 
 			// Estimates how many characters fit by assuming every character has the same width.
 			// Example: 20 chars measured at 200 px with 120 px free gives 12.
-			int length = (aText.Length * useableRectWidth) / textWidth;
+			// A width too small for any character gives 0, not a negative length.
+			int length = Math.Max(0, (aText.Length * useableRectWidth) / textWidth);
 
 			//No need to cut if we can take all that's here
 			if (length >= aText.Length)
