@@ -1009,8 +1009,8 @@ namespace sydaNia.Mobile
 
         public void SelectItemNearDate(DateTime aDate)
         {
-            // The index comes from the schedule collection and is used directly as a row index.
-            int curIndex = App.Instance.DataMan.ProjectSchedule.GetScheduleIndexNearDate(aDate);
+            // The rows are built from m_workSchedules in its order, so its index is the row index.
+            int curIndex = m_workSchedules.FindIndex(ScheduleI => ScheduleI.Date >= aDate);
             SelectRow(curIndex, true);
         }
         #endregion
@@ -1039,7 +1039,8 @@ namespace sydaNia.Mobile
                         foreColor = aCell.ForeColor;
                     return;
                 case 2:
-                    switch ((int)aCurrentRow[6])
+                    // Note rows have no field 6 and keep the cell's own colors.
+                    switch (aCurrentRow.FieldCount > 6 ? (int)aCurrentRow[6] : -1)
                     {
                         case (int)ScheduleItemDetailTypes.ProcessStartIsBad:
                         case (int)ScheduleItemDetailTypes.ProcessFinishIsBad:

@@ -2,6 +2,7 @@
 // the forecast rule and the filter through frmFilter.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.CommonControls;
@@ -59,6 +60,18 @@ namespace sydaNia.Tests
                 int today = rows.IndexOf("0 [Heute]");
                 Assert.Equal(DateTime.Today, items[today].Date);
 
+                // A note row has no detail type: its reason cell keeps the cell's own colours.
+                Color[] colors = s.Run(m =>
+                {
+                    var list = (AdvancedListEx)ProgramSession.Get(page, "advListEx_Schedule");
+                    Row note = list.DataRows[rows.IndexOf(expected[4])];
+                    var cell = list.Templates[note.TemplateIndex].CellTemplates.OfType<DynamicTextCell>().First(c => c.CellSource.ColumnIndex == 2);
+                    Color back, fore;
+                    page.I_GetCellColors(cell, note[2], note, out back, out fore);
+                    return new[] { cell.BackColor, back };
+                });
+                Assert.Equal(colors[0], colors[1]);
+
                 int selected = s.Run(m =>
                 {
                     var list = (AdvancedListEx)ProgramSession.Get(page, "advListEx_Schedule");
@@ -110,6 +123,8 @@ namespace sydaNia.Tests
                 string.Format("{0:yyyy-MM-dd} vor Ort ProcessFinishIsBad", DateTime.Today),
             }, entries("LATE"));
             Assert.Equal(new[] { "2020-01-06 Start ProcessStartIsBad", "2020-01-31 Ende ProcessNormal" }, entries("ONTIME"));
+            // With no progress no end is in sight.
+            Assert.Equal(int.MaxValue, Utility.DaysNeeded(new DateTime(2020, 1, 6), new DateTime(2020, 1, 17), 0));
         }
 
         [Fact]
@@ -152,6 +167,12 @@ namespace sydaNia.Tests
                 s.Run(m => ProgramSession.Call(page, "exibtnFilter_Click", null, EventArgs.Empty));
 
                 Assert.Equal(new[] { "OWN Ende Eigener", "NOTE Firmennotiz", "0 [Heute]" }, Rows(s, page));
+                // The entry nearest a date is found among the rows the filter left.
+                Assert.Equal(1, s.Run(m =>
+                {
+                    page.SelectItemNearDate(d.AddDays(4));
+                    return ((AdvancedListEx)ProgramSession.Get(page, "advListEx_Schedule")).ActiveRowIndex;
+                }));
                 Assert.Equal(ScheduleFilter.Note | ScheduleFilter.Report | ScheduleFilter.Appointment, page.CurrentScheduleFilter);
                 Assert.Equal(ScheduleCondition.Checked | ScheduleCondition.ByThisDeviceID, page.CurrentScheduleCondition);
             }

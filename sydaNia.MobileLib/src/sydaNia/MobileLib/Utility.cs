@@ -1223,8 +1223,8 @@ namespace sydaNia.MobileLib
         public static int DaysNeeded(DateTime aStart, DateTime aEnd, int aProgress)
         {
             // aProgress is a percentage. Example: 10 working days at 50 gives 10 * (100 / 50) =
-            // 20. A progress of zero divides by zero, which yields infinity, and Convert.ToInt32
-            // then throws OverflowException.
+            // 20. Zero progress gives int.MaxValue, as no end can be foreseen.
+            if (aProgress == 0) return int.MaxValue;
             return Convert.ToInt32(TotalDaysBetween(aStart, aEnd, true) * (100d / aProgress));
         }
 
