@@ -71,7 +71,8 @@ namespace sydaNia.Mobile {
 
     private bool InkChanged {
       get {
-        // True whenever the ink box holds any line, loaded or newly drawn.
+        // True whenever the ink box holds a line drawn since opening; a loaded sketch is a
+        // picture under the lines.
         return inkBox1 != null && inkBox1.Lines.Count > 0;
       }
     }
