@@ -753,7 +753,7 @@ namespace sydaNia.Mobile
                             break;
                         case ScheduleItemTypes.Note:
                             // Note rows have only 5 fields and no reason, so fields 6 and 7 do not
-                            // exist; the color callback checks FieldCount before reading field 7.
+                            // exist; the color callback checks FieldCount before reading them.
                             r = new Row(0, 2, 5);
                             r[0] = curPJSI.ID;
                             r[1] = string.Format("{0:ddd}.\n{0:dd}.{0:MM}.{0:yy}", curPJSI.Date);
